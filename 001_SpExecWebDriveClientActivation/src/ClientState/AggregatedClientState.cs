@@ -1,0 +1,36 @@
+using JetBrains.Annotations;
+
+namespace SpExec.WebDrive.Client.Activation.ClientState
+{
+    /// <summary>
+    /// Internal enumerator indicating the state of the client.
+    /// </summary>
+    [PublicAPI]
+    public enum AggregatedClientState
+    {
+        /// <summary>
+        /// Not used
+        /// </summary>
+        AnIndeterminateValue = 0,
+
+        /// <summary>
+        /// Offline state
+        /// </summary>
+        Offline = 1,
+
+        /// <summary>
+        /// Online state
+        /// </summary>
+        Online = 2,
+
+        /// <summary>
+        /// Disabled state
+        /// </summary>
+        Disabled = 3,
+
+        /// <summary>
+        /// The client isn't configured
+        /// </summary>
+        Unconfigured = 4
+    }
+}
