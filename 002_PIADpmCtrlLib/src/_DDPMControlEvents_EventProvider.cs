@@ -950,12 +950,12 @@ namespace PIA.DpmCtrlLib
 
 
         /// <summary>
-        /// Runs Finalize directly, then SuppressFinalize so the garbage collector does not finalize
-        /// this object a second time.
+        /// Releases the sinks and the connection point, then SuppressFinalize so the garbage
+        /// collector does not release them a second time.
         /// </summary>
         public void Dispose()
         {
-            Finalize();
+            ReleaseConnectionPoint();
             System.GC.SuppressFinalize(this);
         }
 

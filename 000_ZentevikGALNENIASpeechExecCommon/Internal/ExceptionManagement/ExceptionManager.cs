@@ -1,0 +1,34 @@
+using System;
+using System.Text;
+using Zentevik.GALNENIA.SpeechExec.Internal.Logging;
+
+namespace Zentevik.GALNENIA.SpeechExec.Internal.ExceptionManagement
+{
+    /// <summary>
+    /// Turns exceptions into log text and publishes them to the log.
+    /// </summary>
+    public static class ExceptionManager
+    {
+        /// <summary>
+        /// The type, message and stack trace of the exception and of each inner exception.
+        /// </summary>
+        public static string ExceptionString(Exception exception)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (Exception ex = exception; ex != null; ex = ex.InnerException)
+            {
+                if (ex != exception)
+                    sb.AppendLine("--- Inner exception ---");
+                sb.AppendLine(ex.GetType().FullName + ": " + ex.Message);
+                if (ex.StackTrace != null)
+                    sb.AppendLine(ex.StackTrace);
+            }
+            return sb.ToString();
+        }
+
+        public static void Publish(Exception exception)
+        {
+            Logger.Write("ERROR", "ExceptionManager", ExceptionString(exception));
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Linq;
+using Stubs.Telemetry;
+using Zentevik.GALNENIA.SpeechExec.Analytics;
+using Xunit;
+
+namespace Tests.Analytics
+{
+    public class TelemetryTests
+    {
+        [Fact]
+        public void ArgumentsOfAPlainRecordingReachTheTelemetryService()
+        {
+            SEProTelemetryArguments args = SEProTelemetryHelper.GetTelemetryArguments(@"C:\Dict\Letter.WAV", 1001, true, true);
+            Assert.Equal("wav", args.FileExtension);
+            Assert.Equal("2", args.DictationLength);
+            Assert.Equal("yes", args.IsEncrypted);
+            Assert.Null(args.DragonNaturallySpeakingEdition);
+
+            SEProTelemetry.TrackEvent(SEProTelemetryHelper.SEProTelemetryEvent_TranscriptionFinished,
+                ("fileExtension", args.FileExtension), ("DragonNaturallySpeakingEdition", args.DragonNaturallySpeakingEdition));
+
+            var sent = TelemetryServiceStandIn.Events.Last();
+            Assert.Equal("Transcription finished", sent.Key);
+            Assert.Equal("wav", sent.Value["fileExtension"]);
+            Assert.False(sent.Value.ContainsKey("DragonNaturallySpeakingEdition"));
+        }
+    }
+}
