@@ -225,7 +225,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         {
             Trace.LogEnter("FunctionalityController", "registerRoleDependentFunctionalities");
 
-            EnabledFunctionalities RegisteredFunctionalities = m_AppDependentFunctionalities;
+            EnabledFunctionalities RegisteredFunctionalities = m_RoleDependentFunctionalities;
 
             if (userRole == enWorklistUserRoleEnum.Author)
             {
