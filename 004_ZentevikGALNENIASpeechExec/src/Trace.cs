@@ -372,6 +372,31 @@ namespace Zentevik.GALNENIA.SpeechExec
         }
 
         /// <summary>
+        ///     Method entry tracing of the calling method, whose class and name are taken from the call
+        ///     stack, including the values of the given parameters.
+        /// </summary>
+        /// <param name="args">List of parameters of the function, may be empty.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void LogEnter(params object[] args)
+        {
+            if (ModuleLogger != null && ModuleLogger.IsDebugEnabled)
+            {
+                innerLogStartupInfo();
+
+                // As in the other LogEnter overloads, a failure here must never reach the caller.
+                try
+                {
+                    MethodBase caller = new System.Diagnostics.StackFrame(1).GetMethod();
+                    string className = (caller != null && caller.DeclaringType != null) ? caller.DeclaringType.Name : "";
+                    ModuleLogger.Debug(className + "." + (caller != null ? caller.Name : "") + "(" + string.Join(", ", args ?? new object[0]) + ")");
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        /// <summary>
         ///     Method entry tracing including the values of parameters.
         /// </summary>
         /// <param name="ClassName">Name of class which method performs the tracing.</param>

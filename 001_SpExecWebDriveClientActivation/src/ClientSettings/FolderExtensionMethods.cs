@@ -1,6 +1,5 @@
 namespace SpExec.WebDrive.Client.Activation.ClientSettings
 {
-  using global::SpExec.WebDrive.Client.Rest;
   using Zentevik.GALNENIA.SpeechExec;
   using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;
   using System;

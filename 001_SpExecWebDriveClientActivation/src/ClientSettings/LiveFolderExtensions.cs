@@ -2,7 +2,6 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
 {
   using global::SpExec.Common.Environment;
   using global::SpExec.WebDrive.Client.Properties;
-  using global::SpExec.WebDrive.Client.Rest;
   using global::SpExec.WebDrive.Client.WebDriveServer;
   using Zentevik.GALNENIA.SpeechExec;
   using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;
@@ -51,7 +50,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
       return string.Format(Resources.WebDriveFolder_FriendlyName_OtherUser, GetFolderTypeName(folderTypeInOtherSystem), folder.OtherOwnerName);
     }
 
-    public static string GetFolderTypeName(WebDriveFolderTypes folderType)
+    public static string GetFolderTypeName(this WebDriveFolderTypes folderType)
     {
       Trace.LogEnter(nameof(LiveFolderExtensions), nameof(GetFolderTypeName));
       // Looks up the resource key "WebDriveFolder_TypeName_" plus the enum member name, so

@@ -1,6 +1,5 @@
 namespace SpExec.WebDrive.Client.Activation.ClientSettings
 {
-  using global::SpExec.WebDrive.Client.Rest;
   using Zentevik.GALNENIA.SpeechExec;
   using System;
   using System.CodeDom.Compiler;

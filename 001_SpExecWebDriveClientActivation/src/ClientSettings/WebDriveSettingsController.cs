@@ -6,6 +6,7 @@ using System.Windows;
 using Microsoft.Win32;
 using Zentevik.GALNENIA.SpeechExec;
 using Zentevik.GALNENIA.SpeechExec.Common;
+using SystemSettings = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using SpExec.Common.Environment;
 using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;

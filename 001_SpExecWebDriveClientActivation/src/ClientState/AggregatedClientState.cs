@@ -31,6 +31,21 @@ namespace SpExec.WebDrive.Client.Activation.ClientState
         /// <summary>
         /// The client isn't configured
         /// </summary>
-        Unconfigured = 4
+        Unconfigured = 4,
+
+        /// <summary>
+        /// Not known yet: no answer from the service since the client was switched on
+        /// </summary>
+        Unknown = 5,
+
+        /// <summary>
+        /// The client is switched off or has no account
+        /// </summary>
+        WebDriveFeatureHasBeenTurnedOff = 6,
+
+        /// <summary>
+        /// The service refused the account, e.g. a cancelled account or a changed password
+        /// </summary>
+        WebDriveUnavailableInternalError = 7
     }
 }

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Zentevik.GALNENIA.SpeechExec;
+using SpExec.WebDrive.Client.Activation.ViewModels;
 
 namespace SpExec.WebDrive.Client.Activation.Controls
 {
@@ -17,6 +18,17 @@ namespace SpExec.WebDrive.Client.Activation.Controls
         {
             // Puts the cursor in the activation code box as soon as the page appears.
             txtActivationId.Focus();
+        }
+
+        // A PasswordBox cannot be bound; it passes its text on to the view model.
+        private void txtPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ActivationVM)DataContext).Password = txtPassword.Password;
+        }
+
+        private void txtPasswordConfirmation_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ActivationVM)DataContext).PasswordConfirmation = txtPasswordConfirmation.Password;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using SpExec.WebDrive.Client.Activation.ViewModels;
 
 namespace SpExec.WebDrive.Client.Activation.Controls
 {
@@ -14,9 +15,16 @@ namespace SpExec.WebDrive.Client.Activation.Controls
         {
             // Selecting both fields lets typing replace any prefilled value; email gets focus
             // first.
+            // The password of the current user is shown, as a PasswordBox cannot be bound.
+            txtPassword.Password = ((ChangeUserVM)DataContext).Password ?? string.Empty;
             txtEmail.SelectAll();
             txtPassword.SelectAll();
             txtEmail.Focus();
+        }
+
+        private void txtPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ChangeUserVM)DataContext).Password = txtPassword.Password;
         }
     }
 }

@@ -706,7 +706,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                     {
                         SetError(_IsActivatingChangedArgs.PropertyName, Properties.Resources.ErrorPasswordDoesNotMatchWithWebActivation);
                     }
-                    else if (fault is FaultException<Broker.SubscriptionCanceledFault>)
+                    else if (fault is FaultException<WebDriveServer.SubscriptionCanceledFault>)
                     {
                         // A canceled subscription makes the earlier validation invalid. It is
                         // reported against the code, and the user has to validate again before
@@ -779,11 +779,16 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                 Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
                 TranscriptionServiceAccountSettings = serviceClient.GetTranscriptionServiceAccountSettings();
             });
+            var ndevSrTask = taskHelper.CreateNewTask(() =>
+            {
+                Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
+                NdevSrSettings = serviceClient.GetNdevSrSettings();
+            });
             try
             {
-                // Both settings requests run at the same time. If either one fails, an
+                // The settings requests run at the same time. If any one fails, an
                 // AggregateException is thrown and the clients are not rebuilt.
-                taskHelper.StartAllTasksAndWaitForThemToFinish(userSetupsTask, transcriptionServiceAccountTask);
+                taskHelper.StartAllTasksAndWaitForThemToFinish(userSetupsTask, transcriptionServiceAccountTask, ndevSrTask);
                 // The shared service clients for this account are rebuilt with the new credentials
                 // only after both requests have succeeded.
                 ObjectFactory.GetInstance<AzureController>().ReinitializeSELiveServiceClients(AccountId, clientEndpointBehavior);

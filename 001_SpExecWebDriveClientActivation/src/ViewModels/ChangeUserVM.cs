@@ -1,5 +1,6 @@
 using Zentevik.GALNENIA.SpeechExec;
 using Zentevik.GALNENIA.SpeechExec.Common;
+using SystemSettings = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.Resources;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
@@ -63,7 +64,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
 
             Accounts = new System.Collections.ObjectModel.ObservableCollection<SubscriptionContext>();
             AdvertVM = ObjectFactory.GetInstance<AdvertisementVM>(false, SEADPlacementType.ChangeUser);
-            AdvertVM.FallbackImageSource = @"pack://application:,,,/SpeechExec.WebDrive.Client.Activation;Component/Resources/Images/DefaultAds/SpeechDriveChangeUser_{0}.png";
+            AdvertVM.FallbackImageSource = @"pack://application:,,,/SpExec.WebDrive.Client.Activation;Component/Resources/Images/DefaultAds/SpeechDriveChangeUser_{0}.png";
             UpdateAdvertisementVisibility();
 
             InitializeCommands();
@@ -384,7 +385,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                         IsLoggedIn = true;
                         if (Accounts.Count == 1)
                         {
-                            GetUserWebDriveFolders(window);
+                            GetUserWebDriveFolders(window).Wait();
                         }
                     }
                     else
@@ -577,7 +578,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                     {
                         SetError(_IsGettingUserWebDriveFoldersChangedArgs.PropertyName, Resources.LoginErrorUserDoesNotExistOrPasswordIsInvalid);
                     }
-                    else if (fault is FaultException<SubscriptionCanceledFault>)
+                    else if (fault is FaultException<WebDriveServer.SubscriptionCanceledFault>)
                     {
                         Action removeAction = () => { RemoveSelectedAccountFromList(); };
                         if (_dispatcher != null)

@@ -4,8 +4,6 @@ using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.Enums;
 using SpExec.WebDrive.Client.Activation.Reporting;
 using SpExec.WebDrive.Client.Broker;
-using SpExec.WebDrive.Client.Common.WebDriveServer;
-using SpExec.WebDrive.Client.Controllers.Reporting;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -264,7 +262,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                     switch (value)
                     {
                         case ConfigurationWizardPages.Welcome:
-                            var welcomePageVM = ObjectFactory.GetInstance<WelcomePageVM>();
+                            var welcomePageVM = ObjectFactory.GetInstance<WelcomePageVM>(false);
                             welcomePageVM.ActivationPageRequested += (page) => CurrentPage = page;
                             _pagesViewModel[value] = welcomePageVM;
                             break;
@@ -275,12 +273,12 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                             // the user to enter one.
                             if (ActivationId != Guid.Empty)
                             {
-                                _activationVM = ObjectFactory.GetInstance<ActivationVM>(AccountId, ActivationId, UserRole, _dispatcher);
+                                _activationVM = ObjectFactory.GetInstance<ActivationVM>(false, AccountId, ActivationId, UserRole, _dispatcher);
                                 _activationVM.ValidateActivationId();
                             }
                             else
                             {
-                                _activationVM = ObjectFactory.GetInstance<ActivationVM>(UserRole, _dispatcher);
+                                _activationVM = ObjectFactory.GetInstance<ActivationVM>(false, UserRole, _dispatcher);
                             }
                             _activationVM.ConnectionTimeOut = _connectionTimeOut;
                             // The wizard only leaves the Activation page through this callback,
@@ -290,7 +288,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                             break;
 
                         case ConfigurationWizardPages.ChangeUser:
-                            _changeUserVM = ObjectFactory.GetInstance<ChangeUserVM>(UserRole, _dispatcher);
+                            _changeUserVM = ObjectFactory.GetInstance<ChangeUserVM>(false, UserRole, _dispatcher);
                             _changeUserVM.ConnectionTimeOut = _connectionTimeOut;
                             // Forwards the wizard's own PreviewChangingUser. With no subscriber
                             // the change is allowed (true).
@@ -403,8 +401,10 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                         // since a preset id leaves no earlier page to return to.
                         return ActivationId == Guid.Empty;
 
+                    // A first configuration (no current user) may go back to Welcome to activate
+                    // with a code instead.
                     case ConfigurationWizardPages.ChangeUser:
-                        return false;
+                        return !IsCreatedForChangeUser;
 
                     case ConfigurationWizardPages.TranscriptionService:
                         return false;
@@ -442,8 +442,9 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                 WebDriveFolder[] webDriveFolders;
                 string encryptedSessionBlobInfo;
 
-                // When both page models exist, the change-user data wins over the activation data.
-                if (_changeUserVM != null)
+                // When both page models have loaded folders, the change-user data wins over the
+                // activation data.
+                if (_changeUserVM?.UserWebDriveFolders != null || _activationVM == null)
                 {
                     if (_changeUserVM.UserWebDriveFolders == null)
                         return null;

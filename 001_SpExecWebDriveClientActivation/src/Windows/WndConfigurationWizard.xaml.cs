@@ -1,7 +1,6 @@
 using Zentevik.GALNENIA.SpeechExec;
 using SpExec.Core.UI.Wpf.Windows;
 using SpExec.WebDrive.Client.Activation.ViewModels;
-using SpExec.WebDrive.Common.Constants;
 using System;
 
 namespace SpExec.WebDrive.Client.Activation.Windows {

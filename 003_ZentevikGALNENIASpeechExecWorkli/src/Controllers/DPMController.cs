@@ -152,6 +152,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private void enableDeviceEventHandlers()
         {
             Trace.LogEnter();
+
+            m_dpm.ConnectionStatusChanged += new EventHandler(m_dpm_ConnectionStatusChanged);
+        }
+
+
+        private void m_dpm_ConnectionStatusChanged(object sender, EventArgs e)
+        {
+            DpmConnectionStatusChanged?.Invoke(this, new DpmConnectionStatusChangedEventArgs(m_dpm.IsReady));
         }
 
         private void disableDeviceEventHandlers()
@@ -173,6 +181,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 try
                 {
                     m_dpm.RequestNumberOfDpms -= new Func<int>(m_dpm_RequestNumberOfDpms);
+                }
+                catch
+                {
+                }
+
+                try
+                {
+                    m_dpm.ConnectionStatusChanged -= new EventHandler(m_dpm_ConnectionStatusChanged);
                 }
                 catch
                 {

@@ -32,7 +32,6 @@ using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Delivery.Mapi;
-using Zentevik.GALNENIA.SpeechExec.Shared.Utility;
 using System.Timers;
 
 using Zentevik.GALNENIA.SpeechExec.Shared.Exceptions;
@@ -131,9 +130,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             m_I = new DeliveryController();
             m_I.initializeInstance();
 
-            // Initialize is also called inside initializeInstance; the second call comes after the
-            // instance setup.
-            RedemptionFactory.Initialize();
             try
             {
                 // The 32-bit Redemption controller is optional; on failure it stays null and
@@ -757,14 +753,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         {
             Trace.LogEnter();
 
-            return getManDelActiveFTPProfile();
+            return getActiveProfile(SettingIDs.DPM_ActiveFTPProfileIDAfterDownload, SettingIDs.WL_FTPProfiles) as FTPProfile;
         }
 
         private FTPProfile getDictFinishDelActiveFTPProfile()
         {
             Trace.LogEnter();
 
-            return getManDelActiveFTPProfile();
+            return getActiveProfile(SettingIDs.Dict_ActiveFTPProfileIDWhenDictFinished, SettingIDs.WL_FTPProfiles) as FTPProfile;
         }
 
         private EMailProfileBase getManDelActiveEmailProfile()
@@ -1894,13 +1890,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
                     sDictNameAct = "";
                     bFirstFile = true;
+                    bool bCopyFailed = false;
 
                     try
                     {
-                        // Guard for a dictation with no property objects; if olDictationProperties
-                        // is null this condition still reads Length, so the exception lands in the
-                        // catch below and the folder is still deleted.
-                        if (info.olDictationProperties == null && info.olDictationProperties.Length == 0)
+                        // Guard for a dictation with no property objects.
+                        if (info.olDictationProperties == null || info.olDictationProperties.Length == 0)
                         {
                             // no valid objects defined!
                             continue;
@@ -1932,6 +1927,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                             {
                                 // log it
                                 Trace.LogError(fopres.LastException);
+                                bCopyFailed = true;
                             }
                         }
                     }
@@ -1939,11 +1935,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                     {
                         // record error at least silently
                         Trace.LogError(ex);
+                        bCopyFailed = true;
                     }
 
-                    // The per-dictation receiving folder is removed whether or not the copy
-                    // succeeded, so any file that failed to copy is gone after this line.
-                    DirectoryHelper.deleteDirectorySafe(info.sPath, true);
+                    // The per-dictation receiving folder is kept when a copy failed, so the next
+                    // receive fetches its dictations again.
+                    if (!bCopyFailed)
+                    {
+                        DirectoryHelper.deleteDirectorySafe(info.sPath, true);
+                    }
 
                     // next!
                     callDeliveryProgressEvent(i, arrDictInfo.Length);

@@ -9,6 +9,8 @@ using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 
 using SpExec.WebDrive.Client.Activation.ClientState;
 using SpExec.WebDrive.Client.Folders.Controls.Treenodes;
@@ -56,6 +58,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
 
+        internal void detachControl(Control c)
+        {
+            Trace.LogEnter();
+
+            c.DragDrop -= new DragEventHandler(onControlDragDrop);
+            c.DragOver -= new DragEventHandler(onControlDragOver);
+        }
+
+
         internal void attachForm(Form f)
         {
             Trace.LogEnter();
@@ -68,7 +79,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         {
             Trace.LogEnter();
 
-            doDrop(getSimpleDragOperation(e.Effect), getDroppedFileNames(e.Data as DataObject));
+            doDrop(getSimpleDragOperation(e.Effect), getDroppedFileNames(e.Data as DataObject), getDropTargetFolder(sender, e));
         }
 
 
@@ -77,9 +88,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter();
 
             Console.WriteLine(e.AllowedEffect);
-            // Holding Alt alone selects copy; any other state, including Alt with Ctrl or Shift,
-            // selects move.
-            e.Effect = (Control.ModifierKeys == Keys.Alt) ? DragDropEffects.Copy : DragDropEffects.Move;
+            // Holding Ctrl selects copy, as in the file manager; otherwise the files are moved.
+            e.Effect = ((Control.ModifierKeys & Keys.Control) == Keys.Control) ? DragDropEffects.Copy : DragDropEffects.Move;
         }
 
 
@@ -123,12 +133,29 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
 
-        private void doDrop(DragDropEffects dataOperation, String[] files)
+        /// <summary>
+        /// The folder that dropped or pasted files go to: the folder selected in the tree, or null
+        /// when no folder is selected.
+        /// </summary>
+        protected virtual string getDropTargetFolder(object sender, DragEventArgs e)
+        {
+            PhysFolderNode folderNode = (FolderTreeController.SelectedTree != null) ? FolderTreeController.SelectedTree.SelectedNode as PhysFolderNode : null;
+            return (folderNode != null) ? folderNode.FolderPath : null;
+        }
+
+
+        /// <summary>
+        /// Copies or moves the dropped dictations into the target folder; their instruction files
+        /// go with them.
+        /// </summary>
+        private void doDrop(DragDropEffects dataOperation, String[] files, string targetFolder)
         {
             Trace.LogEnter();
 
-            Console.WriteLine("doDrop: " + dataOperation.ToString());
-            if (files != null) foreach (string s in files) Console.WriteLine(s);
+            if ((files == null) || (dataOperation == DragDropEffects.None) || string.IsNullOrEmpty(targetFolder)) return;
+
+            string[] dictationFiles = excludeSpecialInstructionFiles(files);
+            if (dictationFiles.Length > 0) DictCopyHelper.copyDictations(targetFolder, dictationFiles, (dataOperation == DragDropEffects.Move), true);
         }
 
 
@@ -169,7 +196,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             catch (Exception ex) { Trace.LogError(StringConstants.ERR_CLIPBOARD_OPERATION_FAILED); Trace.LogError(ex); }
 
             if (dataObj == null) return;
-            doDrop(this.getSourceClipboardOperation(dataObj), getDroppedFileNames(dataObj));
+            doDrop(this.getSourceClipboardOperation(dataObj), getDroppedFileNames(dataObj), getDropTargetFolder(f, null));
         }
 
 

@@ -30,7 +30,6 @@ using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Core.Threading;
-using Zentevik.GALNENIA.SpeechExec.Core.Trace;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Internal;
 using Zentevik.GALNENIA.SpeechExec.Recorder.Types;

@@ -8,7 +8,7 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.SR;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
-using SpeechExec.Controls.Wpf.Toolbar;
+using SpExec.Controls.Wpf.Toolbar;
 using SpeechExec.Core.WinAPI;
 using SpExec.WebDrive.Client.Activation.ClientState;
 using System.Reflection;
@@ -132,6 +132,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_SETT_OS_AUDIO_PROPERTIES, true, FunctionalityHandlers.showSoundsAndAudioDevicesDialog);
             RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_SETT_FOLDER_SETTINGS, true, FunctionalityHandlers.showFolderSettings);
             RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_SETT_FOOTCONTROL_SETTINGS, true, FunctionalityHandlers.ShowFootControlSettings);
+            RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_SETT_SPEECHMIKE_SETTINGS, true, FunctionalityHandlers.ShowSpeechMikeSettings);
 
             RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_VIEW_TOOLBAR, true, FunctionalityHandlers.toggleShowToolbar);
             RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_VIEW_TREE, true, FunctionalityHandlers.toggleShowFolderTree);
@@ -215,11 +216,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             RegisteredFunctionalities.addFunctionality(FunctionalityID.FUNC_WEBDRIVE_CONNECT, true, FunctionalityHandlers.GoOnline);
             RegisteredFunctionalities.addFunctionality(FunctionalityID.FUNC_WEBDRIVE_UPLOADS, true, FunctionalityHandlers.toggleShowUploadQueue);
             RegisteredFunctionalities.addFunctionality(FunctionalityID.FUNC_WEBDRIVE_GO_TO_SPEECHLIVE, true, FunctionalityHandlers.ShowGoToSpeechLive);
+            // Enabled by the main window once it is loaded.
+            RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_DISCOVER_MORE_SELIVE, false, FunctionalityHandlers.ShowDiscoverMore);
         }
 
         /// <summary>
-        /// Author gets the three record toggles and Typist gets transcribe. Any other role
-        /// registers nothing here.
+        /// Author gets the three record toggles and Typist gets transcribe and start next
+        /// transcription. Any other role registers nothing here.
         /// </summary>
         internal static void registerRoleDependentFunctionalities(WorklistAppType appType, enWorklistUserRoleEnum userRole)
         {
@@ -236,6 +239,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             else if (userRole == enWorklistUserRoleEnum.Typist)
             {
                 RegisteredFunctionalities.addFunctionality(FunctionalityID.MNU_FILE_TRANS_TRANSCRIBE, false, FunctionalityHandlers.processExistingDictation);
+                // Started from the new dictation notification.
+                RegisteredFunctionalities.addFunctionality(FunctionalityID.FUNC_START_NEXT_TRANSCRIPTION, true, FunctionalityHandlers.startNextTranscription);
             }
         }
 

@@ -614,7 +614,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     return;
                 }
 
-                WorkflowManager.displayDictPropDlg(PlayRecController.I.OpenedFileName, onOpenExistingDict_PropDlgButtonClick, true, isSimplePlayer: PlayRecController.I.IsSimplePlayer);
+                WorkflowManager.displayDictPropDlg(PlayRecController.I.OpenedFileName, onOpenExistingDict_PropDlgButtonClick, true, null, PlayRecController.I.IsSimplePlayer);
 
                 if (!DictContWrapper.DictPropUI.DialogCanceled)
                 {
@@ -631,7 +631,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             Trace.LogEnter("FunctionalityHandlers", "onOpenExistingDict_PropDlgButtonClick");
 
             // Required properties are checked only on OK. Other buttons pass without validation.
-            if (e.PressedButton == enDictPropDialogPressedButtonEnum.BT_OK)
+            if (e.PressedButton == enDictPropDialogPressedButtonEnum.OK)
                 validateRequiredDictPropsInDialog(e);
         }
     }

@@ -40,6 +40,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 			// by that ID resolve to SenderSendNow.
 			FunctionalityBindings.Add(MainFunctionality.SenderSendNow,									new FunctionalityBinding(FunctionalityID.MNU_FILE_RECEIVE_NOW.ID,					FunctionalityHandlers.sendNow));
 			FunctionalityBindings.Add(MainFunctionality.SettingsConfigureFootControl,					new FunctionalityBinding(FunctionalityID.MNU_SETT_FOOTCONTROL_SETTINGS.ID,			FunctionalityHandlers.ShowFootControlSettings));
+			FunctionalityBindings.Add(MainFunctionality.SpeechMikeConfig,								new FunctionalityBinding(FunctionalityID.MNU_SETT_SPEECHMIKE_SETTINGS.ID,			FunctionalityHandlers.ShowSpeechMikeSettings));
 			// The play, stop and pause toggle goes through the hidden play handler rather than a
 			// separate play, stop or pause handler.
 			FunctionalityBindings.Add(MainFunctionality.TransDictationsPlayStopPauseDictation,			new FunctionalityBinding(FunctionalityID.MNU_FILE_PLAY_STOP_DICT_TOGGLE.ID,			FunctionalityHandlers.hiddenPlaySelectedDictation));

@@ -130,13 +130,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 dp.SetCustomProperty("DictationLength", nlength);
             }
 			
-			// A failed save is ignored so that document recovery and moving still run.
-			try
-			{
-				dp.SaveDictationProperties();
-			}
-			catch {}
-
 			// recover main document
 			bool fempty = string.IsNullOrEmpty(dp.MainDocumentFileName);
             // Without a stored name, the main document is taken as the work file plus ".rtf", e.g.
@@ -163,6 +156,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 			{
 				dp.MainDocumentFileName = Path.GetFileName(mainDocPath);
 			}
+
+			// Saved after the main document name is set; a failed save is ignored so that moving
+			// still runs.
+			try
+			{
+				dp.SaveDictationProperties();
+			}
+			catch {}
 
             string destFolder = "";
             try
@@ -230,13 +231,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 						return "";
 					}
 				}
-				// The work file is deleted even when the user declined to overwrite; only a failed
-				// copy returns before this.
-				try
+				// The work file is deleted only once it was copied; a failed copy returns before this.
+				if(fProceed)
 				{
-					DictContWrapper.deleteDictation(lfi.WorkFileSpec);
+					try
+					{
+						DictContWrapper.deleteDictation(lfi.WorkFileSpec);
+					}
+					catch{}
 				}
-				catch{}
 			}
 
 			if(!fProceed)

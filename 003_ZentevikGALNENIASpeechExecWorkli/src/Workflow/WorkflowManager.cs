@@ -178,7 +178,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
             if (dictPropInfo != null)
             {
                 sInfo = sInfo + "\n" +
-                    DictContWrapper.AuthorDisplayText + ": " + string.Format(dictPropInfo.Author) + "\n" +
+                    DictContWrapper.AuthorDisplayText + ": " + dictPropInfo.Author + "\n" +
                     DictContWrapper.StateDisplayText + ": " + DictContWrapper.getEnumText("Status", (int)dictPropInfo.State) + "\n" +
                     DictContWrapper.LastModifiedTimeDisplayText + ": " + (dictPropInfo.LastModificationDateTime.isEmptyDate() ? "" : dictPropInfo.LastModificationDateTime.dateTimeToDisplayedDateTimeString());
             }
@@ -875,10 +875,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
         /// </summary>
         /// <param name="arrDownloadedFiles">Array of downloaded Dictation filespecs</param>
         /// <param name="progressDlgText">Progress dialog's text</param>
-        private static Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.FileOpThreadParam createBackupCopies(string[] arrDownloadedFiles, string progressDlgText)
+        private static Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpThreadParam createBackupCopies(string[] arrDownloadedFiles, string progressDlgText)
         {
             Trace.LogEnter("WorkflowManager", "createBackupCopies", "{0}", progressDlgText);
-            Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.FileOpThreadParam fileOpThreadParam = new Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.FileOpThreadParam();
+            Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpThreadParam fileOpThreadParam = new Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpThreadParam();
             string bckDir = UserSettController.QuickAccess.USER_BACKUP_PATH;
             // Backups are made only when a backup path is set and backup-on-finish is enabled.
             // Otherwise an empty thread parameter is returned.
@@ -1804,6 +1804,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                 break;
                             default:
                                 m_bProcExistingCanceled = true;
+                                itdRet = new Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult();
                                 break;
                         }
 
@@ -1827,7 +1828,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                         m_bProcExistingCanceled = true;
                         new M4AConvertHelper().ShowHelp(m4aExc.LocalizedMessage);
                     }
-                    catch (Dictation.Exceptions.ExAudioComException e2)
+                    catch (Zentevik.GALNENIA.SpeechExec.Dictation.Exceptions.ExAudioComException e2)
                     {
                         bFileOpenError = true;
                         ErrorHelper.ShowErrorMessage(e2);

@@ -478,13 +478,16 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 
             switch (deviceType)
             {
-                // The Unknown type gets SpeechOne-specific wording. UnknownEx shares the generic
-                // text with Any.
+                // SpeechOne and Unknown get SpeechOne-specific wording. The SpeechMike types and
+                // UnknownEx share the generic text with Any.
+                case SpeechMikeDeviceType.SpeechOne:
                 case SpeechMikeDeviceType.Unknown:
                     //special case for compatibility reasons
                     return DevConfWizResources.ERR_MESSAGE_TEXT_NO_SPEECHONE_DEVICE;
 
                 case SpeechMikeDeviceType.Any:
+                case SpeechMikeDeviceType.SpeechMike:
+                case SpeechMikeDeviceType.SpeechMikeWireless:
                 case SpeechMikeDeviceType.UnknownEx:
                     return DevConfWizResources.ERR_MESSAGE_TEXT_NO_DEVICE;
 
@@ -501,11 +504,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 
             switch (deviceType)
             {
+                case SpeechMikeDeviceType.SpeechOne:
                 case SpeechMikeDeviceType.Unknown:
                     //special case for compatibility reasons
                     return DevConfWizResources.ERR_MESSAGE_TEXT_TOO_MUCH_DEVICES_SPEECHONE;
 
                 case SpeechMikeDeviceType.Any:
+                case SpeechMikeDeviceType.SpeechMike:
+                case SpeechMikeDeviceType.SpeechMikeWireless:
                 case SpeechMikeDeviceType.UnknownEx:
                     return DevConfWizResources.ERR_MESSAGE_TEXT_TOO_MUCH_DEVICES;
 

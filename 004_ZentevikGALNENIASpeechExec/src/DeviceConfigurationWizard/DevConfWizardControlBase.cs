@@ -121,7 +121,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             // GetDeviceInfo is virtual; this base version returns UnknownLFHNumber, so a page that
             // does not override it always reaches the default branch and shows the generic
             // no-device-information message.
-            if ((respond= this.GetDeviceInfo()) != enDevConfWizResult.OK)
+            if ((respond= this.GetDeviceInfo()) != enDevConfWizResult.Success)
             {
                 string strError = null;
                 switch (respond)

@@ -159,8 +159,9 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                     {
                         enDevConfWizResult result = wizardControl.UploadDeviceSettings();
 
-                        if (result == enDevConfWizResult.TransferSuccessful)
+                        if (result == enDevConfWizResult.Success)
                         {
+                            RetVal = result;
                             MessageBox.Show(GetTransferSuccessfulStringForDeviceType(deviceType), DevConfWizResources.TITLE_DEVICE_TRANSFER, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         else if (result == enDevConfWizResult.WirelessOutOfRange)
@@ -172,12 +173,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                         }
                         else if (result != enDevConfWizResult.Cancelled)
                         {
+                            RetVal = result;
                             MessageBox.Show(GetTransferFailedStringForDeviceType(deviceType), DevConfWizResources.ERROR_OCCURED, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     catch (Exception ex)
                     {
                         Trace.LogError(ex);
+                        RetVal = enDevConfWizResult.Error;
                         string additionalInformation = ex.Message;
 
                         System.Runtime.InteropServices.COMException comException = ex as System.Runtime.InteropServices.COMException;
@@ -195,13 +198,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
                     // Every other outcome ends the dialog: success, a reported failure, a cancel
                     // from the wizard and a thrown exception.
                     this.Close();
+                    return;
                 }
+
+                Title = wizardControl.ShowNextPage();
 
                 // On a page that needs a selection, Next stays disabled until a radio button
                 // change re-enables it through radioBtnCheckedChanged.
                 btnNext.Enabled = !wizardControl.IsMandatorySelectionPage;
-
-                Title = wizardControl.ShowNextPage();
             }
             else
             {
@@ -298,6 +302,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             {
                 RetVal = enDevConfWizResult.Cancelled;
                 this.Close();
+                return;
             }
 
             // Overrides the default Label properties

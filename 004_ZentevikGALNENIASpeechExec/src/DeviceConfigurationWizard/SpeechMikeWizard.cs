@@ -538,10 +538,10 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 
             SpeechMikeDeviceInfo DeviceInfo = null;
             
-            // Indices from 0 up to the wireless plus wired count are queried. The first device
+            // Indices from 0 to one below the wireless plus wired count are queried. The first device
             // whose LFH number is in the name table becomes the current device and ends the
             // search. If none is found, the result is UnknownLFHNumber.
-            for (int i = 0; i < iNumOfAllDevices + 1; i++)
+            for (int i = 0; i < iNumOfAllDevices; i++)
             {
                 DeviceInfo = SpeechMikeManager.I.GetDeviceInfo(i);
                 

@@ -20,7 +20,6 @@ using System.Linq;
 using System.Windows.Data;
 using System.Windows.Threading;
 using SpExec.WebDrive.Client.Broker;
-using SpExec.Core.UI.Wpf.Mvvm.Behaviors;
 using SpExec.WebDrive.LocalCache;
 
 namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels

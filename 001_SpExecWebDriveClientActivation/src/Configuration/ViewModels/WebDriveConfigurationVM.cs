@@ -7,7 +7,6 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 using SpExec.Common.Environment;
 using SpExec.Core.UI;
 using SpExec.Core.UI.Wpf.Mvvm.Foundation;
-using SpExec.Core.UI.Wpf.Mvvm.Foundation.Messaging;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.Configuration.Windows;
 using SpExec.WebDrive.Client.Activation.Enums;
@@ -70,6 +69,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 			AccountAndFoldersConfigurationVM	= ObjectFactory.GetInstance<AccountAndFoldersConfigurationVM>(false, model, isTranscribe);
 			TranscriptionServicePageVM			= new TranscriptionServicePageVM(model);
 			VoiceRecognitionPageVM				= new VoiceRecognitionPageVM(model);
+			ConnectionConfigurationVM			= new ConnectionConfigurationVM(model);
 
 			// After a user change, the transcription and recognition pages are reloaded from the
 			// settings of the new account.
@@ -100,7 +100,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 
 			AdvertVM = new AdvertisementVM(SEADPlacementType.SpeechDriveSettings)
 			{
-				FallbackImageSource = "pack://application:,,,/SpeechExec.WebDrive.Client.Activation;Component/Resources/Images/DefaultAds/SpeechDriveSettings_{0}.png"
+				FallbackImageSource = "pack://application:,,,/SpExec.WebDrive.Client.Activation;Component/Resources/Images/DefaultAds/SpeechDriveSettings_{0}.png"
 			};
 			AdvertVM.Start();
 
@@ -116,7 +116,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 			IsDragonAndSpeechLivePageVisible	= ApplicationInfo.I.Role == Role.Radiologist;
 
 			// Makes this object raise UseWebDrive when the account page changes it.
-			AddPropertyDependecy(AccountAndFoldersConfigurationVM, accoundAndFoldersVM => accoundAndFoldersVM.UseWebDrive, masterVM => masterVM.UseWebDrive);
+			this.AddPropertyDependecy(AccountAndFoldersConfigurationVM, accoundAndFoldersVM => accoundAndFoldersVM.UseWebDrive, masterVM => masterVM.UseWebDrive);
 
 			//default selected page must be the last assignment due to events subscription in views
 			SelectedPage = ConfigurationPages.AccountAndFolders;
@@ -145,6 +145,8 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 		
 		public VoiceRecognitionPageVM VoiceRecognitionPageVM { get; private set; }
 
+		public ConnectionConfigurationVM ConnectionConfigurationVM { get; private set; }
+
 		public AdvertisementVM AdvertVM { get; private set; }
 
 		public virtual DragonAndSpeechLiveVM DragonAndSpeechLiveVM { get; private set; }
@@ -166,6 +168,12 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 				return;
 			}
 
+			if (ConnectionConfigurationVM.IsInvalid)
+			{
+				SelectedPage = ConfigurationPages.Connection;
+				return;
+			}
+
 			if (AccountAndFoldersConfigurationVM.IsSwitchingOffWebDrive && PreviewSwitchingOffWebDrive?.Invoke() == false)
 			{
 				// The switch-off was refused, so the service is turned back on in the UI.
@@ -177,6 +185,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
 			AccountAndFoldersConfigurationVM.Save();
 			TranscriptionServicePageVM.Save();
 			VoiceRecognitionPageVM.Save();
+			ConnectionConfigurationVM.Save();
 			AdvertVM.Stop();
 			OpenDragonAndSpeechLive = DragonAndSpeechLiveVM.OpenDragonAndSpeechLive;
 

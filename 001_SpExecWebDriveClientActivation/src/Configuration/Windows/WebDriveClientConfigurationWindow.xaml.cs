@@ -20,6 +20,8 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.Windows
             // set correct dispatcher for this window.
             viewModel.Dispatcher = Dispatcher;
             DataContext = viewModel;
+            // A PasswordBox cannot be bound; it is filled here and passes changes on below.
+            ProxyPasswordBox.Password = viewModel.ConnectionConfigurationVM.ProxyServerPassword;
 
             // Help topic number opened from this window's help support.
             HelpId = 138;
@@ -29,6 +31,11 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.Windows
         {
             // A dialog closed without a result counts as cancelled, returning false.
             return ShowDialog(parentWindowHandle).GetValueOrDefault(false);
+        }
+
+        private void ProxyPasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((WebDriveConfigurationVM)DataContext).ConnectionConfigurationVM.ProxyServerPassword = ProxyPasswordBox.Password;
         }
 
         public void ShowWarning(string warningMessage)

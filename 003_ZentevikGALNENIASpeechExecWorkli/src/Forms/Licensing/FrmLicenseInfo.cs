@@ -81,11 +81,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing
 
             switch (licenseState)
             {
-                // Empty sets no state image, so picStateIcon keeps whatever image it already had.
                 case DongleLicenseState.Empty:
                     {
                         // License state is no license
                         licenseStateText = WLStrings.TEXT_NO_LICENSE;
+                        picStateIcon.Image = WLResources.LicensingLicenseStateEmpty;
                         break;
                     }
                 case DongleLicenseState.Trial:
@@ -93,13 +93,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing
                         // License state is 30 day license
                         licenseStateText = WLStrings.TEXT_30DAY_LICENSE_DOWNLOADED;
                         bShowRemainingTime = true;
-                        picStateIcon.Image = WLResources.LicensingLicenseStateEmpty;
+                        picStateIcon.Image = WLResources.LicensingLicenseState30Day;
                         break;
                     }
                 case DongleLicenseState.LicenseFile:
                     {
                         licenseStateText = WLStrings.TEXT_FULL_LICENSE_DOWNLOADED;
-                        picStateIcon.Image = WLResources.LicensingLicenseState30Day;
+                        picStateIcon.Image = WLResources.LicensingLicenseStateFull;
                         break;
                     }
                 case DongleLicenseState.HardwareFile:

@@ -10,6 +10,7 @@ using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing.LicenseIdentification;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing.DongleLicensing;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
+using SystemSettings = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing
 {

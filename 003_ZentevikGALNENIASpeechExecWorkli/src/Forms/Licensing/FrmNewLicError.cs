@@ -26,7 +26,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing
 
     public FrmNewLicError(string message, string detailedMessage)
     {
-      Trace.LogEnter("FrmNewLicError", "FrmNewLicError", "{1}, {2}", message, detailedMessage); 
+      Trace.LogEnter("FrmNewLicError", "FrmNewLicError", "{0}, {1}", message, detailedMessage); 
 
       InitializeComponent();
       // Replaces the white background set by the designer.

@@ -36,12 +36,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing
 		/// Unlike FrmTrialExpired.show, this does not marshal to another thread, so it must run on
 		/// the parent's UI thread.
 		/// </summary>
-		internal static void show(Form parent)
+		internal static void show(Form parent, int remainingDays)
 		{
-			Trace.LogEnter(typeof(FrmTrialInfo).Name, "show");
+			Trace.LogEnter(typeof(FrmTrialInfo).Name, "show", "{0}", remainingDays);
 			using (FrmTrialInfo dlg = new FrmTrialInfo())
 			{
-				dlg.RemainingDays = 0;
+				dlg.RemainingDays = remainingDays;
 				dlg.ShowDialog(parent);
 			}
 		}

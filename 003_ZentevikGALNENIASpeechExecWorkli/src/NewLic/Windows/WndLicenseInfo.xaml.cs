@@ -1,8 +1,8 @@
 using Zentevik.GALNENIA.SpeechExec.Common;
+using SystemSettings = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Managers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels;
-using Zentevik.GALNENIA.SpeechExec.Common.Findability;
 using SpExec.Core.UI.Wpf.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,3 @@
-using Zentevik.Orwell.Common.WPF.DragDropExtensions;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels;
 using SpExec.Core.UI.Wpf.Windows;
 using System.Windows;

@@ -1,5 +1,4 @@
 using Zentevik.ActivationSL;
-using Zentevik.Orwell.Common.WPF.DragDropExtensions;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Managers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels;
 using SpExec.Core.UI.Wpf.Windows;

@@ -1,7 +1,6 @@
 using Zentevik.GALNENIA.SpeechExec.Core.Threading;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Managers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.ViewModels;
-using Zentevik.Orwell.Common.WPF.DragDropExtensions;
 using SpExec.Core.UI.Wpf.Windows;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,0 +1,13 @@
+namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
+{
+    /// <summary>
+    /// Which side of the workflow the program was started for; the host sets it at start.
+    /// </summary>
+    public partial class AppType
+    {
+        public static AppType I { get; } = new AppType();
+
+        /// <summary>True for the dictating (author) program, false for the transcription one.</summary>
+        public bool IsAuthor { get; set; }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using SpExec.Common.Profiles.Delivery;
+
+namespace SpExec.Common.Profiles
+{
+    /// <summary>
+    /// The delivery profiles of one kind, looked up by ID. Kept as a plain XML file where the program keeps
+    /// its settings (Load / Save).
+    /// </summary>
+    public partial class ProfileCollection
+    {
+        public List<DeliveryProfileBase> Profiles = new List<DeliveryProfileBase>();
+
+        public DeliveryProfileBase this[string sID]
+        {
+            get { return Profiles.Find(p => p.ID == sID); }
+        }
+
+        public bool Exists(string sID)
+        {
+            return this[sID] != null;
+        }
+
+        /// <summary>Adds the profile, or replaces the one with its ID.</summary>
+        public void Add(DeliveryProfileBase profile)
+        {
+            Profiles.RemoveAll(p => p.ID == profile.ID);
+            Profiles.Add(profile);
+        }
+
+        /// <summary>Reads the collection from the file; a missing file gives an empty collection.</summary>
+        public static ProfileCollection Load(string sFile)
+        {
+            if (!File.Exists(sFile))
+                return new ProfileCollection();
+
+            using (FileStream fs = File.OpenRead(sFile))
+            {
+                return (ProfileCollection)new XmlSerializer(typeof(ProfileCollection)).Deserialize(fs);
+            }
+        }
+
+        public void Save(string sFile)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sFile)));
+            using (FileStream fs = File.Create(sFile))
+            {
+                new XmlSerializer(typeof(ProfileCollection)).Serialize(fs, this);
+            }
+        }
+    }
+}

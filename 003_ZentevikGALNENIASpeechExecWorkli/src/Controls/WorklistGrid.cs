@@ -1,0 +1,83 @@
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
+{
+    /// <summary>
+    /// The grid of the dictations of a folder: whole rows are selected (several at once), nothing is
+    /// edited in place, a click on a header sorts. Each row has the dictation's file in the FILESPEC
+    /// column.
+    /// </summary>
+    internal partial class WorklistGrid : UltraGrid
+    {
+        internal const string FILESPEC_COLUMN = "FILESPEC";
+
+        private bool m_gridLinesVisible = true;
+
+        internal void Initialize()
+        {
+            Trace.LogEnter("WorklistGrid", "Initialize");
+
+            DisplayLayout.ViewStyle = ViewStyle.SingleBand;
+            DisplayLayout.GroupByBox.Hidden = true;
+            DisplayLayout.Override.CellClickAction = CellClickAction.RowSelect;
+            DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
+            DisplayLayout.Override.SelectTypeCell = SelectType.None;
+            DisplayLayout.Override.AllowUpdate = DefaultableBoolean.False;
+            DisplayLayout.Override.AllowAddNew = AllowAddNew.No;
+            DisplayLayout.Override.AllowDelete = DefaultableBoolean.False;
+            DisplayLayout.Override.RowSelectors = DefaultableBoolean.False;
+            DisplayLayout.Override.HeaderClickAction = HeaderClickAction.SortMulti;
+
+            GridLinesVisible = m_gridLinesVisible;
+        }
+
+        /// <summary>The lines between the cells and the rows.</summary>
+        internal bool GridLinesVisible
+        {
+            get { return m_gridLinesVisible; }
+            set
+            {
+                m_gridLinesVisible = value;
+                DisplayLayout.Override.BorderStyleCell = value ? UIElementBorderStyle.Solid : UIElementBorderStyle.None;
+                DisplayLayout.Override.BorderStyleRow = value ? UIElementBorderStyle.Solid : UIElementBorderStyle.None;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The file of the first row scrolled into view (null when there are no rows); setting it
+        /// scrolls the row of that file to the top, if there is one.
+        /// </summary>
+        internal string FirstVisibleRowFileSpec
+        {
+            get
+            {
+                UltraGridRow row = DisplayLayout.RowScrollRegions[0].FirstRow;
+                return (row != null) ? row.Cells[FILESPEC_COLUMN].Value as string : null;
+            }
+            set
+            {
+                if (string.IsNullOrEmpty(value))
+                {
+                    return;
+                }
+
+                foreach (UltraGridRow row in Rows)
+                {
+                    if (string.Equals(row.Cells[FILESPEC_COLUMN].Value as string, value, System.StringComparison.OrdinalIgnoreCase))
+                    {
+                        DisplayLayout.RowScrollRegions[0].FirstRow = row;
+                        return;
+                    }
+                }
+            }
+        }
+
+        /// <summary>The index of the first selected row, or -1.</summary>
+        internal int FirstSelectedRowIndex
+        {
+            get { return (Selected.Rows.Count > 0) ? Selected.Rows[0].Index : -1; }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using System.Threading;
+using SpExec.Common.Environment;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Activation.ClientState;
+using SpExec.WebDrive.Client.Controllers;
+using SpExec.WebDrive.LocalCache;
+using Stubs.CloudService;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Core;
+
+namespace Tests.Cloud
+{
+    [Collection("Cloud")]
+    public class WebDriveSettingsControllerTests
+    {
+        private readonly CloudServiceFixture _cloud;
+
+        public WebDriveSettingsControllerTests(CloudServiceFixture cloud)
+        {
+            _cloud = cloud;
+            ApplicationInfo.I.Level = ApplicationLevel.Standard;
+            ApplicationInfo.I.Role = Role.Typist;
+        }
+
+        [Fact]
+        public void AccountSettingsFromTheServiceAreMergedIntoTheSettings()
+        {
+            CloudServiceStandIn.Account account = _cloud.AddAccountWithTypist(out string email);
+            account.TranscriptionSettings.IsTranscriptionServiceEnabled = true;
+            account.TranscriptionSettings.IsMultiSpeakerTranscriptionEnabled = true;
+            account.SpeechRecognitionSettings.SupportedNdevLanguageCodes = "en-US,de-DE";
+            Guid archive = Guid.NewGuid(), pending = Guid.NewGuid();
+            _cloud.Service.AddFolder(account.Id, archive, email, (int)WebDriveFolderTypes.Archive);
+            _cloud.Service.AddFolder(account.Id, pending, "author@x.test", 1, email, (int)WebDriveFolderTypes.Pending);
+
+            var controller = new WebDriveSettingsController();
+            var mainController = ObjectFactory.GetInstance<MainController>();
+            controller.Initialize(mainController);
+            controller.LoadSettings(null);
+            int changes = 0;
+            var merged = new ManualResetEventSlim();
+            controller.SELiveClientSettingsChanged += args =>
+            {
+                Interlocked.Increment(ref changes);
+                if (args.AppSettingsDS.LIVEFOLDERS.Rows.Count > 0)
+                    merged.Set();
+            };
+
+            ObjectFactory.GetInstance<AzureController>().ReinitializeSELiveServiceClients(account.Id, CloudServiceFixture.Behavior(account.Id, email, "secret1"));
+            Assert.True(merged.Wait(TimeSpan.FromSeconds(30)));
+
+            // A standard typist gets the todo folder, and sees pending dictations in General.
+            Assert.NotNull(controller.Settings.FOLDERS.FindByID(WebDriveSettingsController.TodoFolderId));
+            Assert.Equal(WebDriveFolderTypes.General, controller.GetSELiveFolderTypeForFolderID(pending));
+            Assert.Equal("author@x.test", controller.Settings.LIVEFOLDERS.FindBySubscriptionIDFolderID(account.Id, pending).OtherOwnerText);
+            Assert.Equal(new LocalCacheFolderPathProvider().GetLocalCacheDictationsFolderForSubscriptionIDFolderId(account.Id, archive),
+                controller.GetSELiveFolderPath(WebDriveFolderTypes.Archive));
+            Assert.True(controller.IsTranscriptionServiceEnabled);
+            Assert.True(controller.IsMultiSpeakersTranscriptionAvailable);
+            Assert.Equal(1, controller.Settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.TSNumberOfSpeakers, 0));
+            Assert.Equal("en-US,de-DE", controller.Settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.VoiceRecognitionSupportedLanguages, ""));
+            Assert.False(controller.IsWebDriveEnabled);
+
+            // The same answer again changes nothing; a folder removed on the service goes away.
+            int before = changes;
+            mainController.RetrieveUserSettings();
+            Assert.Equal(before, changes);
+            account.Folders.RemoveAll(f => f.Id == archive);
+            mainController.RetrieveUserSettings();
+            Assert.Equal(before + 1, changes);
+            Assert.Null(controller.Settings.LIVEFOLDERS.FindBySubscriptionIDFolderID(account.Id, archive));
+            Assert.Equal(string.Empty, controller.GetSELiveFolderPath(WebDriveFolderTypes.Archive));
+        }
+
+        [Fact]
+        public void ClientStateFollowsTheSettingsAndTheServiceAnswers()
+        {
+            CloudServiceStandIn.Account account = _cloud.AddAccountWithTypist(out string email);
+            var controller = new WebDriveSettingsController();
+            ObjectFactory.RegisterInstance(controller);
+            var mainController = ObjectFactory.GetInstance<MainController>();
+            controller.Initialize(mainController);
+            var azureController = ObjectFactory.GetInstance<AzureController>();
+            azureController.DeinitializeSELiveServiceClients();
+
+            var stateController = new ClientStateController();
+            Assert.Equal(AggregatedClientState.WebDriveFeatureHasBeenTurnedOff, stateController.ClientState);
+
+            var settings = new DSAPPSETTINGS();
+            settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.UseWebDrive, true);
+            settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.SubscriptionId, account.Id);
+            controller.LoadSettings(settings);
+            Assert.Equal(AggregatedClientState.Unknown, stateController.ClientState);
+
+            azureController.ReinitializeSELiveServiceClients(account.Id, CloudServiceFixture.Behavior(account.Id, email, "secret1"));
+            CloudServiceFixture.WaitFor(() => stateController.ClientState == AggregatedClientState.Online);
+
+            account.IsCanceled = true;
+            mainController.RetrieveUserSettings();
+            Assert.Equal(AggregatedClientState.WebDriveUnavailableInternalError, stateController.ClientState);
+
+            controller.AddUserCredentials(account.Id, email, "x");
+            controller.DeleteNonProxySettings();
+            Assert.Equal(AggregatedClientState.WebDriveFeatureHasBeenTurnedOff, stateController.ClientState);
+            ObjectFactory.UnregisterInstance(controller);
+        }
+
+        [Fact]
+        public void DeleteNonProxySettingsKeepsOnlyTheProxySettings()
+        {
+            var controller = new WebDriveSettingsController();
+            var settings = new DSAPPSETTINGS();
+            settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.UseWebDrive, true);
+            settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.ProxyServerAddress, "proxy.local");
+            settings.LIVEFOLDERS.AddLIVEFOLDERSRow("0", 7, Guid.NewGuid(), true, 4, 0, null, true, true, true);
+            controller.LoadSettings(settings);
+            SELiveClientSettingsChangedEventArgs raised = null;
+            controller.SELiveClientSettingsChanged += args => raised = args;
+
+            controller.DeleteNonProxySettings();
+
+            Assert.Equal(new[] { WebDriveSettingIds.ProxyServerAddress }, controller.Settings.APPSETTINGS.Select(r => r.ID));
+            Assert.Equal(0, controller.Settings.LIVEFOLDERS.Rows.Count);
+            Assert.False(raised.IsSELiveConfigured);
+            Assert.False(controller.IsWebDriveEnabled);
+
+            controller.AddUserCredentials(7, "a@b.test", "encrypted");
+            Assert.Equal(7, controller.Settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.SubscriptionId, -1));
+            Assert.Null(controller.Settings.APPSETTINGS.FindByID(WebDriveSettingIds.ProxyServerAddress));
+        }
+    }
+}

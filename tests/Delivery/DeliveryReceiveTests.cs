@@ -1,0 +1,210 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Net.Mail;
+using SpExec.Common.Profiles;
+using SpExec.Common.Profiles.Delivery;
+using Stubs.Ftp;
+using Stubs.Mail;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Delivery;
+using Zentevik.GALNENIA.SpeechExec.Delivery.Exceptions;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using DeliveryCore = Zentevik.GALNENIA.SpeechExec.Delivery.Delivery;
+
+namespace Tests.Delivery
+{
+    /// <summary>
+    /// Receiving through the delivery layer from the stand-in mail server on 127.0.0.1: the profile is kept in a
+    /// settings file, its plug-in settings point at the server.
+    /// </summary>
+    public class DeliveryReceiveTests : IDisposable
+    {
+        private readonly MailServerStandIn m_server = new MailServerStandIn();
+        private readonly DictationPropertyController m_dictPropController = new DictationPropertyController();
+        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "DeliveryTests_" + Guid.NewGuid().ToString("N"));
+
+        public DeliveryReceiveTests()
+        {
+            Directory.CreateDirectory(m_sDir);
+            m_server.AddAccount("typist", "secret");
+            m_server.Start();
+        }
+
+        public void Dispose()
+        {
+            m_server.Dispose();
+            Directory.Delete(m_sDir, true);
+        }
+
+        private string settingsXml(string sPassword)
+        {
+            return "<POPSMTP><POP3Server>127.0.0.1</POP3Server><POP3Port>" + m_server.Pop3Port + "</POP3Port>"
+                + "<SMTPServer>127.0.0.1</SMTPServer><SMTPPort>" + m_server.SmtpPort + "</SMTPPort>"
+                + "<UserName>typist</UserName><Password>" + sPassword + "</Password></POPSMTP>";
+        }
+
+        private DeliveryCore newDelivery(string sPassword = "secret")
+        {
+            DeliveryCore delivery = new DeliveryCore();
+            delivery.Initialize(m_dictPropController, "", "", "", Path.Combine(m_sDir, "RCV"), "");
+            delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, settingsXml(sPassword));
+            return delivery;
+        }
+
+        /// <summary>Mails the files to the typist as the author's program does, marked with the delivery type.</summary>
+        private void mail(string sDeliveryType, string sSubject, params string[] files)
+        {
+            using (SmtpClient smtp = new SmtpClient("127.0.0.1", m_server.SmtpPort))
+            using (MailMessage msg = new MailMessage("author@localhost", "typist@localhost", sSubject, "See the attachments."))
+            {
+                if (sDeliveryType != null)
+                    msg.Headers.Add(DeliveryCore.DELIVERY_TYPE_HEADER, sDeliveryType);
+                foreach (string sFile in files)
+                    msg.Attachments.Add(new Attachment(sFile));
+                smtp.Send(msg);
+            }
+        }
+
+        /// <summary>A dictation of the author: sound file and properties file.</summary>
+        private string createDictation(string sFolder, string sName, string sAuthor)
+        {
+            string sSound = Path.Combine(sFolder, sName + ".dss");
+            File.WriteAllBytes(sSound, new byte[] { 2, 100, 115, 115, 0, 1, 2, 3, 46, 13, 10, 46 });
+            IDictationProperty dictation = m_dictPropController.GetDictationProperty(sSound);
+            dictation.Author = sAuthor;
+            dictation.SaveDictationProperties();
+            return sSound;
+        }
+
+        private string newSourceFolder()
+        {
+            string sFolder = Path.Combine(m_sDir, "src" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sFolder);
+            return sFolder;
+        }
+
+        [Fact]
+        public void DictationMailedToTheServer_IsReceivedWithItsProperties()
+        {
+            string sSound = createDictation(newSourceFolder(), "D0001", "Smith");
+            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "Dictation D0001", sSound, sSound + ".xml");
+
+            // the profile as the program keeps it: a plain file where its settings are
+            string sProfiles = Path.Combine(m_sDir, "Settings", "EMailProfiles.xml");
+            ProfileCollection profiles = new ProfileCollection();
+            profiles.Add(new EMailProfileBase { ID = "office", Name = "Office", MailSystem = enEMailSystem.POPSMTP, SpecialSettingString = settingsXml("secret") });
+            profiles.Save(sProfiles);
+
+            DeliveryCore delivery = new DeliveryCore();
+            delivery.Initialize(m_dictPropController, "", "", "", Path.Combine(m_sDir, "RCV"), "");
+            delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, ProfileCollection.Load(sProfiles)["office"].SpecialSettingString);
+            DeliveryFailInfo[] fails;
+            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails);
+            DeliveryCore.TDictationInfo[] received = delivery.FetchReceivedDictations();
+
+            Assert.Empty(fails);
+            Assert.Equal(0, m_server.CountMessages("typist"));
+            DeliveryCore.TDictationInfo info = Assert.Single(received);
+            Assert.Empty(info.slAttachments);
+            Assert.Equal("Smith", Assert.Single(info.olDictationProperties).Author);
+            Assert.Equal(File.ReadAllBytes(sSound), File.ReadAllBytes(info.olDictationProperties[0].DictationFileName));
+        }
+
+        [Fact]
+        public void AuthorNotification_IsReceivedWithItsAttachment_OtherMailsStay()
+        {
+            string sFolder = newSourceFolder();
+            string sSound = createDictation(sFolder, "D0002", "Smith");
+            string sLetter = Path.Combine(sFolder, "Brief für Smith.txt");
+            File.WriteAllText(sLetter, "Dear Mr Smith,\r\n.\r\nthe transcription.");
+            mail(DeliveryCore.DELIVERY_TYPE_NOTIFICATION, "D0002 transcribed", sSound, sSound + ".xml", sLetter);
+            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D0003", sSound, sSound + ".xml");
+            mail(null, "Lunch?");
+
+            DeliveryCore delivery = newDelivery();
+            DeliveryFailInfo[] fails;
+            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Author, out fails);
+
+            DeliveryCore.TDictationInfo info = Assert.Single(delivery.FetchReceivedNotifications());
+            Assert.Empty(delivery.FetchReceivedDictations());
+            Assert.Equal("Smith", Assert.Single(info.olDictationProperties).Author);
+            string sAttachment = Assert.Single(info.slAttachments);
+            Assert.Equal("Brief für Smith.txt", Path.GetFileName(sAttachment));
+            Assert.Equal(File.ReadAllText(sLetter), File.ReadAllText(sAttachment));
+            Assert.Equal(2, m_server.CountMessages("typist"));
+        }
+
+        [Fact]
+        public void StopDuringTheCycle_LeavesTheRestOnTheServer()
+        {
+            string sFolder = newSourceFolder();
+            for (int i = 1; i <= 3; i++)
+            {
+                string sSound = createDictation(sFolder, "D000" + i, "Smith");
+                mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D000" + i, sSound, sSound + ".xml");
+            }
+
+            DeliveryCore delivery = newDelivery();
+            // the stop is asked for while the first mail is being taken
+            delivery.DeliveryProgressEvent += e => e.Cancel = e.iPercentageCompleted > 0;
+            DeliveryFailInfo[] fails;
+            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails);
+
+            Assert.Single(delivery.FetchReceivedDictations());
+            Assert.Equal(2, m_server.CountMessages("typist"));
+        }
+
+        [Fact]
+        public void ServerRefusingTheLogin_IsReportedAndNothingIsTaken()
+        {
+            string sSound = createDictation(newSourceFolder(), "D0004", "Smith");
+            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D0004", sSound, sSound + ".xml");
+
+            DeliveryCore delivery = newDelivery("wrong");
+            DeliveryFailInfo[] fails;
+            ExDeliveryServerError ex = Assert.Throws<ExDeliveryServerError>(() =>
+                delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails));
+
+            Assert.Contains("-ERR", ex.Message);
+            Assert.Empty(delivery.FetchReceivedDictations());
+            Assert.Equal(1, m_server.CountMessages("typist"));
+        }
+
+        [Fact]
+        public void BadProfile_IsRejected()
+        {
+            DeliveryCore delivery = new DeliveryCore();
+            delivery.Initialize(m_dictPropController, "", "", "", Path.Combine(m_sDir, "RCV"), "");
+            DeliveryFailInfo[] fails;
+
+            Assert.Throws<ExDeliverySettingsInvalid>(() => delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, "<POPSMTP><POP3Server>"));
+            Assert.Throws<ExDeliverySettingsInvalid>(() => delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, "<POPSMTP><POP3Port>110</POP3Port></POPSMTP>"));
+            Assert.Throws<ExDeliveryPlugInNotAvailable>(() => delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_NOTES, "<Notes/>"));
+            Assert.Throws<ExDeliverySettingsInvalid>(() =>
+                delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails));
+        }
+
+        [Fact]
+        public void TestPlugins_TriesEachServer()
+        {
+            using (FtpServerStandIn ftp = new FtpServerStandIn(newSourceFolder(), "typist", "ftpsecret"))
+            {
+                ftp.Start();
+                DeliveryCore delivery = newDelivery();
+                delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_FTP,
+                    "<FTP><Server>127.0.0.1</Server><Port>" + ftp.Port + "</Port><UserName>typist</UserName><Password>wrong</Password></FTP>");
+                Hashtable descriptions = new Hashtable(), fullDescriptions = new Hashtable();
+
+                Assert.False(delivery.TestPlugins(descriptions, fullDescriptions));
+                Assert.Equal("OK", descriptions[DeliveryCore.PLUGIN_POPSMTP]);
+                Assert.Contains("530", (string)descriptions[DeliveryCore.PLUGIN_FTP]);
+
+                delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_FTP,
+                    "<FTP><Server>127.0.0.1</Server><Port>" + ftp.Port + "</Port><UserName>typist</UserName><Password>ftpsecret</Password></FTP>");
+                Assert.True(delivery.TestPlugins(descriptions, fullDescriptions));
+            }
+        }
+    }
+}

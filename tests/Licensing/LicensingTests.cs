@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing.DongleLicensing.Exceptions;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing.LicenseClient.Exceptions;
+
+namespace Tests.Licensing
+{
+    /// <summary>
+    /// The licence check at start and the requests to the licence server, each on a settings
+    /// file of its own, as on a fresh install. The dates are the ones each test passes.
+    /// </summary>
+    public class LicensingTests : IDisposable
+    {
+        private static readonly DateTime FirstStart = new DateTime(2024, 3, 1, 9, 30, 0);
+        private readonly string m_previousSettingsFile = LicensingSettings.SettingsFilePath;
+
+        public LicensingTests()
+        {
+            LicensingSettings.SettingsFilePath = Path.Combine(Path.GetTempPath(), "lic-" + Guid.NewGuid(), "LicensingSettings.txt");
+        }
+
+        public void Dispose()
+        {
+            string folder = Path.GetDirectoryName(LicensingSettings.SettingsFilePath);
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            LicensingSettings.SettingsFilePath = m_previousSettingsFile;
+        }
+
+        [Fact]
+        public void AFreshInstallStartsInTrialWithTheFullPeriodLeft()
+        {
+            Assert.Equal(LicenseController.TrialPeriodDays, LicenseController.I.CheckLicenseAtStartup(FirstStart));
+            Assert.Equal(SpeechExecLicenseType.Trial, LicensingSettings.StoredLicensingMode);
+            // The period counts from the first start, kept in the settings file.
+            Assert.Equal(1, LicenseController.I.CheckLicenseAtStartup(FirstStart.AddDays(29)));
+        }
+
+        [Fact]
+        public void ATrialPastItsEndIsRefusedAtStartAndStaysRefused()
+        {
+            LicenseController.I.CheckLicenseAtStartup(FirstStart);
+            Assert.Throws<ExTrialPeriodExpired>(() => LicenseController.I.CheckLicenseAtStartup(FirstStart.AddDays(30)));
+            // Setting the clock back does not bring the trial back.
+            Assert.Throws<ExTrialPeriodExpired>(() => LicenseController.I.CheckLicenseAtStartup(FirstStart.AddDays(1)));
+        }
+
+        [Fact]
+        public void AProductKeySentToTheLicenseServerIsRefusedAndSaysSo()
+        {
+            var online = Assert.Throws<ExLicenseRequestRefused>(() => LicenseController.I.ActivateProductKey("7K2QD-9XW4M-PL3TB-HV8RC-Y6JNF"));
+            Assert.Contains("refused the Activate request", online.Message);
+            string requestCode = LicenseController.I.GetOfflineRequestCode("7K2QD-9XW4M-PL3TB-HV8RC-Y6JNF");
+            var offline = Assert.Throws<ExLicenseRequestRefused>(() => LicenseController.I.ActivateOffline("7K2QD-9XW4M-PL3TB-HV8RC-Y6JNF", requestCode));
+            Assert.Contains("refused the ActivateOffline request", offline.Message);
+            Assert.Equal(SpeechExecLicenseType.Trial, LicensingSettings.StoredLicensingMode);
+        }
+
+        [Fact]
+        public void ALicensingModeWrittenToTheSettingsDoesNotPassTheStart()
+        {
+            LicensingSettings.StoredLicensingMode = SpeechExecLicenseType.SmartLicense;
+            var invalid = Assert.Throws<ExInvalidLicense>(() => LicenseController.I.CheckLicenseAtStartup(FirstStart));
+            Assert.IsType<ExLicenseRequestRefused>(invalid.InnerException);
+
+            // No smart key is connected.
+            LicensingSettings.StoredLicensingMode = SpeechExecLicenseType.Dongle;
+            invalid = Assert.Throws<ExInvalidLicense>(() => LicenseController.I.CheckLicenseAtStartup(FirstStart));
+            Assert.IsType<ExDongleLicenseNotFound>(invalid.InnerException);
+        }
+    }
+}

@@ -1,0 +1,224 @@
+// Tests of the dictation layer beneath the workflow (part 000): a dictation is its sound file and
+// the properties file beside it; the player/recorder runs over the sound device stand-in.
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Dictation;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Exceptions;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Resources;
+
+namespace Tests.Workflow
+{
+    public class DictationLayerTests : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "dicttests-" + Guid.NewGuid().ToString("N"));
+
+        public DictationLayerTests()
+        {
+            Directory.CreateDirectory(m_dir);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        /// <summary>A PCM WAV file with the given milliseconds of silence.</summary>
+        private string makeWave(string name, int ms, int rate = 8000, short bits = 16, short channels = 1)
+        {
+            string path = Path.Combine(m_dir, name);
+            WAVEFORMATEX f = WAVEFORMATEX.Pcm(rate, bits, channels);
+            int dataLength = f.nAvgBytesPerSec * ms / 1000 / f.nBlockAlign * f.nBlockAlign;
+            using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
+            {
+                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
+                w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
+                w.Write(new byte[dataLength]);
+            }
+            return path;
+        }
+
+        [Fact]
+        public void PropertiesAreSavedBesideTheSoundAndReadBack()
+        {
+            string sound = makeWave("memo.wav", 1500);
+            DictationPropertyController controller = new DictationPropertyController();
+
+            IDictationProperty dict = controller.GetDictationProperty(sound, false);
+            Assert.Equal(1500, dict.DictationLength);
+            Assert.Equal(enDictationState.NEW, dict.State);
+            dict.Author = "Jane {Doe}";
+            dict.Priority = 8;
+            dict.TranscriptionPosition = 700;
+            dict.SetCustomProperty("Worktype", "Memo");
+            dict.SetCustomProperty("Encrypted", true);
+            dict.SaveDictationProperties();
+
+            Assert.True(File.Exists(sound + ".xml"));
+            IDictationProperty read = controller.GetDictationProperty(sound + ".xml", false);
+            Assert.Equal(sound, read.DictationFileName);
+            Assert.Equal("Jane {Doe}", read.Author);
+            Assert.Equal(8, read.Priority);
+            Assert.Equal(700, read.TranscriptionPosition);
+            Assert.True(read.Encrypted);
+            object worktype = null;
+            read.GetCustomProperty("Worktype", ref worktype);
+            Assert.Equal("Memo", worktype);
+            object comment = "x";
+            read.GetCustomProperty("Comment", true, ref comment);
+            Assert.Null(comment);
+        }
+
+        [Fact]
+        public void StateChangeIsOneValueUnderAllItsNames()
+        {
+            string sound = makeWave("state.wav", 200);
+            DictationPropertyController controller = new DictationPropertyController();
+            IDictationProperty dict = controller.GetDictationProperty(sound, false);
+            dict.State = enDictationState.DS_SDS_New;
+            dict.SaveDictationProperties();
+            Assert.Equal(enDictationState.Created, controller.GetDictationProperty(sound, false).State);
+
+            dict.State = enDictationState.TRANSCRIBING;
+            dict.SaveDictationProperties();
+            enDictationState read = controller.GetDictationProperty(sound, false).State;
+            Assert.Equal(enDictationState.WorkInProgress, read);
+            Assert.True(Utilities.isDictationInProgress(read));
+            Assert.False(Utilities.isDictationInProgress(enDictationState.Transcribed));
+        }
+
+        [Fact]
+        public void CachedPropertiesAreReloadedWhenTheFileChanged()
+        {
+            string sound = makeWave("cache.wav", 200);
+            DictationPropertyController controller = new DictationPropertyController();
+            IDictationProperty first = controller.GetDictationProperty(sound, true);
+            first.Author = "A";
+            first.SaveDictationProperties();
+            controller.SaveFileToCache(first);
+
+            IDictationProperty other = controller.GetDictationProperty(sound, false);
+            other.Author = "B";
+            File.SetLastWriteTimeUtc(sound + ".xml", DateTime.UtcNow.AddMinutes(-5));
+            other.SaveDictationProperties();
+
+            Assert.Equal("B", controller.GetDictationProperty(sound, true).Author);
+        }
+
+        [Fact]
+        public void DictationFilesAreCopiedMovedAndDeletedTogether()
+        {
+            string sound = makeWave("group.wav", 200);
+            File.WriteAllText(Path.Combine(m_dir, "groupi.wav"), "instruction");
+            DictationPropertyController controller = new DictationPropertyController();
+            IDictationProperty dict = controller.GetDictationProperty(sound, false);
+            dict.Author = "Group";
+            dict.SaveDictationProperties();
+            DictationFileManager files = new DictationFileManager();
+            string target = Directory.CreateDirectory(Path.Combine(m_dir, "target")).FullName;
+
+            files.CopyDictationWithNewName(sound, Path.Combine(target, "renamed.wav"));
+            Assert.True(File.Exists(Path.Combine(target, "renamedi.wav")));
+            Assert.Equal("Group", controller.GetDictationProperty(Path.Combine(target, "renamed.wav"), false).Author);
+            Assert.Equal(Path.Combine(m_dir, "groupi.wav"), dict.SpecialInstructionFileName);
+
+            files.MoveDictation(sound, target);
+            Assert.False(File.Exists(sound) || File.Exists(sound + ".xml"));
+            Assert.True(File.Exists(Path.Combine(target, "group.wav.xml")));
+
+            files.DeleteDictation(Path.Combine(target, "group.wav.xml"));
+            Assert.Empty(Directory.GetFiles(target, "group*"));
+            Assert.Equal(new[] { "renamed.wav" }, Array.ConvertAll(controller.GetDictationPropertiesOfAllFiles(target, false, false, false).DictationProperties,
+                p => Path.GetFileName(p.DictationFileName)));
+        }
+
+        [Fact]
+        public void MissingSoundCannotBeOpened()
+        {
+            using (SpeechExecDictation player = new SpeechExecDictation())
+            {
+                ExAudioComException ex = Assert.Throws<ExAudioComException>(() => player.Open(Path.Combine(m_dir, "none.wav"), true));
+                Assert.Equal(enError.AUDIO_E_FILE_NOT_FOUND, (enError)ex.HResult);
+                Assert.False(string.IsNullOrEmpty(ErrorStrings.ResourceManager.GetString(ex.Error.ToString())));
+            }
+            Assert.Null(new DictationPropertyController().GetDictationProperty(Path.Combine(m_dir, "none.wav"), false));
+        }
+
+        [Fact]
+        public void LockedSoundIsNeitherExclusiveNorRecordable()
+        {
+            string sound = makeWave("locked.wav", 200);
+            DictationFileManager files = new DictationFileManager();
+            bool exclusive = false;
+            files.CanAccessExclusively(ref exclusive, sound);
+            Assert.True(exclusive);
+            using (new FileStream(sound, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                files.CanAccessExclusively(ref exclusive, sound);
+                Assert.False(exclusive);
+                using (SpeechExecDictation recorder = new SpeechExecDictation())
+                {
+                    ExAudioComException ex = Assert.Throws<ExAudioComException>(() => recorder.Open(sound, false));
+                    Assert.Equal(enError.AUDIO_E_FILE_ACCESS_DENIED, ex.Error);
+                }
+            }
+        }
+
+        [Fact]
+        public void RecordingExtendsTheSoundAndItsHeader()
+        {
+            string sound = makeWave("rec.wav", 500);
+            using (SpeechExecDictation recorder = new SpeechExecDictation())
+            {
+                recorder.Open(sound, false);
+                recorder.Position = recorder.Length;
+                recorder.Record();
+                Thread.Sleep(600);
+                recorder.Stop();
+                Assert.True(recorder.Length >= 900, "length " + recorder.Length);
+            }
+            DictationFileAudioInformation info = DictationFileAudioInformation.Read(sound);
+            Assert.Equal(new FileInfo(sound).Length - info.DataOffset, info.DataLength);
+            using (BinaryReader r = new BinaryReader(File.OpenRead(sound)))
+            {
+                r.ReadBytes(4);
+                Assert.Equal(new FileInfo(sound).Length - 8, r.ReadUInt32());
+            }
+        }
+
+        [Fact]
+        public void EncryptedSoundNeedsItsPassword()
+        {
+            string sound = makeWave("secret.dss", 300);
+            byte[] plain = File.ReadAllBytes(sound);
+            DictationFileManager files = new DictationFileManager();
+            Assert.False(files.IsFileEncrypted(sound));
+
+            files.EncryptFileWithSpeechExecEncryption(sound, "pw");
+            Assert.True(files.IsFileEncrypted(sound + ".xml"));
+            Assert.True(files.IsFileDSSEncrypted(sound));
+            Assert.False(files.CheckPassword(sound, "wrong"));
+            Assert.Throws<CryptographicException>(() => files.DecryptFileWithSpeechExecEncryption(sound, "wrong"));
+
+            files.DecryptFileWithSpeechExecEncryption(sound, "pw");
+            Assert.Equal(plain, File.ReadAllBytes(sound));
+        }
+
+        [Fact]
+        public void PcmSoundIsConvertedKeepingItsLength()
+        {
+            string sound = makeWave("stereo.wav", 1000, 16000, 16, 2);
+            string dest = Path.Combine(m_dir, "mono.wav");
+            WaveFileConverter.Convert(sound, dest, WAVEFORMATEX.Pcm(8000, 8, 1));
+            DictationFileAudioInformation info = DictationFileAudioInformation.Read(dest);
+            Assert.Equal(WAVEFORMATEX.Pcm(8000, 8, 1), info.WaveFormat);
+            Assert.Equal(1000, info.LengthMilliseconds);
+        }
+    }
+}

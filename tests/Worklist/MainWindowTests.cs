@@ -1,0 +1,210 @@
+// Tests of the worklist main window's parts that run without the window (part 003): the folder tree
+// built from the user's settings, and the dictations of a folder listed in the grid with their counts.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+
+namespace Tests.Worklist
+{
+    /// <summary>The tests that replace the user's settings (UserSettController.I) run one after the other.</summary>
+    [CollectionDefinition("UserSettings")]
+    public class UserSettingsCollection
+    {
+    }
+
+    [Collection("UserSettings")]
+    public class MainWindowTests : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "mainwindowtests-" + Guid.NewGuid().ToString("N"));
+
+        public MainWindowTests()
+        {
+            Directory.CreateDirectory(m_dir);
+
+            // The user's settings in the test folder, each worklist folder in a folder of its own there.
+            UserSettController.Initialize(Path.Combine(m_dir, "UserSettings.xml"));
+            foreach (FolderItem folder in UserSettController.I.getFolderItems())
+            {
+                folder.Path = Path.Combine(m_dir, folder.FolderType.ToString());
+                Directory.CreateDirectory(folder.Path);
+                UserSettController.I.setFolderItem(folder);
+            }
+        }
+
+        public void Dispose()
+        {
+            FileListController.Instance.ResetCurrentProcessingFileName();
+            foreach (FolderItem folder in UserSettController.I.getFolderItems())
+            {
+                FolderDSManager.I.removeWatchedFolder(folder.ID);
+            }
+            try { Directory.Delete(m_dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+        }
+
+        /// <summary>A dictation: a PCM WAV file of the length with its properties beside it.</summary>
+        private static string makeDictation(string folder, string name, int ms, string author, int priority)
+        {
+            string path = Path.Combine(folder, name);
+            WAVEFORMATEX f = WAVEFORMATEX.Pcm(8000, 16, 1);
+            int dataLength = f.nAvgBytesPerSec * ms / 1000 / f.nBlockAlign * f.nBlockAlign;
+            using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
+            {
+                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
+                w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
+                w.Write(new byte[dataLength]);
+            }
+
+            IDictationProperty dictation = new DictationPropertyController().GetDictationProperty(path, false);
+            dictation.Author = author;
+            dictation.Priority = priority;
+            dictation.SaveDictationProperties();
+            return path;
+        }
+
+        private static DictationFoldersTree buildFolderTree()
+        {
+            DictationFoldersTree tree = new DictationFoldersTree();
+            FolderTreeController.initialize(tree, new DictationFoldersTree());
+            return tree;
+        }
+
+        [Fact]
+        public void FolderTreeShowsTheVisibleFoldersOfTheSettingsWithTheirSubfolders()
+        {
+            FolderItem[] visible = UserSettController.I.getFolderItems().Where(f => f.Visible).ToArray();
+            FolderItem hidden = UserSettController.I.getFolderItem(FolderType.AUTH_ARCHIVE_FOLDER);
+            Directory.CreateDirectory(Path.Combine(visible[0].Path, "Letters"));
+
+            DictationFoldersTree tree = buildFolderTree();
+
+            TreeNode top = tree.Nodes[LocalFoldersTopNode.NodeKey];
+            Assert.Equal(visible.Select(f => f.ID), top.Nodes.Cast<TreeNode>().Select(n => n.Name));
+            Assert.Equal(visible.Select(f => f.DisplayName), top.Nodes.Cast<SpecialPhysFolderNode>().Select(n => n.BaseText));
+            Assert.Equal(visible[0].Path, ((PhysFolderNode)top.Nodes[0]).FolderPath);
+            Assert.False(hidden.Visible);
+            Assert.Null(FolderTreeController.getNode(hidden.ID));
+
+            PurePhysFolderNode sub = Assert.IsType<PurePhysFolderNode>(top.Nodes[0].Nodes[0]);
+            Assert.Equal("Letters", sub.BaseText);
+            Assert.Equal(visible[0].FolderType, sub.FolderType);
+        }
+
+        [Fact]
+        public void FolderRemovedFromTheTreeIsHiddenInTheSavedSettings()
+        {
+            DictationFoldersTree tree = buildFolderTree();
+            FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
+            tree.SelectedNode = FolderTreeController.getNode(inbox.ID);
+
+            FolderTreeController.removeActiveFolderNodeFromTree();
+
+            Assert.Null(FolderTreeController.getNode(inbox.ID));
+            UserSettController.Initialize(Path.Combine(m_dir, "UserSettings.xml"));
+            Assert.False(UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER).Visible);
+        }
+
+        [Fact]
+        public void SelectedFolderListsItsDictationsWithTheirPropertiesAndCounts()
+        {
+            // The inbox is moved to a folder that holds two dictations and another file.
+            FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
+            string folder = Path.Combine(m_dir, "Incoming");
+            Directory.CreateDirectory(folder);
+            makeDictation(folder, "letter.wav", 2000, "Dr. Miller", 0);
+            string urgent = makeDictation(folder, "urgent.wav", 1000, "Dr. Smith", 3);
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a dictation");
+            inbox.Path = folder;
+            UserSettController.I.setFolderItem(inbox);
+
+            buildFolderTree();
+            FolderNodeBase node = (FolderNodeBase)FolderTreeController.getNode(inbox.ID);
+
+            using (Form form = new Form())
+            {
+                WorklistGrid grid = new WorklistGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                grid.Initialize();
+                form.Show();
+                FileListController.Instance.attachGrid(grid);
+                MainGridController.addGridController(FileListController.Instance);
+                try
+                {
+                    // As the main window does when the folder is selected.
+                    MainGridController.changeView(node.DictationList);
+
+                    Assert.Equal(2, grid.Rows.Count);
+                    UltraGridRow row = grid.Rows.Single(r => (string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value == urgent);
+                    Assert.Equal("urgent.wav", row.Cells["WL_FILENAME"].Value);
+                    Assert.Equal("Dr. Smith", row.Cells["Author"].Value);
+                    Assert.Equal(3, row.Cells["Priority"].Value);
+                    Assert.Equal(TimeSpan.FromSeconds(1), row.Cells["DictationLength"].Value);
+                    Assert.True(grid.DisplayLayout.Bands[0].Columns[WorklistGrid.FILESPEC_COLUMN].Hidden);
+
+                    ActiveGridDictationsInfo info = MainGridController.getActiveGridDictationsInfo();
+                    Assert.True(info.IsInfoValid);
+                    Assert.Equal(2, info.RowCount);
+                    Assert.Equal(1, info.PriorityDictationCount);
+                    Assert.Equal("00:00:03", info.LengthOfAllDictations);
+
+                    grid.ClearSelection();
+                    row.Selected = true;
+                    info = MainGridController.getActiveGridDictationsInfo();
+                    Assert.Equal(1, info.SelectedRowCount);
+                    Assert.Equal("00:00:01", info.LengthOfSelectedDictations);
+
+                    node.refreshInfo();
+                    Assert.Equal(inbox.DisplayName + " (2)", node.Text);
+                }
+                finally
+                {
+                    MainGridController.deactivateAll();
+                    FileListController.Instance.detachGrid();
+                }
+            }
+
+            Assert.False(MainGridController.getActiveGridDictationsInfo().IsInfoValid);
+        }
+
+        [Fact]
+        public void FolderListFollowsItsDictationFilesButKeepsTheOneBeingWorkedOn()
+        {
+            FolderItem inbox = new FolderItem("TEST_" + Guid.NewGuid().ToString("N"), FolderType.INBOX_FOLDER, Path.Combine(m_dir, "Watched"), "Watched", true, false, true);
+            Directory.CreateDirectory(inbox.Path);
+            string first = makeDictation(inbox.Path, "first.wav", 500, "A", 0);
+            DSFILELIST list = FolderDSManager.I.getDataSet(inbox);
+            Assert.Equal(1, list.DICTATION.Rows.Count);
+
+            string second = makeDictation(inbox.Path, "second.wav", 500, "B", 0);
+            FolderDSManager.I.refreshDictationEntry(second + ".xml");
+            Assert.Equal("B", list.DICTATION.FindByFILESPEC(second)["Author"]);
+
+            File.WriteAllText(Path.Combine(inbox.Path, "readme.txt"), "x");
+            FolderDSManager.I.refreshDictationEntry(Path.Combine(inbox.Path, "readme.txt"));
+            Assert.Equal(2, list.DICTATION.Rows.Count);
+
+            FileListController.Instance.CurrentProcessingFileName = first;
+            File.Delete(first);
+            File.Delete(first + ".xml");
+            FolderDSManager.I.refreshDictationEntry(first);
+            Assert.NotNull(list.DICTATION.FindByFILESPEC(first));
+
+            FileListController.Instance.ResetCurrentProcessingFileName();
+            FolderDSManager.I.refreshDictationEntry(first);
+            Assert.Null(list.DICTATION.FindByFILESPEC(first));
+            Assert.Equal(1, list.DICTATION.Rows.Count);
+            FolderDSManager.I.removeWatchedFolder(inbox.ID);
+        }
+    }
+}
