@@ -58,7 +58,8 @@ namespace Infragistics.Win
     {
         Default,
         None,
-        Solid
+        Solid,
+        Rounded4
     }
 
     public enum ToolTipDisplayStyle

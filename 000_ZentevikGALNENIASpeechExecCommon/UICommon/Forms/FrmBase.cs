@@ -23,8 +23,18 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
             {
                 Size = closedSize;
             }
+            bool firstPaint = !m_painted;
             m_painted = true;
             base.OnPaint(e);
+            if (firstPaint)
+                OnFirstPaint(e);
+        }
+
+        /// <summary>
+        /// Runs once, after the window has been painted for the first time.
+        /// </summary>
+        protected virtual void OnFirstPaint(PaintEventArgs e)
+        {
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.Common;
 using Zentevik.GALNENIA.SpeechExec.Common.Data.DictationFileInfo;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
-using Zentevik.GALNENIA.SpeechExec.Common.Extensions;
 using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;

@@ -1920,7 +1920,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                             sFullFileName = objDictationProperty.DictationFileName;
 
                             // copy from the path the delivery module generated to the final destination
-                            FileOperationResult fopres = WorkflowManager.copyFile(sFullFileName, sTargetPath, true, false, FileOpDialogs.enFileOpDialogResult.NO, false);
+                            FileOperationResult fopres = WorkflowManager.copyFile(sFullFileName, sTargetPath, true, false, Forms.FileOpDialogs.enFileOpDialogResult.NO, false);
 
                             // record any errors
                             if (!fopres.OperationHappened && fopres.LastException != null && fopres.ErrorHappened)

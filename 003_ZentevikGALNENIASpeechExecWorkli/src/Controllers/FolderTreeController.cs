@@ -79,6 +79,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             UserSettController.UserSettingsChanged += onUserSettingsChanged;
 
             buildLocalFolderTree();
+            buildSELiveFolderTree();
         }
 
         /// <summary>

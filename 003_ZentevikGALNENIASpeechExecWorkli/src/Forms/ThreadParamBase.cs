@@ -11,11 +11,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
     using Zentevik.GALNENIA.SpeechExec.Common.Utility;
     using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
     using Zentevik.GALNENIA.SpeechExec.DictController;
-    using Zentevik.GALNENIA.SpeechExec.SpeexecRC;
-    using Zentevik.GALNENIA.SpeechExec.WebDrive.Client;
-    using Zentevik.GALNENIA.SpeechExec.WebDrive.Client.Engine;
-    using Zentevik.GALNENIA.SpeechExec.WebDrive.Client.Entities;
-    using Zentevik.GALNENIA.SpeechExec.WebDrive.Client.TransferSettings;
     using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
     using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
     using System.Collections.Generic;

@@ -1,10 +1,4 @@
 using System;
-using Zentevik.GALNENIA.SpeechExec.Interfaces.Model;
-using Zentevik.GALNENIA.SpeechExec.Interfaces.RequestResponseObjects;
-using Zentevik.GALNENIA.SpeechExec.Interfaces.CommunicationInterfaces;
-using Zentevik.GALNENIA.SpeechExec.Interfaces.CallbackObjects;
-using Zentevik.GALNENIA.SpeechExec.Interfaces.Constants;
-using Zentevik.GALNENIA.SpeechExec.Interfaces;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 {

@@ -1,6 +1,4 @@
 using Zentevik.GALNENIA.SpeechExec.Common;
-using Zentevik.GALNENIA.SpeechExec.Common.Todo;
-using Zentevik.GALNENIA.SpeechExec.Worklist.Interfaces;
 using SpExec.Common.Environment;
 using SpExec.Functionality.Main;
 using System.Collections.Generic;

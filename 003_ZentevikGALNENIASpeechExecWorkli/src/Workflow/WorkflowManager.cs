@@ -1954,7 +1954,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                             {
                                 try
                                 {
-                                    visible = webDriveClient.GetSELiveFolderVisibility(SpExec.WebDrive.Client.Activation.ClientSettings.WebDriveFolderTypes.ArchiveFolder);
+                                    visible = webDriveClient.GetSELiveFolderVisibility(SpExec.WebDrive.Client.Activation.ClientSettings.WebDriveFolderTypes.Archive);
                                 }
                                 catch
                                 {
@@ -1988,7 +1988,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                             {
                                                 try
                                                 {
-                                                    webDriveClient.SetSELiveFolderVisibility(SpExec.WebDrive.Client.Activation.ClientSettings.WebDriveFolderTypes.ArchiveFolder, true);
+                                                    webDriveClient.SetSELiveFolderVisibility(SpExec.WebDrive.Client.Activation.ClientSettings.WebDriveFolderTypes.Archive, true);
                                                 }
                                                 catch { }
                                             }
@@ -2209,6 +2209,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                 bool result;
                 switch (webDriveParam.OperationType)
                 {
+                    case SpExec.WebDrive.Client.ViewModels.SingleDictationOperations.RecordOrTranscribeDictationType.TRANSCRIBE:
                     case SpExec.WebDrive.Client.ViewModels.SingleDictationOperations.RecordOrTranscribeDictationType.Edit:
                         result = vm.SynchronizeSourceDictation(webDriveParam.DictationFileSpec);
                         webDriveParam.SimplePlayerRequested = view.SimplePlayerRequested;

@@ -1,0 +1,8 @@
+namespace Zentevik.GALNENIA.SpeechExec.Common.Enums
+{
+    /// <summary>The working style the settings are shown for.</summary>
+    public enum SettingsWorkingStyleEnum
+    {
+        Standard
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Configuration;
+using System.Windows.Forms;
+using SpExec.Common.Environment;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+
+namespace Zentevik.GALNENIA.SpeechExec.Worklist
+{
+    /// <summary>
+    /// The worklist program's start: the command line, the edition and role of this installation
+    /// (appSettings ApplicationLevel and ApplicationRole), the user's settings, the licence check,
+    /// the function registry, the cloud, delivery and device controllers, then the main window.
+    /// </summary>
+    internal static class Program
+    {
+        [STAThread]
+        internal static void Main(string[] args)
+        {
+            WorklistMainClass.CommandLineInfo = new CommandLineInfo(args);
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            try
+            {
+                ApplicationInfo.I.Level = (ApplicationLevel)Enum.Parse(typeof(ApplicationLevel), ConfigurationManager.AppSettings["ApplicationLevel"]);
+                ApplicationInfo.I.Role = (Role)Enum.Parse(typeof(Role), ConfigurationManager.AppSettings["ApplicationRole"]);
+                AppType.I.IsAuthor = ApplicationInfo.I.Role == Role.Dictation;
+
+                UserSettController.Initialize();
+
+                // Without a licence the program runs in its trial period; an expired trial or an
+                // invalid licence throws, and the worklist is not opened.
+                int? trialDaysLeft = LicenseController.I.CheckLicenseAtStartup();
+                if (trialDaysLeft != null)
+                {
+                    FrmTrialInfo.show(null, trialDaysLeft.Value);
+                }
+
+                WorklistAppType appType = AppType.I.IsAuthor ? WorklistAppType.Dictation : WorklistAppType.Transcription;
+
+                WebDriveStartup.Initialize();
+
+                FunctionalityController.initialize();
+                FunctionalityController.registerAppDependentFunctionalities(appType);
+                FunctionalityController.registerRoleDependentFunctionalities(appType, RoleInfo.UserRole);
+
+                DeliveryController.initialize();
+                DPMController.initialize();
+                DPMAutoDownloadHelper.initialize();
+
+                runMainWindow();
+            }
+            catch (Exception ex)
+            {
+                Trace.LogError(ex);
+                ErrorHelper.ShowErrorMessage(ex);
+            }
+            finally
+            {
+                DPMAutoDownloadHelper.deinitialize();
+                DPMController.deinitialize();
+                DeliveryController.deinitialize();
+            }
+        }
+
+        /// <summary>
+        /// Creates the main window, runs it until the program ends and deinitializes it.
+        /// </summary>
+        private static void runMainWindow()
+        {
+            using (FrmWorkListMain mainForm = new FrmWorkListMain())
+            {
+                WorklistMainClass.I.NormalMainForm = mainForm;
+                MainToolbarController.initialize(mainForm.ToolbarMan);
+                DPMFolderNode.attach(mainForm.DeviceFolderTree);
+
+                mainForm.Initialize();
+                mainForm.enableFolderTreeEvents();
+
+                Application.Run(mainForm);
+
+                mainForm.Deinitialize();
+            }
+        }
+    }
+}

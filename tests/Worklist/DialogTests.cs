@@ -1,0 +1,112 @@
+// Tests of the worklist's dialogs that hold a rule (part 003, with its dialogs in 000): the name
+// the new-user wizard stores, the exit question that answers itself, and the choice of the
+// dictation properties shown and their order.
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.DictPropHelpers;
+
+namespace Tests.Worklist
+{
+    [Collection("UserSettings")]
+    public class DialogTests : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "dialogtests-" + Guid.NewGuid().ToString("N"));
+
+        public DialogTests()
+        {
+            UserSettController.Initialize(SettingsFile);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_dir, true); } catch (IOException) { }
+        }
+
+        private string SettingsFile => Path.Combine(m_dir, "UserSettings.xml");
+
+        /// <summary>Runs the dialogs on a UI thread of their own.</summary>
+        private static void RunOnUIThread(Action action)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "The dialog did not close.");
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        [Fact]
+        public void NewUserWizard_StoresTheWindowsUserNameOrTheUsersOwn()
+        {
+            using (FrmNewUserWizard form = new FrmNewUserWizard())
+            {
+                NewUserWizard wizard = (NewUserWizard)form.Controls["newUserWizard"];
+                form.SettingsObject = UserSettController.I.SettingsObject;
+                Assert.False(wizard.UseCustomUserNameRadioButtonChecked);
+                wizard.ShowNextPage();
+                Assert.True(wizard.IsUserNamePage);
+                wizard.ApplyChanges();
+                UserSettController.Initialize(SettingsFile);
+                Assert.Equal(Environment.UserName, UserSettController.QuickAccess.User_DisplayedName);
+
+                // A name of the user's own is shown as such and kept.
+                UserSettController.I.setStringItemValue(SettingIDs.User_DisplayedName, "Dr. Miller", false);
+                form.SettingsObject = UserSettController.I.SettingsObject;
+                Assert.True(wizard.UseCustomUserNameRadioButtonChecked);
+                Assert.Equal("Dr. Miller", wizard.UserNameText);
+            }
+        }
+
+        [Fact]
+        public void AskQuestion_AnswersWithTheDefaultWhenTheSecondsRunOut()
+        {
+            DialogResult result = DialogResult.None;
+            RunOnUIThread(() => result = FrmAskQuestion.showDialog("Exit", "Exit now?", SystemIcons.Warning, 1, DialogResult.Yes, "{0}"));
+            Assert.Equal(DialogResult.Yes, result);
+        }
+
+        [Fact]
+        public void DictPropsVisibilityAndOrder_OKStoresTheOrderAndTheUncheckedProperties()
+        {
+            DictPropUIController controller = new DictPropUIController { HiddenPropertyIDs = new[] { "Comment" }, PropertiesOrder = new[] { "Author", "Worktype" } };
+            string[] shown = null;
+            RunOnUIThread(() =>
+            {
+                // The user moves the second property up, unchecks it and clicks OK.
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.InvokeRequired && f.Visible);
+                    CheckedListBox list = form?.Controls.OfType<CheckedListBox>().FirstOrDefault();
+                    if (list == null)
+                        return;
+                    timer.Stop();
+                    shown = list.Items.Cast<IDictationPropertyInformation>().Take(3).Select(i => i.PropertyIdentifier + (list.GetItemChecked(list.Items.IndexOf(i)) ? "" : "-")).ToArray();
+                    list.SelectedIndex = 1;
+                    form.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault(b => b.Text == "Up")?.PerformClick();
+                    list.SetItemChecked(0, false);
+                    ((IButtonControl)form.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                ChangeDictPropsVisibilityAndOrderHelper.I.OnEditDictationPropertiesVisibilityAndOrder(controller, EventArgs.Empty);
+            });
+
+            Assert.Equal(new[] { "Author", "Worktype", "Comment-" }, shown);
+            UserSettController.Initialize(SettingsFile);
+            Assert.Equal(new[] { "Worktype", "Author", "Comment" }, UserSettController.QuickAccess.Dict_DictPropsOrder.Take(3));
+            Assert.Equal(new[] { "Worktype", "Comment" }, UserSettController.QuickAccess.Dict_HiddenDictPropIDs);
+        }
+    }
+}
