@@ -63,10 +63,16 @@ namespace Stubs.CloudService
         {
             BaseAddress = baseAddress;
             _host = new ServiceHost(this);
-            _host.AddServiceEndpoint(typeof(SELiveBrokerService), new BasicHttpBinding(), BaseAddress + "Broker");
-            _host.AddServiceEndpoint(typeof(SELiveService), new BasicHttpBinding(), RegionalServiceBaseUrl + "SELiveService");
-            _host.AddServiceEndpoint(typeof(SELiveActivationService), new BasicHttpBinding(), RegionalServiceBaseUrl + "SELiveActivationService");
+            _host.AddServiceEndpoint(typeof(SELiveBrokerService), createBinding(), BaseAddress + "Broker");
+            _host.AddServiceEndpoint(typeof(SELiveService), createBinding(), RegionalServiceBaseUrl + "SELiveService");
+            _host.AddServiceEndpoint(typeof(SELiveActivationService), createBinding(), RegionalServiceBaseUrl + "SELiveActivationService");
             _host.Open();
+        }
+
+        /// <summary>Takes a dictation's sound as one message.</summary>
+        private static BasicHttpBinding createBinding()
+        {
+            return new BasicHttpBinding { MaxReceivedMessageSize = 4 * 1024 * 1024, ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max };
         }
 
         public string BaseAddress { get; private set; }

@@ -46,6 +46,9 @@ namespace Tests.CloudWorklist
         public CloudWorklistTests(CloudServiceFixture cloud)
         {
             _cloud = cloud;
+            // The start makes the client state that follows this test's settings; one made earlier would not.
+            if (ObjectFactory.ContainsInstance<ClientStateController>())
+                ObjectFactory.UnregisterInstance(ObjectFactory.GetInstance<ClientStateController>());
             ApplicationInfo.I.Level = ApplicationLevel.Standard;
             ApplicationInfo.I.Role = Role.Typist;
             Directory.CreateDirectory(_dir);

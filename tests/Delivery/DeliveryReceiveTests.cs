@@ -8,9 +8,13 @@ using SpExec.Common.Profiles.Delivery;
 using Stubs.Ftp;
 using Stubs.Mail;
 using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Delivery;
 using Zentevik.GALNENIA.SpeechExec.Delivery.Exceptions;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 using DeliveryCore = Zentevik.GALNENIA.SpeechExec.Delivery.Delivery;
 
 namespace Tests.Delivery
@@ -134,6 +138,37 @@ namespace Tests.Delivery
             Assert.Equal("Brief für Smith.txt", Path.GetFileName(sAttachment));
             Assert.Equal(File.ReadAllText(sLetter), File.ReadAllText(sAttachment));
             Assert.Equal(2, m_server.CountMessages("typist"));
+        }
+
+        [Fact]
+        public void ReceivedDictations_AreNotifiedAsTheNotificationSettingsSay()
+        {
+            string sFolder = newSourceFolder();
+            string sNormal = createDictation(sFolder, "D0006", "Smith");
+            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D0006", sNormal, sNormal + ".xml");
+            DeliveryCore delivery = newDelivery();
+            DeliveryFailInfo[] fails;
+            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails);
+            UserSettController.Initialize(Path.Combine(m_sDir, "UserSettings.xml"));
+
+            // by default each new dictation is notified; with urgent ones only, a normal one is not
+            Assert.Equal(WLStrings.NOTIF_CRITERIA_ALL_DICTATIONS, ReceivedItemsNotifier.getNotificationCriteria(delivery.FetchReceivedDictations()));
+            UserSettController.I.setBoolItemValue(SettingIDs.Notif_ForAllDictations, false, false, false);
+            UserSettController.I.setBoolItemValue(SettingIDs.Notif_ForUrgentDictationsOnly, true, false, false);
+            Assert.Null(ReceivedItemsNotifier.getNotificationCriteria(delivery.FetchReceivedDictations()));
+
+            // an urgent one among the received is notified, unless notifications are off
+            string sUrgent = createDictation(sFolder, "D0007", "Smith");
+            IDictationProperty urgent = m_dictPropController.GetDictationProperty(sUrgent);
+            urgent.Priority = 8;
+            urgent.SaveDictationProperties();
+            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D0007", sUrgent, sUrgent + ".xml");
+            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails);
+            DeliveryCore.TDictationInfo[] received = delivery.FetchReceivedDictations();
+            Assert.Equal(2, received.Length);
+            Assert.Equal(WLStrings.NOTIF_CRITERIA_URGENT_DICTATIONS, ReceivedItemsNotifier.getNotificationCriteria(received));
+            UserSettController.I.setBoolItemValue(SettingIDs.Notif_NotificationDisabled, true, false, false);
+            Assert.Null(ReceivedItemsNotifier.getNotificationCriteria(received));
         }
 
         [Fact]

@@ -8,10 +8,13 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using SpExec.WebDrive.Client.Activation.ClientSettings;
+using SpExec.WebDrive.Client.Activation.ClientState;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
@@ -42,6 +45,15 @@ namespace Tests.Functionality
         public void Dispose()
         {
             PlayRecController.I.Dictation.Close();
+            foreach (FolderItem folder in UserSettController.I.getFolderItems())
+            {
+                FolderDSManager.I.removeWatchedFolder(folder.ID);
+            }
+            // The system check reports the cloud client's state: the state and the cloud settings it made go again.
+            if (ObjectFactory.ContainsInstance<ClientStateController>())
+                ObjectFactory.UnregisterInstance(ObjectFactory.GetInstance<ClientStateController>());
+            if (ObjectFactory.ContainsInstance<WebDriveSettingsController>())
+                ObjectFactory.UnregisterInstance(ObjectFactory.GetInstance<WebDriveSettingsController>());
             try { Directory.Delete(m_dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }
 

@@ -27,6 +27,7 @@ namespace Tests.Worklist
     public class MainWindowTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "mainwindowtests-" + Guid.NewGuid().ToString("N"));
+        private DictationFoldersTree m_tree;
 
         public MainWindowTests()
         {
@@ -44,6 +45,8 @@ namespace Tests.Worklist
 
         public void Dispose()
         {
+            // A disposed tree no longer follows the settings: later tests' folders are not read into it.
+            m_tree?.Dispose();
             FileListController.Instance.ResetCurrentProcessingFileName();
             foreach (FolderItem folder in UserSettController.I.getFolderItems())
             {
@@ -73,11 +76,11 @@ namespace Tests.Worklist
             return path;
         }
 
-        private static DictationFoldersTree buildFolderTree()
+        private DictationFoldersTree buildFolderTree()
         {
-            DictationFoldersTree tree = new DictationFoldersTree();
-            FolderTreeController.initialize(tree, new DictationFoldersTree());
-            return tree;
+            m_tree = new DictationFoldersTree();
+            FolderTreeController.initialize(m_tree, new DictationFoldersTree());
+            return m_tree;
         }
 
         [Fact]

@@ -1755,6 +1755,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                 Trace.LogEnter();
 
                 Delivery.Delivery.TDictationInfo[] arrTranDict = null;
+                Delivery.Delivery.TDictationInfo[] arrAuthorNotif = null;
                 // When fetching throws, the routing step is still shown but marked canceled.
                 bool bFetchFailed = false;  // no routing after that
                 DeliveryProgressItem prgItemFetch = new DeliveryProgressItem();
@@ -1767,7 +1768,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                     // fetch what has been received
                     if (RoleInfo.IsAuthor)
                     {
-                        m_objDel.FetchReceivedNotifications();
+                        arrAuthorNotif = m_objDel.FetchReceivedNotifications();
                     }
                     else if (RoleInfo.IsTranscriptionist)
                     {
@@ -1810,11 +1811,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                     try
                     {
                         m_actualProgressItem = prgItemRoute;
-                        // Only a pure transcriptionist routes dictations; authors fetch
-                        // notifications but route nothing here.
+                        // Only a pure transcriptionist routes dictations (and is told of the
+                        // new ones); an author is shown the received notifications.
                         if (!RoleInfo.IsAuthor && RoleInfo.IsTranscriptionist && arrTranDict != null)
                         {
                             routeTranscriptionistDictations(arrTranDict);
+                            ReceivedItemsNotifier.notifyTranscriptionist(arrTranDict);
+                        }
+                        else if (arrAuthorNotif != null)
+                        {
+                            ReceivedItemsNotifier.notifyAuthor(arrAuthorNotif);
                         }
 
                         prgItemRoute.setStatusDone();

@@ -86,6 +86,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Resources
         public static string MESSAGE_WARNING_M4A_FILE_CANNOT_BE_RECORDED => ResourceManager.GetString(nameof(MESSAGE_WARNING_M4A_FILE_CANNOT_BE_RECORDED), Culture);
         public static string MESSAGE_WARNING_TITLE_M4A_FILE_CANNOT_BE_RECORDED => ResourceManager.GetString(nameof(MESSAGE_WARNING_TITLE_M4A_FILE_CANNOT_BE_RECORDED), Culture);
         public static string MESSAGE_WEBDRIVE_ACTIVATED_DURING_STARTUP => ResourceManager.GetString(nameof(MESSAGE_WEBDRIVE_ACTIVATED_DURING_STARTUP), Culture);
+        public static string NOTIF_CRITERIA_ALL_DICTATIONS => ResourceManager.GetString(nameof(NOTIF_CRITERIA_ALL_DICTATIONS), Culture);
+        public static string NOTIF_CRITERIA_URGENT_DICTATIONS => ResourceManager.GetString(nameof(NOTIF_CRITERIA_URGENT_DICTATIONS), Culture);
+        public static string NOTIF_X_NEW_DICTATIONS_RECEIVED => ResourceManager.GetString(nameof(NOTIF_X_NEW_DICTATIONS_RECEIVED), Culture);
         public static string NUMBER_OF_DICTATIONS_IN_LOCAL_TODO => ResourceManager.GetString(nameof(NUMBER_OF_DICTATIONS_IN_LOCAL_TODO), Culture);
         public static string NUMBER_OF_DICTATIONS_IN_WEBDRIVE_TODO => ResourceManager.GetString(nameof(NUMBER_OF_DICTATIONS_IN_WEBDRIVE_TODO), Culture);
         public static string SPEECHDRIVE_FOLDERS_ARE_UPTODATE => ResourceManager.GetString(nameof(SPEECHDRIVE_FOLDERS_ARE_UPTODATE), Culture);

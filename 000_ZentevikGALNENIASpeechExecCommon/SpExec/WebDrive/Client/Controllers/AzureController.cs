@@ -128,7 +128,9 @@ namespace SpExec.WebDrive.Client.Controllers
                 OpenTimeout = timeout,
                 SendTimeout = timeout,
                 ReceiveTimeout = timeout,
-                MaxReceivedMessageSize = 4 * 1024 * 1024
+                MaxReceivedMessageSize = 4 * 1024 * 1024,
+                // A dictation's sound travels as one byte array.
+                ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max
             };
         }
     }
