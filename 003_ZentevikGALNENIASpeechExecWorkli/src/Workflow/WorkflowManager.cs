@@ -2273,7 +2273,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
         private static DictFiles copyToFinalForTrans(bool bOrigFileWasEncrypted, bool bWorkingCopyIsConverted, string sOrigFileSpec, DictFiles finalDictFiles,
             string sFinalDestPath, string sOrigEncryptionPassword, bool archiving)
         {
-            Trace.LogEnter("WorkflowManager", "copyToFinalForTrans", "{0}, {1}, {2}, {3}, {4}", bOrigFileWasEncrypted, bWorkingCopyIsConverted, sOrigFileSpec, sFinalDestPath);
+            Trace.LogEnter("WorkflowManager", "copyToFinalForTrans", "{0}, {1}, {2}, {3}", bOrigFileWasEncrypted, bWorkingCopyIsConverted, sOrigFileSpec, sFinalDestPath);
             string origFileSpec = finalDictFiles.OrigDictFileSpecCaseSensitive;
             string tmpFileSpec = finalDictFiles.TmpDictFileSpecCaseSensitive;
 
@@ -2294,7 +2294,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                 try
                 {
-                    DirectoryHelper.copyFileWithReadOnlyClear(sSrcPath, sDestFile);
+                    // Without a working copy elsewhere the properties are already there: a file is not copied onto itself.
+                    if (string.Compare(sSrcPath, sDestFile, true) != 0)
+                        DirectoryHelper.copyFileWithReadOnlyClear(sSrcPath, sDestFile);
                 }
                 catch (Exception e)
                 {

@@ -1,0 +1,108 @@
+// Set-up shared by the tests that run the worklist's jobs through part 003: the user's settings and
+// the worklist's folders in a temp folder, dictations made there, and the dialogs a job opens answered.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.DictController;
+using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Worklist;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+
+namespace Tests.Workflow
+{
+    internal sealed class WorklistTestFolders : IDisposable
+    {
+        internal readonly string Dir = Path.Combine(Path.GetTempPath(), "worklisttests-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// The user's settings in the temp folder, each worklist folder (and the temp and local work folders) in one
+        /// of its own there. The paths are in lower case, as the workflow takes them (file names are not case
+        /// sensitive on the program's system).
+        /// </summary>
+        internal WorklistTestFolders()
+        {
+            Directory.CreateDirectory(Dir);
+            // Under Mono the main window's class cannot load (its WPF toolbar host). The program's
+            // reference to it is read first; the one failed load of the class is then taken here, so
+            // that it does not fall on the job under test.
+            Assert.Null(WorklistMainClass.I.NormalMainForm);
+            try { loadMainWindowClass(); } catch (TypeLoadException) { }
+            UserSettController.Initialize(Path.Combine(Dir, "UserSettings.xml"));
+            foreach (FolderItem folder in UserSettController.I.getFolderItems())
+            {
+                folder.Path = Path.Combine(Dir, folder.FolderType.ToString().ToLowerInvariant());
+                Directory.CreateDirectory(folder.Path);
+                UserSettController.I.setFolderItem(folder);
+            }
+            UserSettController.I.setStringItemValue(SettingIDs.User_TempPath, Directory.CreateDirectory(Path.Combine(Dir, "temp")).FullName, false);
+            UserSettController.I.setStringItemValue(SettingIDs.User_LocalWorkPath, Directory.CreateDirectory(Path.Combine(Dir, "localwork")).FullName, true);
+        }
+
+        private static void loadMainWindowClass()
+        {
+            GC.KeepAlive(typeof(FrmWorkListMain));
+        }
+
+        internal string this[FolderType folderType]
+        {
+            get { return UserSettController.I.getFolderItem(folderType).Path; }
+        }
+
+        public void Dispose()
+        {
+            foreach (FolderItem folder in UserSettController.I.getFolderItems())
+                FolderDSManager.I.removeWatchedFolder(folder.ID);
+            try { Directory.Delete(Dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+        }
+
+        /// <summary>A dictation: a PCM WAV file of the length with its properties beside it.</summary>
+        internal static string makeDictation(string folder, string name, int ms, string author,
+            enDictationState state = enDictationState.READY, string lastUser = "")
+        {
+            string path = Path.Combine(folder, name);
+            WAVEFORMATEX f = WAVEFORMATEX.Pcm(8000, 16, 1);
+            int dataLength = f.nAvgBytesPerSec * ms / 1000;
+            using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
+            {
+                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+                w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
+                w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
+                w.Write(new byte[dataLength]);
+            }
+            IDictationProperty dictation = new DictationPropertyController().GetDictationProperty(path, false);
+            dictation.Author = author;
+            dictation.State = state;
+            dictation.LastUserName = lastUser;
+            dictation.SaveDictationProperties();
+            return path;
+        }
+
+        internal static IDictationProperty read(string path)
+        {
+            return new DictationPropertyController().GetDictationProperty(path, false);
+        }
+
+        /// <summary>Runs the job; each modal dialog of the type it opens meanwhile is answered by the action.</summary>
+        internal static void answerDialogs<T>(Action job, Action<T> answer) where T : Form
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog != null)
+                        answer(dialog);
+                };
+                timer.Start();
+                job();
+            }
+        }
+    }
+}
