@@ -5,12 +5,14 @@ using SpExec.Common.Environment;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing.DongleLicensing.Exceptions;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.Licensing;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.NewLic.Managers;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist
 {
@@ -39,7 +41,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
 
                 // Without a licence the program runs in its trial period; an expired trial or an
                 // invalid licence throws, and the worklist is not opened.
-                int? trialDaysLeft = LicenseController.I.CheckLicenseAtStartup();
+                int? trialDaysLeft = checkLicence();
                 if (trialDaysLeft != null)
                 {
                     FrmTrialInfo.show(null, trialDaysLeft.Value);
@@ -69,6 +71,34 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
                 DPMAutoDownloadHelper.deinitialize();
                 DPMController.deinitialize();
                 DeliveryController.deinitialize();
+            }
+        }
+
+        /// <summary>
+        /// Checks the licence; with a licence key (dongle) the user may request a missing licence
+        /// (FrmLicenseRequest) and have it checked again, and is told when the crash-recovery key
+        /// provides it. Returns the trial days left, or null with a licence in force.
+        /// </summary>
+        private static int? checkLicence()
+        {
+            while (true)
+            {
+                try
+                {
+                    int? trialDaysLeft = LicenseController.I.CheckLicenseAtStartup();
+                    if (LicensingSettings.StoredLicensingMode == SpeechExecLicenseType.Dongle)
+                    {
+                        LicenseInfoManager.I.ShowRecoveryLicenseInfo(null);
+                    }
+                    return trialDaysLeft;
+                }
+                catch (ExInvalidLicense) when (LicensingSettings.StoredLicensingMode == SpeechExecLicenseType.Dongle)
+                {
+                    if (!LicenseInfoManager.I.RequestDongleLicense(null))
+                    {
+                        throw;
+                    }
+                }
             }
         }
 

@@ -24,7 +24,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
                 AuthorColumn = Columns.Add("Author", typeof(string));
                 CreatedColumn = Columns.Add("Created", typeof(DateTime));
                 AudioLengthColumn = Columns.Add("AudioLength", typeof(TimeSpan));
-                FilePathColumn = Columns.Add("FilePath", typeof(string));
+                Columns.Add("FilePath", typeof(string));
                 IsPriorityColumn = Columns.Add("IsPriority", typeof(bool));
             }
 
@@ -33,8 +33,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms.DataSets
             public DataColumn CreatedColumn { get; private set; }
 
             public DataColumn AudioLengthColumn { get; private set; }
-
-            public DataColumn FilePathColumn { get; private set; }
 
             public DataColumn IsPriorityColumn { get; private set; }
         }
