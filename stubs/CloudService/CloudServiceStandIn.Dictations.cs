@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.ServiceModel;
-using Stubs.CloudService.Regional;
+using SpExec.WebDrive.Client.WebDriveServer;
 
 namespace Stubs.CloudService
 {

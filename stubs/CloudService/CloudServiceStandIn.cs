@@ -5,8 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using Stubs.CloudService.Broker;
-using Stubs.CloudService.Regional;
+using SpExec.WebDrive.Client.Broker;
+using SpExec.WebDrive.Client.WebDriveServer;
 
 namespace Stubs.CloudService
 {
@@ -135,7 +135,7 @@ namespace Stubs.CloudService
         {
             SubscriptionActivationContext result = GetSubscriptionForActivationWithoutId(activationId, role);
             if (result.Subscription.SubscriptionId != subscriptionId)
-                throw new FaultException<Broker.InvalidActivationRecordFault>(new Broker.InvalidActivationRecordFault());
+                throw new FaultException<SpExec.WebDrive.Client.Broker.InvalidActivationRecordFault>(new SpExec.WebDrive.Client.Broker.InvalidActivationRecordFault());
             return result;
         }
 
@@ -144,12 +144,12 @@ namespace Stubs.CloudService
             lock (_lock)
             {
                 if (!_activationRecords.TryGetValue(activationId, out ActivationRecord record))
-                    throw new FaultException<Broker.InvalidActivationRecordFault>(new Broker.InvalidActivationRecordFault());
+                    throw new FaultException<SpExec.WebDrive.Client.Broker.InvalidActivationRecordFault>(new SpExec.WebDrive.Client.Broker.InvalidActivationRecordFault());
                 if ((int)record.Role != role)
                     throw new FaultException<InvalidActivationRoleFault>(new InvalidActivationRoleFault());
                 Account account = FindAccount(record.AccountId);
                 if (account.IsCanceled)
-                    throw new FaultException<Broker.SubscriptionCanceledFault>(new Broker.SubscriptionCanceledFault());
+                    throw new FaultException<SpExec.WebDrive.Client.Broker.SubscriptionCanceledFault>(new SpExec.WebDrive.Client.Broker.SubscriptionCanceledFault());
 
                 return new SubscriptionActivationContext
                 {
@@ -169,10 +169,10 @@ namespace Stubs.CloudService
             lock (_lock)
             {
                 if (!_activationRecords.TryGetValue(activationId, out ActivationRecord record) || record.AccountId != subscriptionId)
-                    throw new FaultException<Regional.InvalidActivationRecordFault>(new Regional.InvalidActivationRecordFault());
+                    throw new FaultException<SpExec.WebDrive.Client.WebDriveServer.InvalidActivationRecordFault>(new SpExec.WebDrive.Client.WebDriveServer.InvalidActivationRecordFault());
                 Account account = FindAccount(subscriptionId);
                 if (account.IsCanceled)
-                    throw new FaultException<Regional.SubscriptionCanceledFault>(new Regional.SubscriptionCanceledFault());
+                    throw new FaultException<SpExec.WebDrive.Client.WebDriveServer.SubscriptionCanceledFault>(new SpExec.WebDrive.Client.WebDriveServer.SubscriptionCanceledFault());
 
                 User user = account.Users.FirstOrDefault(u => u.Email == record.Email);
                 if (record.IsWebActivated)
@@ -235,7 +235,7 @@ namespace Stubs.CloudService
             if (user == null)
                 throw new FaultException<UserDoesNotExistOrPasswordIsInvalidFault>(new UserDoesNotExistOrPasswordIsInvalidFault());
             if (account.IsCanceled)
-                throw new FaultException<Regional.SubscriptionCanceledFault>(new Regional.SubscriptionCanceledFault());
+                throw new FaultException<SpExec.WebDrive.Client.WebDriveServer.SubscriptionCanceledFault>(new SpExec.WebDrive.Client.WebDriveServer.SubscriptionCanceledFault());
             return account;
         }
 

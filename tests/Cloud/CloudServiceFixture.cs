@@ -9,7 +9,7 @@ using Stubs.CloudService;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
-using Regional = Stubs.CloudService.Regional;
+using Regional = SpExec.WebDrive.Client.WebDriveServer;
 
 namespace Tests.Cloud
 {

@@ -8,7 +8,7 @@ using SpExec.WebDrive.Client.WebDriveServer;
 using Stubs.CloudService;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Core;
-using Regional = Stubs.CloudService.Regional;
+using Regional = SpExec.WebDrive.Client.WebDriveServer;
 
 namespace Tests.Cloud
 {
