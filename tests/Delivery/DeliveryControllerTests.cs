@@ -74,7 +74,7 @@ namespace Tests.Delivery
         }
 
         /// <summary>
-        /// Runs Receive now from its function and waits for the end of the cycle; each step of the cycle is passed
+        /// Runs Receive now from its function and waits for the end of the cycle and of its thread; each step of the cycle is passed
         /// to onStep on the delivery thread as the progress window gets it. Returns the steps.
         /// </summary>
         private List<DeliveryProgressItem> receiveNow(Action<DeliveryProgressItem> onStep = null)
@@ -86,12 +86,14 @@ namespace Tests.Delivery
                 lock (steps)
                     if (!steps.Contains(e.ProgItem)) steps.Add(e.ProgItem);
                 onStep?.Invoke(e.ProgItem);
-                if (e.ProgItem.ItemName == WLStrings.DELIVERY_STEP_FINISHED) finished.Set();
             };
             object performer = typeof(DeliveryController).GetField("m_delPerformer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DeliveryController.I);
             foreach (string sEvent in new[] { "DeliveryProgressItemPrepared", "DeliveryProgressItemUpdated" })
                 performer.GetType().GetEvent(sEvent, BindingFlags.NonPublic | BindingFlags.Instance).GetAddMethod(true).Invoke(performer,
                     new object[] { Delegate.CreateDelegate(performer.GetType().GetEvent(sEvent, BindingFlags.NonPublic | BindingFlags.Instance).EventHandlerType, handler.Target, handler.Method) });
+            // the cycle has ended once the controller's own handler of the thread's end has run (it is added first)
+            performer.GetType().GetEvent("DeliveryThreadStopped", BindingFlags.NonPublic | BindingFlags.Instance).GetAddMethod(true).Invoke(performer,
+                new object[] { new EventHandler((s, e) => finished.Set()) });
 
             FunctionalityHandlers.sendNow();
             for (int i = 0; i < 1000 && !finished.WaitOne(10); i++)
