@@ -40,11 +40,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             return dp;
         }
 
-        public IDictationProperty GetDictationProperty(string sDictFileSpec)
-        {
-            return GetDictationProperty(sDictFileSpec, false);
-        }
-
         /// <summary>Puts the (saved) properties into the cache.</summary>
         public void SaveFileToCache(IDictationProperty dict)
         {

@@ -33,7 +33,6 @@ namespace Stubs.SoundDevice
             m_blockAlign = Math.Max(1, blockAlign);
         }
 
-        public event EventHandler PositionChanged;
         public event EventHandler Stopped;
 
         public bool IsPlaying { get; private set; }
@@ -113,8 +112,6 @@ namespace Stubs.SoundDevice
                     ended = true;
                 }
             }
-            if (PositionChanged != null)
-                PositionChanged(this, EventArgs.Empty);
             if (ended && Stopped != null)
                 Stopped(this, EventArgs.Empty);
         }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
+using System.Xml.Serialization;
 using SpExec.Common.Profiles;
 using SpExec.Common.Profiles.Delivery;
 using Stubs.Ftp;
@@ -76,7 +77,7 @@ namespace Tests.Delivery
         {
             string sSound = Path.Combine(sFolder, sName + ".dss");
             File.WriteAllBytes(sSound, new byte[] { 2, 100, 115, 115, 0, 1, 2, 3, 46, 13, 10, 46 });
-            IDictationProperty dictation = m_dictPropController.GetDictationProperty(sSound);
+            IDictationProperty dictation = m_dictPropController.GetDictationProperty(sSound, false);
             dictation.Author = sAuthor;
             dictation.SaveDictationProperties();
             return sSound;
@@ -89,6 +90,16 @@ namespace Tests.Delivery
             return sFolder;
         }
 
+        /// <summary>Writes the profile into a profile file, as the settings keep it (ProfileCollection.Load reads it).</summary>
+        internal static void saveProfile(DeliveryProfileBase profile, string sFile)
+        {
+            ProfileCollection profiles = new ProfileCollection();
+            profiles.Profiles.Add(profile);
+            Directory.CreateDirectory(Path.GetDirectoryName(sFile));
+            using (FileStream fs = File.Create(sFile))
+                new XmlSerializer(typeof(ProfileCollection)).Serialize(fs, profiles);
+        }
+
         [Fact]
         public void DictationMailedToTheServer_IsReceivedWithItsProperties()
         {
@@ -97,9 +108,7 @@ namespace Tests.Delivery
 
             // the profile as the program keeps it: a plain file where its settings are
             string sProfiles = Path.Combine(m_sDir, "Settings", "EMailProfiles.xml");
-            ProfileCollection profiles = new ProfileCollection();
-            profiles.Add(new EMailProfileBase { ID = "office", Name = "Office", MailSystem = enEMailSystem.POPSMTP, SpecialSettingString = settingsXml("secret") });
-            profiles.Save(sProfiles);
+            saveProfile(new EMailProfileBase { ID = "office", Name = "Office", MailSystem = enEMailSystem.POPSMTP, SpecialSettingString = settingsXml("secret") }, sProfiles);
 
             DeliveryCore delivery = new DeliveryCore();
             delivery.Initialize(m_dictPropController, "", "", "", Path.Combine(m_sDir, "RCV"), "");
@@ -159,7 +168,7 @@ namespace Tests.Delivery
 
             // an urgent one among the received is notified, unless notifications are off
             string sUrgent = createDictation(sFolder, "D0007", "Smith");
-            IDictationProperty urgent = m_dictPropController.GetDictationProperty(sUrgent);
+            IDictationProperty urgent = m_dictPropController.GetDictationProperty(sUrgent, false);
             urgent.Priority = 8;
             urgent.SaveDictationProperties();
             mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D0007", sUrgent, sUrgent + ".xml");

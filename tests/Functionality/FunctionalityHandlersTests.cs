@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
@@ -22,81 +21,24 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
+using Tests.Workflow;
+using static Tests.Workflow.WorklistTestFolders;
 
 namespace Tests.Functionality
 {
     [Collection("UserSettings")]
     public class FunctionalityHandlersTests : IDisposable
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "handlertests-" + Guid.NewGuid().ToString("N"));
-
-        public FunctionalityHandlersTests()
-        {
-            Directory.CreateDirectory(m_dir);
-            UserSettController.Initialize(Path.Combine(m_dir, "UserSettings.xml"));
-            foreach (FolderItem folder in UserSettController.I.getFolderItems())
-            {
-                folder.Path = Path.Combine(m_dir, folder.FolderType.ToString());
-                Directory.CreateDirectory(folder.Path);
-                UserSettController.I.setFolderItem(folder);
-            }
-        }
-
+        private readonly WorklistTestFolders m_folders = new WorklistTestFolders();
         public void Dispose()
         {
             PlayRecController.I.Dictation.Close();
-            foreach (FolderItem folder in UserSettController.I.getFolderItems())
-            {
-                FolderDSManager.I.removeWatchedFolder(folder.ID);
-            }
             // The system check reports the cloud client's state: the state and the cloud settings it made go again.
             if (ObjectFactory.ContainsInstance<ClientStateController>())
                 ObjectFactory.UnregisterInstance(ObjectFactory.GetInstance<ClientStateController>());
             if (ObjectFactory.ContainsInstance<WebDriveSettingsController>())
                 ObjectFactory.UnregisterInstance(ObjectFactory.GetInstance<WebDriveSettingsController>());
-            try { Directory.Delete(m_dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
-        }
-
-        /// <summary>A PCM WAV dictation of the length whose sound bytes count up, with its properties file.</summary>
-        private static string makeDictation(string folder, string name, int ms)
-        {
-            string path = Path.Combine(folder, name);
-            WAVEFORMATEX f = WAVEFORMATEX.Pcm(8000, 16, 1);
-            int dataLength = f.nAvgBytesPerSec * ms / 1000;
-            using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
-            {
-                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
-                w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
-                w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
-                w.Write(Enumerable.Range(0, dataLength).Select(i => (byte)(i / 2)).ToArray());
-            }
-            IDictationProperty dictation = new DictationPropertyController().GetDictationProperty(path, false);
-            dictation.State = enDictationState.READY;
-            dictation.SaveDictationProperties();
-            return path;
-        }
-
-        private static IDictationProperty readDictation(string path)
-        {
-            return new DictationPropertyController().GetDictationProperty(path, false);
-        }
-
-        /// <summary>Runs the handler; the dialog of the type it opens is answered by the action.</summary>
-        private static void answerDialog<T>(Action handler, Action<T> answer) where T : Form
-        {
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
-                    answer(dialog);
-                };
-                timer.Start();
-                handler();
-            }
+            m_folders.Dispose();
         }
 
         private static IEnumerable<Control> allControls(Control parent)
@@ -104,55 +46,29 @@ namespace Tests.Functionality
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(allControls(c)));
         }
 
-        /// <summary>The folder's dictations in a grid, as the main window shows the selected folder, with the row of the file selected.</summary>
-        private static void inGridOfFolder(FolderItem folder, string selectedFile, Action test)
-        {
-            using (Form form = new Form())
-            {
-                WorklistGrid grid = new WorklistGrid { Dock = DockStyle.Fill };
-                form.Controls.Add(grid);
-                grid.Initialize();
-                form.Show();
-                FileListController.Instance.attachGrid(grid);
-                MainGridController.addGridController(FileListController.Instance);
-                try
-                {
-                    MainGridController.changeView(FolderDSManager.I.getDataSet(folder));
-                    grid.ClearSelection();
-                    grid.Rows.Single(r => (string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value == selectedFile).Selected = true;
-                    test();
-                }
-                finally
-                {
-                    MainGridController.deactivateAll();
-                    FileListController.Instance.detachGrid();
-                }
-            }
-        }
-
         [Fact]
         public void FileSendToSpeechRecognitionQueuesTheSelectedDictationForRecognition()
         {
             FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
-            string selected = makeDictation(inbox.Path, "selected.wav", 500);
-            string other = makeDictation(inbox.Path, "other.wav", 500);
+            string selected = makeDictation(inbox.Path, "selected.wav", 500, "");
+            string other = makeDictation(inbox.Path, "other.wav", 500, "");
             UserSettController.I.setStringItemValue(SettingIDs.Rules_ActiveAuthorProfileName, "Typist One", true);
 
-            inGridOfFolder(inbox, selected, FunctionalityHandlers.sendSelectedDictationsToSR);
+            inGridOfFolder(FolderDSManager.I.getDataSet(inbox), new[] { selected }, grid => FunctionalityHandlers.sendSelectedDictationsToSR());
 
-            Assert.Equal(enDictationState.DEF_RECOGNIZING, readDictation(selected).State);
-            Assert.Equal(DictationType.DefNuance, readDictation(selected).DictationType);
-            Assert.Equal("Typist One", readDictation(selected).LastUserName);
-            Assert.Equal(enDictationState.READY, readDictation(other).State);
+            Assert.Equal(enDictationState.DEF_RECOGNIZING, read(selected).State);
+            Assert.Equal(DictationType.DefNuance, read(selected).DictationType);
+            Assert.Equal("Typist One", read(selected).LastUserName);
+            Assert.Equal(enDictationState.READY, read(other).State);
         }
 
         [Fact]
         public void EditChangeStateSetsTheChosenStateOnTheSelectedDictation()
         {
             FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
-            string selected = makeDictation(inbox.Path, "letter.wav", 500);
+            string selected = makeDictation(inbox.Path, "letter.wav", 500, "");
 
-            inGridOfFolder(inbox, selected, () => answerDialog<FrmChangeDictationState>(FunctionalityHandlers.changeSelectedDictationState, dialog =>
+            inGridOfFolder(FolderDSManager.I.getDataSet(inbox), new[] { selected }, grid => answerDialogs<FrmChangeDictationState>(FunctionalityHandlers.changeSelectedDictationState, dialog =>
             {
                 ComboBox states = allControls(dialog).OfType<ComboBox>().Single();
                 Assert.Equal((int)enDictationState.READY, ((IEnumDescription)states.SelectedItem).Value);
@@ -160,13 +76,13 @@ namespace Tests.Functionality
                 ((Button)dialog.AcceptButton).PerformClick();
             }));
 
-            Assert.Equal(enDictationState.READY_TRANSCRIBING, readDictation(selected).State);
+            Assert.Equal(enDictationState.READY_TRANSCRIBING, read(selected).State);
         }
 
         [Fact]
         public void SettingsGeneralStoresTheChangedSettingsAndTheToolbarFollows()
         {
-            answerDialog<FrmGeneralSettings>(FunctionalityHandlers.showGeneralSettingsDialog, dialog =>
+            answerDialogs<FrmGeneralSettings>(FunctionalityHandlers.showGeneralSettingsDialog, dialog =>
             {
                 allControls(dialog).OfType<CheckBox>().Single(c => c.Text == "Show the texts of the toolbar buttons").Checked = false;
                 allControls(dialog).OfType<NumericUpDown>().Single().Value = 7;
@@ -174,7 +90,7 @@ namespace Tests.Functionality
             });
 
             Assert.False(WorklistMainClass.I.MainToolbarVM.IsToolbarButtonTextVisible);
-            UserSettController.Initialize(Path.Combine(m_dir, "UserSettings.xml"));
+            UserSettController.Initialize(Path.Combine(m_folders.Dir, "UserSettings.xml"));
             Assert.False(UserSettController.I.getBoolItem(SettingIDs.WL_ToolbarDisplayToolbarItemText).BoolValue);
             Assert.Equal(7, UserSettController.I.getIntItem(SettingIDs.WL_AutoSendMinutes).IntValue);
         }
@@ -187,7 +103,7 @@ namespace Tests.Functionality
             Directory.Delete(archive.Path);
             string report = null;
 
-            answerDialog<FrmTextViewer>(FunctionalityHandlers.showSystemInfoDialog, dialog =>
+            answerDialogs<FrmTextViewer>(FunctionalityHandlers.showSystemInfoDialog, dialog =>
             {
                 report = allControls(dialog).OfType<TextBox>().Single().Text;
                 dialog.Close();
@@ -200,7 +116,7 @@ namespace Tests.Functionality
         [Fact]
         public void PlayerKeysWindMarkDeleteAndUndoInTheOpenDictation()
         {
-            string path = makeDictation(m_dir, "memo.wav", 10000);
+            string path = makeDictation(m_folders.Dir, "memo.wav", 10000, "");
             byte[] original = File.ReadAllBytes(path);
             PlayRecController.I.Dictation.SimplePlayer = false;
             PlayRecController.I.Dictation.Open(path, false);
@@ -227,7 +143,7 @@ namespace Tests.Functionality
         [Fact]
         public void PlayerRecordingInInsertModeKeepsTheSoundAfterThePosition()
         {
-            string path = makeDictation(m_dir, "memo.wav", 2000);
+            string path = makeDictation(m_folders.Dir, "memo.wav", 2000, "");
             byte[] original = File.ReadAllBytes(path);
             PlayRecController.I.Dictation.SimplePlayer = false;
             PlayRecController.I.Dictation.Open(path, false);

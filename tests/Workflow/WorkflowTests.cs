@@ -48,28 +48,8 @@ namespace Tests.Workflow
         /// <summary>The folder's dictations in a grid, as the main window shows them, with the files selected.</summary>
         private static void inGridOfFolder(string folderPath, string[] selected, Action job)
         {
-            using (Form form = new Form())
-            {
-                WorklistGrid grid = new WorklistGrid { Dock = DockStyle.Fill };
-                form.Controls.Add(grid);
-                grid.Initialize();
-                form.Show();
-                FileListController.Instance.attachGrid(grid);
-                MainGridController.addGridController(FileListController.Instance);
-                try
-                {
-                    MainGridController.changeView(FolderDSManager.I.getDataSet(UserSettController.I.getFolderItems().Single(f => f.Path == folderPath)));
-                    grid.ClearSelection();
-                    foreach (var row in grid.Rows.Where(r => selected.Contains((string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value)))
-                        row.Selected = true;
-                    job();
-                }
-                finally
-                {
-                    MainGridController.deactivateAll();
-                    FileListController.Instance.detachGrid();
-                }
-            }
+            WorklistTestFolders.inGridOfFolder(FolderDSManager.I.getDataSet(UserSettController.I.getFolderItems().Single(f => f.Path == folderPath)),
+                selected, grid => job());
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Set-up shared by the tests that run the worklist's jobs through part 003: the user's settings and
 // the worklist's folders in a temp folder, dictations made there, and the dialogs a job opens answered.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -12,6 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.DictController;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
@@ -62,9 +64,9 @@ namespace Tests.Workflow
             try { Directory.Delete(Dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }
 
-        /// <summary>A dictation: a PCM WAV file of the length with its properties beside it.</summary>
+        /// <summary>A dictation: a PCM WAV file of the length, whose sound bytes count up, with its properties beside it.</summary>
         internal static string makeDictation(string folder, string name, int ms, string author,
-            enDictationState state = enDictationState.READY, string lastUser = "")
+            enDictationState state = enDictationState.READY, string lastUser = "", int priority = 0)
         {
             string path = Path.Combine(folder, name);
             WAVEFORMATEX f = WAVEFORMATEX.Pcm(8000, 16, 1);
@@ -74,12 +76,13 @@ namespace Tests.Workflow
                 w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
                 w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
                 w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
-                w.Write(new byte[dataLength]);
+                w.Write(Enumerable.Range(0, dataLength).Select(i => (byte)(i / 2)).ToArray());
             }
             IDictationProperty dictation = new DictationPropertyController().GetDictationProperty(path, false);
             dictation.Author = author;
             dictation.State = state;
             dictation.LastUserName = lastUser;
+            dictation.Priority = priority;
             dictation.SaveDictationProperties();
             return path;
         }
@@ -87,6 +90,33 @@ namespace Tests.Workflow
         internal static IDictationProperty read(string path)
         {
             return new DictationPropertyController().GetDictationProperty(path, false);
+        }
+
+        /// <summary>The folder list (a folder's data set) in a grid, as the main window shows the selected folder, with the files selected.</summary>
+        internal static void inGridOfFolder(object list, IEnumerable<string> selected, Action<WorklistGrid> job)
+        {
+            using (Form form = new Form())
+            {
+                WorklistGrid grid = new WorklistGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(grid);
+                grid.Initialize();
+                form.Show();
+                FileListController.Instance.attachGrid(grid);
+                MainGridController.addGridController(FileListController.Instance);
+                try
+                {
+                    MainGridController.changeView(list);
+                    grid.ClearSelection();
+                    foreach (var row in grid.Rows.Where(r => selected.Contains((string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value)))
+                        row.Selected = true;
+                    job(grid);
+                }
+                finally
+                {
+                    MainGridController.deactivateAll();
+                    FileListController.Instance.detachGrid();
+                }
+            }
         }
 
         /// <summary>Runs the job; each modal dialog of the type it opens meanwhile is answered by the action.</summary>

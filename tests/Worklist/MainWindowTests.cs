@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
@@ -14,6 +13,8 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Tests.Workflow;
+using static Tests.Workflow.WorklistTestFolders;
 
 namespace Tests.Worklist
 {
@@ -26,54 +27,15 @@ namespace Tests.Worklist
     [Collection("UserSettings")]
     public class MainWindowTests : IDisposable
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "mainwindowtests-" + Guid.NewGuid().ToString("N"));
+        private readonly WorklistTestFolders m_folders = new WorklistTestFolders();
         private DictationFoldersTree m_tree;
-
-        public MainWindowTests()
-        {
-            Directory.CreateDirectory(m_dir);
-
-            // The user's settings in the test folder, each worklist folder in a folder of its own there.
-            UserSettController.Initialize(Path.Combine(m_dir, "UserSettings.xml"));
-            foreach (FolderItem folder in UserSettController.I.getFolderItems())
-            {
-                folder.Path = Path.Combine(m_dir, folder.FolderType.ToString());
-                Directory.CreateDirectory(folder.Path);
-                UserSettController.I.setFolderItem(folder);
-            }
-        }
 
         public void Dispose()
         {
             // A disposed tree no longer follows the settings: later tests' folders are not read into it.
             m_tree?.Dispose();
             FileListController.Instance.ResetCurrentProcessingFileName();
-            foreach (FolderItem folder in UserSettController.I.getFolderItems())
-            {
-                FolderDSManager.I.removeWatchedFolder(folder.ID);
-            }
-            try { Directory.Delete(m_dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
-        }
-
-        /// <summary>A dictation: a PCM WAV file of the length with its properties beside it.</summary>
-        private static string makeDictation(string folder, string name, int ms, string author, int priority)
-        {
-            string path = Path.Combine(folder, name);
-            WAVEFORMATEX f = WAVEFORMATEX.Pcm(8000, 16, 1);
-            int dataLength = f.nAvgBytesPerSec * ms / 1000 / f.nBlockAlign * f.nBlockAlign;
-            using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
-            {
-                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
-                w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
-                w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
-                w.Write(new byte[dataLength]);
-            }
-
-            IDictationProperty dictation = new DictationPropertyController().GetDictationProperty(path, false);
-            dictation.Author = author;
-            dictation.Priority = priority;
-            dictation.SaveDictationProperties();
-            return path;
+            m_folders.Dispose();
         }
 
         private DictationFoldersTree buildFolderTree()
@@ -114,7 +76,7 @@ namespace Tests.Worklist
             FolderTreeController.removeActiveFolderNodeFromTree();
 
             Assert.Null(FolderTreeController.getNode(inbox.ID));
-            UserSettController.Initialize(Path.Combine(m_dir, "UserSettings.xml"));
+            UserSettController.Initialize(Path.Combine(m_folders.Dir, "UserSettings.xml"));
             Assert.False(UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER).Visible);
         }
 
@@ -123,10 +85,10 @@ namespace Tests.Worklist
         {
             // The inbox is moved to a folder that holds two dictations and another file.
             FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
-            string folder = Path.Combine(m_dir, "Incoming");
+            string folder = Path.Combine(m_folders.Dir, "Incoming");
             Directory.CreateDirectory(folder);
-            makeDictation(folder, "letter.wav", 2000, "Dr. Miller", 0);
-            string urgent = makeDictation(folder, "urgent.wav", 1000, "Dr. Smith", 3);
+            makeDictation(folder, "letter.wav", 2000, "Dr. Miller");
+            string urgent = makeDictation(folder, "urgent.wav", 1000, "Dr. Smith", priority: 3);
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a dictation");
             inbox.Path = folder;
             UserSettController.I.setFolderItem(inbox);
@@ -134,48 +96,32 @@ namespace Tests.Worklist
             buildFolderTree();
             FolderNodeBase node = (FolderNodeBase)FolderTreeController.getNode(inbox.ID);
 
-            using (Form form = new Form())
+            // As the main window does when the folder is selected.
+            inGridOfFolder(node.DictationList, new string[0], grid =>
             {
-                WorklistGrid grid = new WorklistGrid { Dock = DockStyle.Fill };
-                form.Controls.Add(grid);
-                grid.Initialize();
-                form.Show();
-                FileListController.Instance.attachGrid(grid);
-                MainGridController.addGridController(FileListController.Instance);
-                try
-                {
-                    // As the main window does when the folder is selected.
-                    MainGridController.changeView(node.DictationList);
+                Assert.Equal(2, grid.Rows.Count);
+                UltraGridRow row = grid.Rows.Single(r => (string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value == urgent);
+                Assert.Equal("urgent.wav", row.Cells["WL_FILENAME"].Value);
+                Assert.Equal("Dr. Smith", row.Cells["Author"].Value);
+                Assert.Equal(3, row.Cells["Priority"].Value);
+                Assert.Equal(TimeSpan.FromSeconds(1), row.Cells["DictationLength"].Value);
+                Assert.True(grid.DisplayLayout.Bands[0].Columns[WorklistGrid.FILESPEC_COLUMN].Hidden);
 
-                    Assert.Equal(2, grid.Rows.Count);
-                    UltraGridRow row = grid.Rows.Single(r => (string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value == urgent);
-                    Assert.Equal("urgent.wav", row.Cells["WL_FILENAME"].Value);
-                    Assert.Equal("Dr. Smith", row.Cells["Author"].Value);
-                    Assert.Equal(3, row.Cells["Priority"].Value);
-                    Assert.Equal(TimeSpan.FromSeconds(1), row.Cells["DictationLength"].Value);
-                    Assert.True(grid.DisplayLayout.Bands[0].Columns[WorklistGrid.FILESPEC_COLUMN].Hidden);
+                ActiveGridDictationsInfo info = MainGridController.getActiveGridDictationsInfo();
+                Assert.True(info.IsInfoValid);
+                Assert.Equal(2, info.RowCount);
+                Assert.Equal(1, info.PriorityDictationCount);
+                Assert.Equal("00:00:03", info.LengthOfAllDictations);
 
-                    ActiveGridDictationsInfo info = MainGridController.getActiveGridDictationsInfo();
-                    Assert.True(info.IsInfoValid);
-                    Assert.Equal(2, info.RowCount);
-                    Assert.Equal(1, info.PriorityDictationCount);
-                    Assert.Equal("00:00:03", info.LengthOfAllDictations);
+                grid.ClearSelection();
+                row.Selected = true;
+                info = MainGridController.getActiveGridDictationsInfo();
+                Assert.Equal(1, info.SelectedRowCount);
+                Assert.Equal("00:00:01", info.LengthOfSelectedDictations);
 
-                    grid.ClearSelection();
-                    row.Selected = true;
-                    info = MainGridController.getActiveGridDictationsInfo();
-                    Assert.Equal(1, info.SelectedRowCount);
-                    Assert.Equal("00:00:01", info.LengthOfSelectedDictations);
-
-                    node.refreshInfo();
-                    Assert.Equal(inbox.DisplayName + " (2)", node.Text);
-                }
-                finally
-                {
-                    MainGridController.deactivateAll();
-                    FileListController.Instance.detachGrid();
-                }
-            }
+                node.refreshInfo();
+                Assert.Equal(inbox.DisplayName + " (2)", node.Text);
+            });
 
             Assert.False(MainGridController.getActiveGridDictationsInfo().IsInfoValid);
         }
@@ -183,13 +129,13 @@ namespace Tests.Worklist
         [Fact]
         public void FolderListFollowsItsDictationFilesButKeepsTheOneBeingWorkedOn()
         {
-            FolderItem inbox = new FolderItem("TEST_" + Guid.NewGuid().ToString("N"), FolderType.INBOX_FOLDER, Path.Combine(m_dir, "Watched"), "Watched", true, false, true);
+            FolderItem inbox = new FolderItem("TEST_" + Guid.NewGuid().ToString("N"), FolderType.INBOX_FOLDER, Path.Combine(m_folders.Dir, "Watched"), "Watched", true, false, true);
             Directory.CreateDirectory(inbox.Path);
-            string first = makeDictation(inbox.Path, "first.wav", 500, "A", 0);
+            string first = makeDictation(inbox.Path, "first.wav", 500, "A");
             DSFILELIST list = FolderDSManager.I.getDataSet(inbox);
             Assert.Equal(1, list.DICTATION.Rows.Count);
 
-            string second = makeDictation(inbox.Path, "second.wav", 500, "B", 0);
+            string second = makeDictation(inbox.Path, "second.wav", 500, "B");
             FolderDSManager.I.refreshDictationEntry(second + ".xml");
             Assert.Equal("B", list.DICTATION.FindByFILESPEC(second)["Author"]);
 

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Resources;
 
 namespace Zentevik.GALNENIA.SpeechExec.Dictation.Resources
@@ -20,10 +19,5 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Resources
             }
         }
 
-        public static CultureInfo Culture { get; set; }
-
-        public static string AUDIO_E_FILE_NOT_FOUND { get { return ResourceManager.GetString("AUDIO_E_FILE_NOT_FOUND", Culture); } }
-
-        public static string AUDIO_E_FILE_ACCESS_DENIED { get { return ResourceManager.GetString("AUDIO_E_FILE_ACCESS_DENIED", Culture); } }
     }
 }

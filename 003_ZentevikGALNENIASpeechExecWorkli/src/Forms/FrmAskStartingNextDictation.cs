@@ -1,8 +1,6 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
-using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 {
@@ -13,14 +11,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
     internal partial class FrmAskStartingNextDictation : FrmMessageBase
     {
         private static FrmAskStartingNextDictation s_openForm;
-
-        internal FrmAskStartingNextDictation()
-        {
-            Title = WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC;
-            Message = "Do you want to start the next dictation?";
-            Icon = SystemIcons.Question;
-            MessageBoxButtons = MessageBoxButtons.YesNo;
-        }
 
         internal static bool IsOpen
         {

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 {
@@ -11,11 +12,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
     internal partial class FrmFolderProperties : Form
     {
         private readonly TextBox m_name = new TextBox { Width = 320 };
-        private readonly CheckBox m_subfolders = new CheckBox { Text = "Show the dictations of its subfolders", AutoSize = true };
+        private readonly CheckBox m_subfolders = new CheckBox { Text = MainWindowStrings.CHECK_SHOW_SUBFOLDER_CONTENTS, AutoSize = true };
 
         internal FrmFolderProperties(string sName, string sPath, int? dictationCount, bool bShowSubfolderContents, bool bEditable)
         {
-            Text = "Folder properties";
+            Text = MainWindowStrings.TITLE_FOLDER_PROPERTIES;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;
@@ -27,11 +28,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             m_subfolders.Checked = bShowSubfolderContents;
 
             TableLayoutPanel table = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Padding = new Padding(8) };
-            table.Controls.Add(new Label { Text = "Name:", AutoSize = true, Anchor = AnchorStyles.Left });
+            table.Controls.Add(new Label { Text = MainWindowStrings.LABEL_NAME, AutoSize = true, Anchor = AnchorStyles.Left });
             table.Controls.Add(m_name);
-            table.Controls.Add(new Label { Text = "Path:", AutoSize = true, Anchor = AnchorStyles.Left });
+            table.Controls.Add(new Label { Text = MainWindowStrings.LABEL_PATH, AutoSize = true, Anchor = AnchorStyles.Left });
             table.Controls.Add(new Label { Text = sPath, AutoSize = true });
-            table.Controls.Add(new Label { Text = "Dictations:", AutoSize = true, Anchor = AnchorStyles.Left });
+            table.Controls.Add(new Label { Text = MainWindowStrings.LABEL_NUMBER_OF_DICTATIONS, AutoSize = true, Anchor = AnchorStyles.Left });
             table.Controls.Add(new Label { Text = dictationCount.HasValue ? dictationCount.Value.ToString() : "-", AutoSize = true });
             table.Controls.Add(m_subfolders);
             table.SetColumnSpan(m_subfolders, 2);

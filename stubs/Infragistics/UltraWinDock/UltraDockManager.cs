@@ -14,11 +14,6 @@ namespace Infragistics.Win.UltraWinDock
     {
         public UltraDockManager() { }
 
-        public UltraDockManager(IContainer container)
-        {
-            container?.Add(this);
-        }
-
         /// <summary>The control whose sides the panes dock to.</summary>
         public Control HostControl { get; set; }
 

@@ -50,12 +50,6 @@ namespace Infragistics.Win.UltraWinGrid
             get { return new RowsCollection(this); }
         }
 
-        /// <summary>The row of the current cell.</summary>
-        public UltraGridRow ActiveRow
-        {
-            get { return CurrentRow == null ? null : UltraGridRow.Of(CurrentRow); }
-            set { CurrentCell = value == null ? null : FirstVisibleCell(value.GridRow); }
-        }
 
         protected override void OnHandleCreated(EventArgs e)
         {
@@ -101,17 +95,6 @@ namespace Infragistics.Win.UltraWinGrid
             if (appearance.FontData.Bold == DefaultableBoolean.True)
                 style.Font = _boldFont ?? (_boldFont = new Font(Font, FontStyle.Bold));
         }
-
-        private static DataGridViewCell FirstVisibleCell(DataGridViewRow row)
-        {
-            foreach (DataGridViewCell cell in row.Cells)
-            {
-                if (cell.Visible)
-                    return cell;
-            }
-
-            return null;
-        }
     }
 
     /// <summary>The rows of a grid by index.</summary>
@@ -156,13 +139,10 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>The selected rows of a grid, in display order.</summary>
     public partial class SelectedRowsCollection : IEnumerable<UltraGridRow>
     {
-        private readonly UltraGrid _grid;
         private readonly List<UltraGridRow> _rows = new List<UltraGridRow>();
 
         internal SelectedRowsCollection(UltraGrid grid)
         {
-            _grid = grid;
-
             foreach (DataGridViewRow row in ((DataGridView)grid).Rows)
             {
                 if (row.Selected)
@@ -178,13 +158,6 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridRow this[int index]
         {
             get { return _rows[index]; }
-        }
-
-        /// <summary>Unselects all rows.</summary>
-        public void Clear()
-        {
-            _grid.ClearSelection();
-            _rows.Clear();
         }
 
         public IEnumerator<UltraGridRow> GetEnumerator() { return _rows.GetEnumerator(); }
@@ -232,11 +205,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal CellsCollection(DataGridViewRow row) { _row = row; }
 
-        public UltraGridCell this[int index]
-        {
-            get { return new UltraGridCell(_row.Cells[index]); }
-        }
-
         public UltraGridCell this[string key]
         {
             get
@@ -262,7 +230,6 @@ namespace Infragistics.Win.UltraWinGrid
         public object Value
         {
             get { return _cell.Value; }
-            set { _cell.Value = value; }
         }
 
         public string Text
@@ -280,13 +247,11 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>Arguments of InitializeRow: the row that was created or whose data changed.</summary>
     public partial class InitializeRowEventArgs : EventArgs
     {
-        public InitializeRowEventArgs(UltraGridRow row, bool reInitialize)
+        public InitializeRowEventArgs(UltraGridRow row)
         {
             Row = row;
-            ReInitialize = reInitialize;
         }
 
         public UltraGridRow Row { get; }
-        public bool ReInitialize { get; }
     }
 }

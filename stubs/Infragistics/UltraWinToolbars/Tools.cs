@@ -182,12 +182,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 _items.Insert(index, item.CreateItem());
         }
 
-        public void AddRange(ToolBase[] tools)
-        {
-            foreach (ToolBase tool in tools)
-                Add(tool);
-        }
-
         /// <summary>Shows here the manager's tool with this key and returns it.</summary>
         public ToolBase AddTool(string key)
         {

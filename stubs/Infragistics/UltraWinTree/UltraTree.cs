@@ -26,13 +26,6 @@ namespace Infragistics.Win.UltraWinTree
         public UltraTreeNode ActiveNode
         {
             get { return SelectedNode as UltraTreeNode; }
-            set { SelectedNode = value; }
-        }
-
-        /// <summary>The selected nodes: the selected node, if there is one.</summary>
-        public SelectedNodesCollection SelectedNodes
-        {
-            get { return new SelectedNodesCollection(SelectedNode as UltraTreeNode); }
         }
 
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
@@ -67,8 +60,6 @@ namespace Infragistics.Win.UltraWinTree
     /// <summary>A node of an UltraTree; its Key is the TreeNode's Name.</summary>
     public partial class UltraTreeNode : TreeNode
     {
-        public UltraTreeNode() { }
-
         public UltraTreeNode(string key, string text) : base(text)
         {
             Name = key;
@@ -77,7 +68,6 @@ namespace Infragistics.Win.UltraWinTree
         public string Key
         {
             get { return Name; }
-            set { Name = value; }
         }
 
         /// <summary>Whether the node is the selected node of its tree; setting true selects it.</summary>

@@ -29,7 +29,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
             get { return m_device != null; }
         }
 
-        public event EventHandler PositionChanged;
         public event EventHandler Stopped;
 
         /// <summary>
@@ -49,7 +48,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
             {
                 throw new ExAudioComException("Sound file cannot be opened: " + sSoundFile + " (" + ex.Message + ")", enError.AUDIO_E_FILE_ACCESS_DENIED);
             }
-            m_device.PositionChanged += (s, e) => { if (PositionChanged != null) PositionChanged(this, e); };
             m_device.Stopped += (s, e) => { if (Stopped != null) Stopped(this, e); };
             FileName = sSoundFile;
             m_bRecorded = false;

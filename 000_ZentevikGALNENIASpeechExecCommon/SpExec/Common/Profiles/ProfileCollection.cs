@@ -7,7 +7,7 @@ namespace SpExec.Common.Profiles
 {
     /// <summary>
     /// The delivery profiles of one kind, looked up by ID. Kept as a plain XML file where the program keeps
-    /// its settings (Load / Save).
+    /// its settings (Load).
     /// </summary>
     public partial class ProfileCollection
     {
@@ -23,13 +23,6 @@ namespace SpExec.Common.Profiles
             return this[sID] != null;
         }
 
-        /// <summary>Adds the profile, or replaces the one with its ID.</summary>
-        public void Add(DeliveryProfileBase profile)
-        {
-            Profiles.RemoveAll(p => p.ID == profile.ID);
-            Profiles.Add(profile);
-        }
-
         /// <summary>Reads the collection from the file; a missing file gives an empty collection.</summary>
         public static ProfileCollection Load(string sFile)
         {
@@ -39,15 +32,6 @@ namespace SpExec.Common.Profiles
             using (FileStream fs = File.OpenRead(sFile))
             {
                 return (ProfileCollection)new XmlSerializer(typeof(ProfileCollection)).Deserialize(fs);
-            }
-        }
-
-        public void Save(string sFile)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sFile)));
-            using (FileStream fs = File.Create(sFile))
-            {
-                new XmlSerializer(typeof(ProfileCollection)).Serialize(fs, this);
             }
         }
     }
