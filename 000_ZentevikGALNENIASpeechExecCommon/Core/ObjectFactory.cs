@@ -18,11 +18,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Core
             return GetInstance<T, T>(registerNewInstance, args);
         }
 
-        public static T GetInstance<T>(params object[] args)
-        {
-            return GetInstance<T, T>(true, args);
-        }
-
         /// <summary>
         /// The instance registered for TInterface, or a new TImplementation.
         /// </summary>

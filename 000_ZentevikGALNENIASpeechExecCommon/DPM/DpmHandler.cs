@@ -76,11 +76,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
         /// </summary>
         public event EventHandler ConnectionStatusChanged;
 
-        /// <summary>
-        /// Progress in percent of the file being copied from the device.
-        /// </summary>
-        public event TemplatedVoidDelegate<float> FileCopyProgress;
-
         #endregion
 
         #region State
@@ -156,7 +151,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             m_events.add_DPMEventError(onError);
             m_events.add_DPMEventFileOperationGetFileListCompleted(onGetFileListCompleted);
             m_events.add_DPMEventFileOperationGetFileListError(onGetFileListError);
-            m_events.add_DPMEventFileOperationCopyProgress(onCopyProgress);
             m_events.add_DPMEventFileOperationCopyCompleted(onCopyCompleted);
             m_events.add_DPMEventFileOperationCopyError(onCopyError);
 
@@ -301,8 +295,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
         }
 
         /// <summary>
-        /// Copies a file of the ready device to destinationFile, which must not exist, reporting
-        /// FileCopyProgress. Throws DpmException when the device is not ready or the copy fails,
+        /// Copies a file of the ready device to destinationFile, which must not exist. Throws DpmException when the device is not ready or the copy fails,
         /// e.g. with dpmCtrlNoDeviceConnected when the device is pulled out meanwhile; nothing is
         /// left at destinationFile then.
         /// </summary>
@@ -365,11 +358,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
         private void onGetFileListError(ulong operationId, uint errorCode, ref string errorMessage)
         {
             endOperation(operationId, new FileOperationResult { Error = new DpmException((dpmCtrlError)unchecked((int)errorCode), errorMessage) });
-        }
-
-        private void onCopyProgress(ulong operationId, float progress)
-        {
-            FileCopyProgress?.Invoke(progress);
         }
 
         private void onCopyCompleted(ulong operationId)

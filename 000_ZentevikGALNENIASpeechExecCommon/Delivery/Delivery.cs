@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using Stubs.DialUp;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Delivery.Exceptions;
 using Zentevik.GALNENIA.SpeechExec.Delivery.PlugIns;
 using Zentevik.GALNENIA.SpeechExec.DictController;
@@ -97,14 +98,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Delivery
         public static void DeleteTempDirectories()
         {
             foreach (string sFolder in Directory.GetDirectories(Path.GetTempPath(), TEMP_FOLDER_PREFIX + "*"))
-            {
-                try
-                {
-                    Directory.Delete(sFolder, true);
-                }
-                catch (IOException) { }
-                catch (UnauthorizedAccessException) { }
-            }
+                DirectoryHelper.deleteDirectorySafe(sFolder, true);
         }
 
         /// <summary>
@@ -315,11 +309,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Delivery
         }
 
         /// <summary>Raises DeliveryProgressEvent; true when a listener asked to stop.</summary>
-        internal bool reportProgress(int iPercentage, bool bCancellationCheckOnly)
+        internal bool reportProgress(int iPercentage)
         {
             DeliveryProgressEventArgs e = new DeliveryProgressEventArgs();
             e.iPercentageCompleted = iPercentage;
-            e.requestForCancellationOnly = bCancellationCheckOnly;
 
             DelDeliveryProgress handler = DeliveryProgressEvent;
             if (handler != null)

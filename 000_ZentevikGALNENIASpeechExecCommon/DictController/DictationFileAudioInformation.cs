@@ -30,18 +30,6 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             get { return AvgBytesPerSec <= 0 ? 0 : (int)(DataLength * 1000 / AvgBytesPerSec); }
         }
 
-        public WAVEFORMATEX WaveFormat
-        {
-            get
-            {
-                WAVEFORMATEX f = new WAVEFORMATEX();
-                f.wFormatTag = (short)FormatTag; f.nChannels = (short)Channels; f.nSamplesPerSec = SamplesPerSec;
-                f.nAvgBytesPerSec = AvgBytesPerSec; f.nBlockAlign = (short)BlockAlign; f.wBitsPerSample = (short)BitsPerSample;
-                f.extraInfoSize = (short)Size;
-                return f;
-            }
-        }
-
         /// <summary>
         /// Reads the file's header; the file may be open for writing elsewhere.
         /// </summary>

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 
 namespace Zentevik.GALNENIA.SpeechExec.DictController
 {
@@ -68,11 +70,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             sDestSoundFile = DictationProperty.GetSoundFileName(sDestSoundFile);
             foreach (string f in files)
             {
-                string sDest = getCounterpart(f, sSound, sDestSoundFile);
-                if (File.Exists(sDest))
-                    File.SetAttributes(sDest, FileAttributes.Normal);
-                File.Copy(f, sDest, true);
-                File.SetAttributes(sDest, File.GetAttributes(sDest) & ~FileAttributes.ReadOnly);
+                DirectoryHelper.copyFileWithReadOnlyClear(f, getCounterpart(f, sSound, sDestSoundFile));
             }
         }
 
@@ -171,7 +169,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
             using (FileStream fs = new FileStream(sFileSpec, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 byte[] head = new byte[s_marker.Length];
-                return fs.Read(head, 0, head.Length) == head.Length && Convert.ToBase64String(head) == Convert.ToBase64String(s_marker);
+                return fs.Read(head, 0, head.Length) == head.Length && head.SequenceEqual(s_marker);
             }
         }
 
@@ -226,8 +224,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
                 if (fs.Read(head, 0, head.Length) != head.Length)
                     return false;
             byte[] key = deriveKey(sPassword ?? "", subArray(head, s_marker.Length, SaltLength));
-            return Convert.ToBase64String(subArray(key, 32, CheckLength)) ==
-                Convert.ToBase64String(subArray(head, s_marker.Length + SaltLength + IVLength, CheckLength));
+            return subArray(key, 32, CheckLength).SequenceEqual(subArray(head, s_marker.Length + SaltLength + IVLength, CheckLength));
         }
 
         /// <summary>Decrypts the file in place; a wrong password throws CryptographicException.</summary>

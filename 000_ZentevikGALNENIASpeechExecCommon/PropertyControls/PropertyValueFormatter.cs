@@ -1,12 +1,13 @@
 using System;
 using System.Globalization;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 
 namespace Zentevik.GALNENIA.SpeechExec.PropertyControls
 {
     /// <summary>
     /// Turns dictation property values into display texts: yes/no for bools, the value's text for
-    /// enums, a local date and time, a length as h:mm:ss.
+    /// enums, a local date and time, a length as hh:mm:ss.
     /// </summary>
     public partial class PropertyValueFormatter
     {
@@ -35,11 +36,11 @@ namespace Zentevik.GALNENIA.SpeechExec.PropertyControls
                     return n.ToString(CultureInfo.CurrentCulture);
                 case enBasicTypes.eDateTime:
                     DateTime dt = Convert.ToDateTime(value, CultureInfo.InvariantCulture);
-                    return dt == DateTime.MinValue ? "" : dt.ToString("g", CultureInfo.CurrentCulture);
+                    return dt.isEmptyDate() ? "" : dt.dateTimeToDisplayedDateTimeString();
                 case enBasicTypes.eLong:
                     int l = Convert.ToInt32(value, CultureInfo.InvariantCulture);
                     if (info.PropertyIdentifier == "DictationLength")
-                        return TimeSpan.FromSeconds(Math.Round(l / 1000.0)).ToString();
+                        return DateHelper.intMillisecToTimeSpanSecondRounded(l).ToString();
                     return l.ToString(CultureInfo.CurrentCulture);
                 default:
                     return Convert.ToString(value, CultureInfo.CurrentCulture);

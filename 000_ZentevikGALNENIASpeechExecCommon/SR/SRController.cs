@@ -1,4 +1,4 @@
-using Zentevik.GALNENIA.SpeechExec.Recognition.Helpers;
+using Zentevik.GALNENIA.SpeechExec.Containers;
 
 namespace Zentevik.GALNENIA.SpeechExec.SR
 {
@@ -18,7 +18,7 @@ namespace Zentevik.GALNENIA.SpeechExec.SR
         /// <summary>True when a speech recognition engine is installed.</summary>
         public bool IsAnySREnabled
         {
-            get { return new DragonEnvironment().IsDragonInstalled; }
+            get { return SingletonManager.DragonEnvironment.IsDragonInstalled; }
         }
     }
 }

@@ -229,7 +229,7 @@ namespace Stubs.CloudService
         /// </summary>
         private Account Authenticate(out User user)
         {
-            string[] header = OperationContext.Current.IncomingMessageHeaders.GetHeader<string[]>("UserAccount", "urn:speechlive:webdriveserver");
+            string[] header = OperationContext.Current.IncomingMessageHeaders.GetHeader<string[]>(SpExec.WebDrive.Client.Controllers.ClientMessageInspector.UserAccountHeaderName, SpExec.WebDrive.Client.WebDriveServer.SELiveServiceNamespace.Value);
             Account account = _accounts.FirstOrDefault(a => a.Id.ToString() == header[0]);
             user = account?.Users.FirstOrDefault(u => u.Email == header[1] && u.Password != null && u.Password == header[2] && ((int)u.Role).ToString() == header[3]);
             if (user == null)

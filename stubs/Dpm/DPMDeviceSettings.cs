@@ -23,8 +23,8 @@ namespace PIA.DpmCtrlLib
         public dpmCompressionMode RecordingMode { get; set; }
         public bool VoiceActivation { get; set; }
         public bool ProtectDevice { get; set; }
-        public string MACAddress { get; internal set; }
-        public string FirmwareVersion { get; internal set; }
+        public string MACAddress { get; }
+        public string FirmwareVersion { get; }
         public dpmAppearance Appearance { get; set; }
         public int DownloadMode { get; set; }
         public int DownloadFilter { get; set; }

@@ -24,7 +24,7 @@ namespace Redemption
 
         public bool LoggedOn { get; private set; }
 
-        public void Logon(object profileName = null, object password = null, object showDialog = null, object newSession = null)
+        public void Logon()
         {
             throw new COMException("MAPI is not installed on this computer: no mail profile can be opened.", MAPI_E_NOT_INITIALIZED);
         }

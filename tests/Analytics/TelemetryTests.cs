@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Stubs.Telemetry;
 using Zentevik.GALNENIA.SpeechExec.Analytics;
@@ -19,10 +20,8 @@ namespace Tests.Analytics
             SEProTelemetry.TrackEvent(SEProTelemetryHelper.SEProTelemetryEvent_TranscriptionFinished,
                 ("fileExtension", args.FileExtension), ("DragonNaturallySpeakingEdition", args.DragonNaturallySpeakingEdition));
 
-            var sent = TelemetryServiceStandIn.Events.Last();
-            Assert.Equal("Transcription finished", sent.Key);
-            Assert.Equal("wav", sent.Value["fileExtension"]);
-            Assert.False(sent.Value.ContainsKey("DragonNaturallySpeakingEdition"));
+            string sent = File.ReadAllLines(TelemetryServiceStandIn.EventLogPath).Last();
+            Assert.EndsWith(" Transcription finished fileExtension=wav", sent);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using PIA.DpmCtrlLib;
 using Stubs.Dpm;
@@ -53,6 +54,13 @@ namespace Tests.Dpm
             Assert.True(SpinWait.SpinUntil(() => dpm.IsReady, 5000));
         }
 
+        /// <summary>Runs the action on each progress report of a copy that the device control sends to the handler.</summary>
+        internal static void onCopyProgress(DpmHandler dpm, Action action)
+        {
+            var events = (_DDPMControlEvents_Event)typeof(DpmHandler).GetField("m_events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dpm);
+            events.add_DPMEventFileOperationCopyProgress((operationId, progress) => action());
+        }
+
         [Fact]
         public void AConnectedDeviceIsTakenIntoUseAndItsDictationsAreListedAndCopied()
         {
@@ -89,7 +97,7 @@ namespace Tests.Dpm
             waitUntilReady(m_dpm);
             bool statusChanged = false;
             m_dpm.ConnectionStatusChanged += (sender, e) => statusChanged = true;
-            m_dpm.FileCopyProgress += progress => device.Unplug();
+            onCopyProgress(m_dpm, () => device.Unplug());
             string target = Path.Combine(m_folder, "DICT0001.DS2");
 
             DpmException error = Assert.Throws<DpmException>(() => m_dpm.CopyFileFromDevice("DICT0001.DS2", target));

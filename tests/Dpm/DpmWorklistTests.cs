@@ -82,10 +82,10 @@ namespace Tests.Dpm
         {
             startAutoDownload();
             // pulled out while the second file is being copied
-            DPMController.I.DPM.FileCopyProgress += progress =>
+            DpmTests.onCopyProgress(DPMController.I.DPM, () =>
             {
                 if (Directory.GetFiles(m_inbox).Length > 1) SimulatedDpmDevice.Plugged.Single().Unplug();
-            };
+            });
             int messages = 0;
 
             answerDialogs<Form>(() => plugDevice(2000, 2000), dialog =>

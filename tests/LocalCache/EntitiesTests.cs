@@ -29,7 +29,7 @@ namespace Tests.LocalCache
             string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LocalCache.db");
             File.Delete(db);
             using (var connection = new SQLiteConnection("data source=" + db))
-            using (var schema = typeof(Entities).Assembly.GetManifestResourceStream("LocalCache.sql"))
+            using (var schema = typeof(EntitiesTests).Assembly.GetManifestResourceStream("LocalCache.sql"))
             using (var command = connection.CreateCommand())
             {
                 connection.Open();

@@ -145,7 +145,7 @@ namespace Tests.Workflow
             {
                 ExAudioComException ex = Assert.Throws<ExAudioComException>(() => player.Open(Path.Combine(m_dir, "none.wav"), true));
                 Assert.Equal(enError.AUDIO_E_FILE_NOT_FOUND, (enError)ex.HResult);
-                Assert.False(string.IsNullOrEmpty(ErrorStrings.ResourceManager.GetString(ex.Error.ToString())));
+                Assert.False(string.IsNullOrEmpty(ErrorStrings.ResourceManager.GetString(((enError)ex.HResult).ToString())));
             }
             Assert.Null(new DictationPropertyController().GetDictationProperty(Path.Combine(m_dir, "none.wav"), false));
         }
@@ -165,7 +165,7 @@ namespace Tests.Workflow
                 using (SpeechExecDictation recorder = new SpeechExecDictation())
                 {
                     ExAudioComException ex = Assert.Throws<ExAudioComException>(() => recorder.Open(sound, false));
-                    Assert.Equal(enError.AUDIO_E_FILE_ACCESS_DENIED, ex.Error);
+                    Assert.Equal(enError.AUDIO_E_FILE_ACCESS_DENIED, (enError)ex.HResult);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace Tests.Workflow
             string dest = Path.Combine(m_dir, "mono.wav");
             WaveFileConverter.Convert(sound, dest, WAVEFORMATEX.Pcm(8000, 8, 1));
             DictationFileAudioInformation info = DictationFileAudioInformation.Read(dest);
-            Assert.Equal(WAVEFORMATEX.Pcm(8000, 8, 1), info.WaveFormat);
+            Assert.Equal(new[] { WAVEFORMATEX.FORMAT_PCM, 8000, 8, 1 }, new[] { info.FormatTag, info.SamplesPerSec, info.BitsPerSample, info.Channels });
             Assert.Equal(1000, info.LengthMilliseconds);
         }
     }

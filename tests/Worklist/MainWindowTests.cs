@@ -9,6 +9,7 @@ using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
@@ -78,6 +79,33 @@ namespace Tests.Worklist
             Assert.Null(FolderTreeController.getNode(inbox.ID));
             UserSettController.Initialize(Path.Combine(m_folders.Dir, "UserSettings.xml"));
             Assert.False(UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER).Visible);
+        }
+
+        [Fact]
+        public void FolderRenamedToANameTheFileSystemRefuses_IsReportedAsAnErrorAndKept()
+        {
+            FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
+            string letters = Directory.CreateDirectory(Path.Combine(inbox.Path, "Letters")).FullName;
+            DictationFoldersTree tree = buildFolderTree();
+            tree.SelectedNode = (TreeNodeBase)FolderTreeController.getNode(inbox.ID).Nodes[letters];
+            string errorTitle = null;
+
+            answerDialogs<Form>(FolderTreeController.renameActiveFolderNode, dialog =>
+            {
+                if (dialog is Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmTextInput)
+                {
+                    dialog.Controls[0].Controls.OfType<TextBox>().Single().Text = "a/b";
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+                else
+                {
+                    errorTitle = dialog.Text;
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            });
+
+            Assert.Equal("Error", errorTitle);
+            Assert.True(Directory.Exists(letters));
         }
 
         [Fact]

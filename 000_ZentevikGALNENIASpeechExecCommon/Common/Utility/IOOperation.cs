@@ -1,5 +1,3 @@
-using System.IO;
-
 namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
 {
     /// <summary>
@@ -12,7 +10,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         /// </summary>
         public bool DirectoryExists(string path)
         {
-            return !string.IsNullOrEmpty(path) && Directory.Exists(path);
+            return DirectoryHelper.directoryExists(path);
         }
 
         /// <summary>
@@ -21,7 +19,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
         /// </summary>
         public void CopyFile(string sourcePath, string destinationPath)
         {
-            File.Copy(sourcePath, destinationPath, false);
+            DirectoryHelper.copyFile(sourcePath, destinationPath, false);
         }
     }
 }

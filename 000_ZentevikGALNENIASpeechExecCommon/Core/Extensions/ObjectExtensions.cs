@@ -1,5 +1,6 @@
 using System;
 using System.Linq.Expressions;
+using SpExec.Core.UI.Wpf.Mvvm.Foundation;
 
 namespace Zentevik.GALNENIA.SpeechExec.Core.Extensions
 {
@@ -10,10 +11,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Core.Extensions
         /// </summary>
         public static string GetPropertyName<T, TProperty>(this T obj, Expression<Func<T, TProperty>> propertyExpression)
         {
-            Expression body = propertyExpression.Body;
-            if (body is UnaryExpression unary)
-                body = unary.Operand;
-            return ((MemberExpression)body).Member.Name;
+            return ObservableObject.GetPropertyName(propertyExpression);
         }
     }
 }

@@ -82,7 +82,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Delivery.PlugIns
 
                 for (int i = 1; i <= iCount; i++)
                 {
-                    if (delivery.reportProgress((i - 1) * 100 / iCount, false))
+                    if (delivery.reportProgress((i - 1) * 100 / iCount))
                         break;
 
                     MimePart mail = new MimePart(pop.Retrieve(i));

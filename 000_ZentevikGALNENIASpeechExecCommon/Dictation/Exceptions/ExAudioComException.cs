@@ -8,10 +8,5 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Exceptions
     public partial class ExAudioComException : COMException
     {
         public ExAudioComException(string sMessage, enError error) : base(sMessage, (int)error) { }
-
-        public enError Error
-        {
-            get { return (enError)HResult; }
-        }
     }
 }

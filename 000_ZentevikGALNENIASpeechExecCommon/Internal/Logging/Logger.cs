@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Internal.ExceptionManagement;
 
 namespace Zentevik.GALNENIA.SpeechExec.Internal.Logging
@@ -15,10 +16,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Internal.Logging
         private static readonly Dictionary<string, ILog> s_loggers = new Dictionary<string, ILog>();
 
         /// <summary>
-        /// The log file: SpeechExec.log in the user's local application data, unless set otherwise.
+        /// The log file: SpeechExec.log in the user's local application data.
         /// </summary>
-        public static string LogFilePath { get; set; } = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Zentevik", "SpeechExec", "Logs", "SpeechExec.log");
+        public static string LogFilePath { get; } = Path.Combine(DirectoryHelper.LOCAL_USER_PREF_FOLDER, "Logs", "SpeechExec.log");
 
         public static ILog GetLogger(string moduleName)
         {

@@ -11,12 +11,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Shared.Exceptions
     /// <summary>A file the program needs does not exist.</summary>
     public partial class ExFileNotFound : ExecBaseException
     {
-        public ExFileNotFound(string sMessage, string sFileSpec) : base(sMessage)
-        {
-            FileSpec = sFileSpec;
-        }
-
-        public string FileSpec { get; private set; }
+        public ExFileNotFound(string sMessage, string sFileSpec) : base(sMessage) { }
     }
 
     /// <summary>The operation is not supported (e.g. for this file format).</summary>

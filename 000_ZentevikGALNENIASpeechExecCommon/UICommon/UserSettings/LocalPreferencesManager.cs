@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Internal.Logging;
 
 namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
@@ -18,7 +19,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings
     public partial class LocalPreferencesManager
     {
         private static readonly Lazy<LocalPreferencesManager> s_Instance = new Lazy<LocalPreferencesManager>(() => new LocalPreferencesManager(
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Zentevik", "SpeechExec", "LocalPreferences.xml")));
+            Path.Combine(DirectoryHelper.LOCAL_USER_PREF_FOLDER, "LocalPreferences.xml")));
 
         private readonly Dictionary<string, string> m_Values = new Dictionary<string, string>();
 

@@ -184,8 +184,6 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
             {
             }
 
-            public string FolderGuid { get => Get<string>("FolderGuid"); set => Set("FolderGuid", value); }
-
             public int SubscriptionID { get => Get<int>("SubscriptionID"); set => Set("SubscriptionID", value); }
 
             public Guid FolderID { get => Get<Guid>("FolderID"); set => Set("FolderID", value); }

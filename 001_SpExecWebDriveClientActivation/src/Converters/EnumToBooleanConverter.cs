@@ -12,7 +12,7 @@ namespace SpExec.WebDrive.Client.Activation.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value != null && value.ToString() == (string)parameter;
+            return value != null && value.Equals(Enum.Parse(value.GetType(), (string)parameter));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinGrid
         protected override void OnSelectionChanged(EventArgs e)
         {
             base.OnSelectionChanged(e);
-            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
+            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs());
         }
 
         /// <summary>A bound column is headed by its layout column's caption.</summary>
@@ -69,11 +69,8 @@ namespace Infragistics.Win.UltraWinGrid
 
     public delegate void AfterSelectChangeEventHandler(object sender, AfterSelectChangeEventArgs e);
 
-    /// <summary>Arguments of AfterSelectChange: the kind of item whose selection changed.</summary>
+    /// <summary>Arguments of AfterSelectChange.</summary>
     public partial class AfterSelectChangeEventArgs : EventArgs
     {
-        public AfterSelectChangeEventArgs(Type type) { Type = type; }
-
-        public Type Type { get; }
     }
 }

@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinGrid
         internal DataGridViewRow GridRow { get; }
 
         public CellsCollection Cells { get; }
-        public Appearance Appearance { get; set; } = new Appearance();
+        public Appearance Appearance { get; } = new Appearance();
 
         public int Index
         {

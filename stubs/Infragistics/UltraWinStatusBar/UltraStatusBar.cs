@@ -48,14 +48,11 @@ namespace Infragistics.Win.UltraWinStatusBar
     public partial class UltraStatusPanel
     {
         private readonly Panel _container;
-        private Appearance _appearance;
         private PanelSizingMode _sizingMode;
         private Control _control;
 
         public UltraStatusPanel(PanelStyle style)
         {
-            Style = style;
-
             if (style == PanelStyle.ControlContainer)
             {
                 _container = new Panel();
@@ -70,23 +67,11 @@ namespace Infragistics.Win.UltraWinStatusBar
             }
 
             Item.AutoSize = false;
-            Appearance = new Appearance();
+            Appearance.Changed += Appearance_Changed;
+            Appearance_Changed(Appearance, EventArgs.Empty);
         }
 
-        public PanelStyle Style { get; }
-
-        public Appearance Appearance
-        {
-            get { return _appearance; }
-            set
-            {
-                if (_appearance != null)
-                    _appearance.Changed -= Appearance_Changed;
-                _appearance = value ?? new Appearance();
-                _appearance.Changed += Appearance_Changed;
-                Appearance_Changed(_appearance, EventArgs.Empty);
-            }
-        }
+        public Appearance Appearance { get; } = new Appearance();
 
         public DefaultableBoolean WrapText { get; set; }
 
@@ -159,8 +144,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 
         private void Appearance_Changed(object sender, EventArgs e)
         {
-            Item.Image = _appearance.Image;
-            Item.ForeColor = _appearance.ForeColor.IsEmpty ? Control.DefaultForeColor : _appearance.ForeColor;
+            Item.Image = Appearance.Image;
+            Item.ForeColor = Appearance.ForeColor.IsEmpty ? Control.DefaultForeColor : Appearance.ForeColor;
         }
     }
 

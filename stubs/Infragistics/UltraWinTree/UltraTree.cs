@@ -39,7 +39,7 @@ namespace Infragistics.Win.UltraWinTree
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
-            AfterSelect?.Invoke(this, new SelectEventArgs(new SelectedNodesCollection(e.Node as UltraTreeNode)));
+            AfterSelect?.Invoke(this, new SelectEventArgs());
         }
 
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
@@ -125,11 +125,8 @@ namespace Infragistics.Win.UltraWinTree
         public SelectedNodesCollection NewSelections { get; }
     }
 
-    /// <summary>Arguments of AfterSelect: the nodes now selected.</summary>
+    /// <summary>Arguments of AfterSelect.</summary>
     public partial class SelectEventArgs : EventArgs
     {
-        public SelectEventArgs(SelectedNodesCollection newSelections) { NewSelections = newSelections; }
-
-        public SelectedNodesCollection NewSelections { get; }
     }
 }

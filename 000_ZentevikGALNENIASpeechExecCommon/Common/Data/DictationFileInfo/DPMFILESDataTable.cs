@@ -19,11 +19,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Data.DictationFileInfo
             Columns.Add("DPMDL_ISENCRYPTED", typeof(bool));
         }
 
-        public DPMFILESRow this[int index]
-        {
-            get { return (DPMFILESRow)Rows[index]; }
-        }
-
         public DPMFILESRow NewDPMFILESRow()
         {
             return (DPMFILESRow)NewRow();

@@ -1,7 +1,7 @@
 namespace SpExec.Common.Environment
 {
     /// <summary>
-    /// The edition and role the program runs as; the host sets them at start from its licence.
+    /// The edition and role the program runs as; the host sets them at start (the worklist from its App.config).
     /// </summary>
     public partial class ApplicationInfo
     {

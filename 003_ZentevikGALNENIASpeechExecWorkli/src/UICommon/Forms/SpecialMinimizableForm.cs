@@ -124,11 +124,7 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Forms
         protected void clearChildBindings(Control control)
         {
             control.DataBindings.Clear();
-
-            foreach (Control c in control.Controls)
-            {
-                clearChildBindings(c);
-            }
+            enumerateControls(control.Controls, c => c.DataBindings.Clear());
         }
 
         protected override void Dispose(bool disposing)

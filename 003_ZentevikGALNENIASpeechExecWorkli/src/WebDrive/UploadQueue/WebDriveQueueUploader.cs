@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
@@ -11,6 +12,7 @@ using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.Client.WebDriveServer;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 
@@ -135,8 +137,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
                 return true;
 
             if (option == UploadQueueCancelOption.ShowWarningWithYesAsDefault &&
-                FormManager.MsgBox(string.Format(WLStrings.MESSAGE_CONFIRM_APP_CLOSE, "- " + WLStrings.MESSAGE_APP_CLOSE_WITH_FILES_IN_UPLOAD_QUEUE + "\r\n"),
-                    WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                FrmAskQuestion.showDialog(WLResourcesHelper.FORM_TITLE_APP_ROLE_SPECIFIC,
+                    string.Format(WLStrings.MESSAGE_CONFIRM_APP_CLOSE, "- " + WLStrings.MESSAGE_APP_CLOSE_WITH_FILES_IN_UPLOAD_QUEUE + "\r\n"),
+                    SystemIcons.Warning, 15, DialogResult.Yes, WLStrings.AUTO_DISMISS_EXITING_IN_X_SECONDS) != DialogResult.Yes)
                 return false;
 
             Thread thread;

@@ -15,7 +15,7 @@ namespace SpExec.Core.UI.Resources
             get
             {
                 return s_resourceManager ?? (s_resourceManager = new ResourceManager(
-                    "Zentevik.GALNENIA.SpeechExec.SpExec.Core.UI.Resources.Strings", typeof(Strings).Assembly));
+                    "SpExec.Core.UI.Resources.Strings", typeof(Strings).Assembly));
             }
         }
 

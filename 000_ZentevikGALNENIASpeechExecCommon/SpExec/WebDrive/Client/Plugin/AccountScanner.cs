@@ -18,8 +18,6 @@ namespace SpExec.WebDrive.Client.Plugin
 
         private Timer _timer;
 
-        public bool IsRunning => _timer != null;
-
         /// <summary>Starts scanning, unless it runs already or no account is set.</summary>
         public void StartIfNeeded()
         {

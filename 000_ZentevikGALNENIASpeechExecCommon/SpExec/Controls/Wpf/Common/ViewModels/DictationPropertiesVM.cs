@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Linq;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.DictionaryProperties;
@@ -12,17 +10,10 @@ namespace SpExec.Controls.Wpf.Common.ViewModels
     /// View model of the dictation properties a WPF view shows and edits: one item per property,
     /// each with its value and whether it may be edited.
     /// </summary>
-    public partial class DictationPropertiesVM : INotifyPropertyChanged
+    public partial class DictationPropertiesVM
     {
-        public DictationPropertiesVM()
-        {
-            Properties = new ObservableCollection<DictationPropertyItemVM>(
-                DictationPropertyDictionary.All.Select(info => new DictationPropertyItemVM(info)));
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public ObservableCollection<DictationPropertyItemVM> Properties { get; private set; }
+        public List<DictationPropertyItemVM> Properties { get; } =
+            DictationPropertyDictionary.All.Select(info => new DictationPropertyItemVM(info)).ToList();
 
         /// <summary>The values of the displayed properties that are enabled for editing, by property ID.</summary>
         public Dictionary<string, object> GetEnabledPropertyValues(string[] displayedProperties)
@@ -40,43 +31,22 @@ namespace SpExec.Controls.Wpf.Common.ViewModels
                 if (propValues.TryGetValue(item.Information.PropertyIdentifier, out value))
                     item.Value = value;
             }
-            if (PropertyChanged != null)
-                PropertyChanged(this, new PropertyChangedEventArgs("Properties"));
         }
     }
 
     /// <summary>One property shown by DictationPropertiesVM.</summary>
-    public partial class DictationPropertyItemVM : INotifyPropertyChanged
+    public partial class DictationPropertyItemVM
     {
-        private object m_value;
-
         public DictationPropertyItemVM(IDictationPropertyInformation info)
         {
             Information = info;
-            IsEnabled = info.EditableByUser;
-            m_value = info.DefaultValue;
+            Value = info.DefaultValue;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public IDictationPropertyInformation Information { get; }
 
-        public IDictationPropertyInformation Information { get; private set; }
+        public bool IsEnabled => Information.EditableByUser;
 
-        public string DisplayName
-        {
-            get { return Information.DisplayName; }
-        }
-
-        public bool IsEnabled { get; set; }
-
-        public object Value
-        {
-            get { return m_value; }
-            set
-            {
-                m_value = value;
-                if (PropertyChanged != null)
-                    PropertyChanged(this, new PropertyChangedEventArgs("Value"));
-            }
-        }
+        public object Value { get; set; }
     }
 }

@@ -38,7 +38,7 @@ namespace SpeechExec.Core.UI.WinForms.Forms
         public bool IsCancelable { get; set; }
 
         /// <summary>
-        /// Whether F1 asks for help; the task dialog has no help topic of its own.
+        /// Whether F1 may ask for help; the task dialog has no help topic of its own, so F1 opens none.
         /// </summary>
         public bool UseF1Help { get; set; } = true;
 

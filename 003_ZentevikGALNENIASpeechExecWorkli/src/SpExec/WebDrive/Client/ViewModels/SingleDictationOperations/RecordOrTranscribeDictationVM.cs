@@ -38,8 +38,10 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
                 bool bCheckedOutByUser = string.Equals(dictation.CheckedOutBy, sUser, StringComparison.OrdinalIgnoreCase);
                 if (!bCheckedOutByUser || !File.Exists(sSoundFile))
                 {
-                    File.WriteAllBytes(sSoundFile, dictation.Sound);
-                    File.WriteAllBytes(sSoundFile + ".xml", dictation.Properties);
+                    if (dictation.Sound != null)
+                        File.WriteAllBytes(sSoundFile, dictation.Sound);
+                    if (dictation.Properties != null)
+                        File.WriteAllBytes(sSoundFile + ".xml", dictation.Properties);
                 }
                 if (dictation.CheckedOutBy == null || bCheckedOutByUser)
                     return true;
@@ -128,7 +130,7 @@ namespace SpExec.WebDrive.Client.ViewModels.SingleDictationOperations
                 var azureController = ObjectFactory.GetInstance<AzureController>();
                 UserAccount account = azureController.CurrentUserAccount;
                 SELiveService client = azureController.GetCurrentSELiveServiceClient();
-                if (!utility.TryGetFolder(sSoundFile, out subscriptionId, out folderId) || client == null || account.SubscriptionId != subscriptionId)
+                if (!utility.TryGetFolder(sSoundFile, out subscriptionId, out folderId) || client == null || account == null || account.SubscriptionId != subscriptionId)
                     throw new InvalidOperationException("The dictation is not in a folder of the cloud account: " + sSoundFile);
 
                 return operation(client, folderId, sSoundFile, account.Email);
