@@ -1,5 +1,6 @@
 // Stand-in for the sound card and the dictation device's audio: no sound is played or recorded.
-// Play moves the position through the file's sound data in real time and stops at its end;
+// Play moves the position through the file's sound data in real time (faster or slower by the
+// playback speed) and stops at its end;
 // record writes silence (zero bytes) at the position, extending the file, and moves the position
 // likewise. Events come from a timer thread.
 using System;
@@ -34,6 +35,9 @@ namespace Stubs.SoundDevice
         }
 
         public event EventHandler Stopped;
+
+        /// <summary>The playback speed in percent more (or less, when negative) than real time.</summary>
+        public int Speed { get; set; }
 
         public bool IsPlaying { get; private set; }
         public bool IsRecording { get; private set; }
@@ -131,7 +135,7 @@ namespace Stubs.SoundDevice
                 m_positionMs = (start - m_dataOffset + bytes) * 1000.0 / m_bytesPerSecond;
             }
             else if (IsPlaying)
-                m_positionMs += elapsed;
+                m_positionMs += elapsed * (100 + Speed) / 100.0;
         }
 
         public void Dispose()

@@ -113,7 +113,7 @@ namespace Tests.Dpm
                 TreeNode inboxNode = FolderTreeController.getNode(UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER).ID);
                 System.Drawing.Point onNode = tree.PointToScreen(new System.Drawing.Point(inboxNode.Bounds.X + 5, inboxNode.Bounds.Y + 5));
 
-                // dropped on the inbox's node with Ctrl held: a copy
+                // dropped on the inbox's node as a copy
                 DataObject data = new DataObject(DataFormats.FileDrop, new[] { source });
                 typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree,
                     new object[] { new DragEventArgs(data, 0, onNode.X, onNode.Y, DragDropEffects.Copy | DragDropEffects.Move, DragDropEffects.Copy) });

@@ -170,6 +170,7 @@ namespace Tests.Functionality
             int speed = PlayRecController.I.GetAudioFeature(enFunctionalityType.Speed);
             FunctionalityHandlers.adjustAudioFeature(FunctionalityID.FUNC_SPEED_DOWN);
             Assert.Equal(Math.Max(-50, speed - 5), PlayRecController.I.GetAudioFeature(enFunctionalityType.Speed));
+            Assert.Equal(Math.Max(-50, speed - 5), PlayRecController.I.Dictation.PlaybackSpeed);
 
             for (int i = 0; i < 30; i++)
                 FunctionalityHandlers.adjustAudioFeature(FunctionalityID.FUNC_VOLUME_UP);

@@ -88,8 +88,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             Trace.LogEnter();
 
             Console.WriteLine(e.AllowedEffect);
-            // Holding Ctrl selects copy, as in the file manager; otherwise the files are moved.
-            e.Effect = ((Control.ModifierKeys & Keys.Control) == Keys.Control) ? DragDropEffects.Copy : DragDropEffects.Move;
+            // Holding Alt alone selects copy; any other state, including Alt with Ctrl or Shift,
+            // selects move.
+            e.Effect = (Control.ModifierKeys == Keys.Alt) ? DragDropEffects.Copy : DragDropEffects.Move;
         }
 
 

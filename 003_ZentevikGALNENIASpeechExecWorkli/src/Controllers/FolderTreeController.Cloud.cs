@@ -43,17 +43,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if (settingsController.IsWebDriveEnabled)
             {
                 DSAPPSETTINGS.APPSETTINGSDataTable appSettings = settingsController.Settings.APPSETTINGS;
-                int subscriptionId = appSettings.GetSettingValue(WebDriveSettingIds.SubscriptionId, -1);
                 topNode = new SELiveFoldersTopNode(appSettings.GetSettingValue(WebDriveSettingIds.SubscriptionName, appSettings.GetSettingValue(WebDriveSettingIds.AccountName, "")));
                 List<FolderItem> toDoFolders = new List<FolderItem>();
 
-                foreach (DSAPPSETTINGS.LIVEFOLDERSRow row in settingsController.Settings.LIVEFOLDERS.Where(f => f.SubscriptionID == subscriptionId && f.IsVisible && f.IsValidFolderTypeForProduct()))
+                foreach (DSAPPSETTINGS.LIVEFOLDERSRow row in getShownWebDriveFolders(settingsController))
                 {
                     WebDriveFolderTypes folderType = (WebDriveFolderTypes)row.FolderTypeForCurrentUser;
-                    string sPath = ObjectFactory.GetInstance<LocalCacheFolderPathProvider>().GetLocalCacheDictationsFolderForSubscriptionIDFolderId(row.SubscriptionID, row.FolderID);
+                    string sPath = getLocalCachePath(row);
                     Directory.CreateDirectory(sPath);
                     FolderItem folder = new FolderItem(row.FolderID.ToString(), getWorklistFolderType(folderType), sPath, row.GetFriendlyName(), true, row.IsSubDictationsVisible, true);
-                    if (folderType == WebDriveFolderTypes.Pending || folderType == WebDriveFolderTypes.General)
+                    if (isToDoFolderType(folderType))
                     {
                         toDoFolders.Add(folder);
                     }
@@ -95,6 +94,25 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
 
             queueFolderInit(folderNodes);
+        }
+
+        /// <summary>The cloud folders of the account that the tree shows.</summary>
+        internal static IEnumerable<DSAPPSETTINGS.LIVEFOLDERSRow> getShownWebDriveFolders(WebDriveSettingsController settingsController)
+        {
+            int subscriptionId = settingsController.Settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.SubscriptionId, -1);
+            return settingsController.Settings.LIVEFOLDERS.Where(f => f.SubscriptionID == subscriptionId && f.IsVisible && f.IsValidFolderTypeForProduct());
+        }
+
+        /// <summary>The folder types whose dictations are to be done (the to-do folder gathers them).</summary>
+        internal static bool isToDoFolderType(WebDriveFolderTypes folderType)
+        {
+            return folderType == WebDriveFolderTypes.Pending || folderType == WebDriveFolderTypes.General;
+        }
+
+        /// <summary>The local copy of the cloud folder.</summary>
+        internal static string getLocalCachePath(DSAPPSETTINGS.LIVEFOLDERSRow row)
+        {
+            return ObjectFactory.GetInstance<LocalCacheFolderPathProvider>().GetLocalCacheDictationsFolderForSubscriptionIDFolderId(row.SubscriptionID, row.FolderID);
         }
 
         private static FolderType getWorklistFolderType(WebDriveFolderTypes folderType)

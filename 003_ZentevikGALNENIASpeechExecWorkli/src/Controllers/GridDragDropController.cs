@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Infragistics.Win.UltraWinGrid;
 
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
@@ -18,11 +19,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// </summary>
     internal sealed class GridDragDropController : DragDropController
     {
-        /// <summary>
-        /// The grid column holding the full path of a dictation's file.
-        /// </summary>
-        private const string FILESPEC_COLUMN = "FILESPEC";
-
         private static readonly GridDragDropController m_Instance = new GridDragDropController();
         internal static new GridDragDropController I { get { return m_Instance; } }
 
@@ -73,7 +69,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         internal static string[] getSelectedFileSpecs(UltraGrid grid)
         {
             if (grid == null) return new string[0];
-            return grid.Selected.Rows.Select(row => row.Cells[FILESPEC_COLUMN].Value as string).Where(fileSpec => !string.IsNullOrEmpty(fileSpec)).ToArray();
+            return grid.Selected.Rows.Select(row => row.Cells[WorklistGrid.FILESPEC_COLUMN].Value as string).Where(fileSpec => !string.IsNullOrEmpty(fileSpec)).ToArray();
         }
 
         /// <summary>

@@ -14,9 +14,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// insert or overwrite mode, spoken instructions in the dictation and the special instruction
     /// file beside it, index marks, marking and deleting a part (with undo), the workflow buttons,
     /// and the audio settings of the session. Marks, instructions and settings hold for the
-    /// dictation while it is open. Insert mode keeps the sound after the recording position when
-    /// the recording is started and stopped with the keys; stopped any other way, the recording
-    /// overwrites.
+    /// dictation while it is open. Insert mode keeps the sound after the recording position.
     /// </summary>
     internal partial class PlayRecController
     {
@@ -287,7 +285,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             closeWindowIf(() => true);
         }
 
-        /// <summary>The session's audio settings: volumes 0..100, speed and tone -50..50.</summary>
+        /// <summary>
+        /// The session's audio settings: volumes 0..100, speed and tone -50..50. The speed is the
+        /// player's; the sound device stand-in has no volume or tone to set.
+        /// </summary>
         internal int GetAudioFeature(enFunctionalityType type)
         {
             int value;
@@ -298,6 +299,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         {
             bool bVolume = type == enFunctionalityType.Volume || type == enFunctionalityType.RecordingVolume;
             m_audioFeatures[type] = Math.Max(bVolume ? 0 : -50, Math.Min(bVolume ? 100 : 50, GetAudioFeature(type) + changeBy));
+            if (type == enFunctionalityType.Speed)
+                Dictation.PlaybackSpeed = m_audioFeatures[type];
         }
 
         private static int defaultAudioFeature(enFunctionalityType type)

@@ -8,6 +8,7 @@ using Zentevik.GALNENIA.SpeechExec.Core.EventHandling;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording;
 using Zentevik.GALNENIA.SpeechExec.Recorder.Types;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 {
@@ -215,7 +216,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>Called by the window for Finish, Suspend and Close; returns true when the window may close.</summary>
         internal bool OnWorkflowButton(PlayRecCancelEventHandler handlers)
         {
-            Dictation.Stop();
+            Stop();
             PlayRecCancelEventArgs e = new PlayRecCancelEventArgs(Dictation);
             if (handlers != null)
                 handlers(e);
@@ -229,23 +230,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
         internal void OnProperties()
         {
-            Dictation.Stop();
+            Stop();
             if (DictPropertyClicked != null)
                 DictPropertyClicked(this, new EventArg<bool>(true));
         }
 
-        /// <summary>Runs the player command a hotkey stands for; true when the key was one.</summary>
-        internal bool OnKey(Keys key, bool bRecorder)
+        /// <summary>Runs the function a hotkey is set for (the hotkey's setting ID is the function's ID); true when the key has one.</summary>
+        internal bool OnKey(Keys key)
         {
             HotkeySettingItem item = Hotkeys.FirstOrDefault(h => h.Hotkey == key);
             if (item == null)
                 return false;
-            string id = item.ID.ToLowerInvariant();
-            if (id.Contains("record") && bRecorder) Dictation.Record();
-            else if (id.Contains("play")) Dictation.Play();
-            else if (id.Contains("stop")) Dictation.Stop();
-            else if (id.Contains("rewind")) Dictation.Position = 0;
-            else return false;
+            FunctionalityController.executeFunctionality(item.ID);
             return true;
         }
     }

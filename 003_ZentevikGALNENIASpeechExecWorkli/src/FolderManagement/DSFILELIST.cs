@@ -76,11 +76,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
                 return new DICTATIONRow(builder);
             }
 
-            internal DICTATIONRow this[int index]
-            {
-                get { return (DICTATIONRow)Rows[index]; }
-            }
-
             internal DICTATIONRow FindByFILESPEC(string fileSpec)
             {
                 return (DICTATIONRow)Rows.Find(fileSpec);
@@ -120,11 +115,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             {
                 get { return (string)this[DICTATIONDataTable.FILESPEC]; }
                 set { this[DICTATIONDataTable.FILESPEC] = value; }
-            }
-
-            internal string WL_FILENAME
-            {
-                get { return (string)this[DICTATIONDataTable.WL_FILENAME]; }
             }
 
             internal bool LOCKED

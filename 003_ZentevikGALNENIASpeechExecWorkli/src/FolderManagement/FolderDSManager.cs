@@ -281,7 +281,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             }
         }
 
-        private static bool isSamePath(string path1, string path2)
+        internal static bool isSamePath(string path1, string path2)
         {
             return string.Equals(Path.GetFullPath(path1).TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(path2).TrimEnd(Path.DirectorySeparatorChar),
                 StringComparison.OrdinalIgnoreCase);

@@ -22,7 +22,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         internal FrmDictProperties(DictPropUIController controller, IDictationProperty dict)
         {
             m_controller = controller;
-            Text = "Dictation properties - " + System.IO.Path.GetFileName(dict.XMLFileName.Substring(0, dict.XMLFileName.Length - 4));
+            Text = "Dictation properties - " + System.IO.Path.GetFileName(DictationProperty.GetSoundFileName(dict.XMLFileName));
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;

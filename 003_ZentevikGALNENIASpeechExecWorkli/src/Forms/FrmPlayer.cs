@@ -19,13 +19,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         private readonly Label m_lblTime = new Label { AutoSize = true };
         private readonly Label m_lblFile = new Label { AutoSize = true };
         private readonly Timer m_timer = new Timer { Interval = 200 };
-        private readonly bool m_bRecorder;
-        private bool m_bClosingAccepted;
 
         internal FrmPlayer(PlayRecController controller, PlayRecStartingInfo info, bool bRecorder)
         {
             m_controller = controller;
-            m_bRecorder = bRecorder;
             bool bSimple = controller.Dictation.SimplePlayer;
             Text = (bRecorder ? "Recorder" : "Player") + " - " + Path.GetFileName(info.OriginalDictationFileSpec == "" ? info.DictationFileSpec : info.OriginalDictationFileSpec);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
@@ -36,16 +33,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             m_lblFile.Text = info.DictationFileSpec;
 
             FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true, WrapContents = false };
-            addButton(buttons, "Play", (s, e) => m_controller.Dictation.Play());
-            addButton(buttons, "Stop", (s, e) => m_controller.Dictation.Stop());
-            addButton(buttons, "Rewind", (s, e) => m_controller.Dictation.Position = 0);
+            addButton(buttons, "Play", (s, e) => m_controller.Play());
+            addButton(buttons, "Stop", (s, e) => m_controller.Stop());
+            addButton(buttons, "Rewind", (s, e) => m_controller.GoToBeginning());
             if (bRecorder)
-                addButton(buttons, "Record", (s, e) => m_controller.Dictation.Record());
+                addButton(buttons, "Record", (s, e) => m_controller.ToggleRecording());
             addButton(buttons, "Properties", (s, e) => m_controller.OnProperties());
             if (!bSimple)
             {
-                addButton(buttons, "Finish", (s, e) => closeIf(m_controller.OnFinish()));
-                addButton(buttons, "Suspend", (s, e) => closeIf(m_controller.OnSuspend()));
+                addButton(buttons, "Finish", (s, e) => { if (m_controller.OnFinish()) Close(); });
+                addButton(buttons, "Suspend", (s, e) => { if (m_controller.OnSuspend()) Close(); });
             }
             addButton(buttons, "Close", (s, e) => Close());
 
@@ -55,7 +52,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
             m_track.Scroll += (s, e) => m_controller.Dictation.Position = m_track.Value;
             m_timer.Tick += (s, e) => RefreshState();
-            KeyDown += (s, e) => e.Handled = m_controller.OnKey(e.KeyData, m_bRecorder);
+            KeyDown += (s, e) => e.Handled = m_controller.OnKey(e.KeyData);
             ApplyMode();
             RefreshState();
             m_timer.Start();
@@ -66,14 +63,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             Button b = new Button { Text = sText, Name = "btn" + sText, AutoSize = true };
             b.Click += onClick;
             panel.Controls.Add(b);
-        }
-
-        private void closeIf(bool bAccepted)
-        {
-            if (!bAccepted)
-                return;
-            m_bClosingAccepted = true;
-            Close();
         }
 
         internal void ApplyMode()
@@ -92,10 +81,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 (m_controller.Dictation.IsRecording ? "  REC" : m_controller.Dictation.IsPlaying ? "  PLAY" : "");
         }
 
-        /// <summary>Closing the window any other way than Finish/Suspend is the Close button, which a handler may veto.</summary>
+        /// <summary>Closing the window any other way than an accepted Finish/Suspend is the Close button, which a handler may veto.</summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (!m_bClosingAccepted && !m_controller.OnClose())
+            if (!m_controller.OnClose())
                 e.Cancel = true;
             base.OnFormClosing(e);
         }

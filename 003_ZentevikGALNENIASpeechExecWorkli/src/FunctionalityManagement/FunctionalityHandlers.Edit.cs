@@ -10,6 +10,7 @@ using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.DictPropUI;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
@@ -326,8 +327,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         private static bool isSameFolder(string sFolder, string sOtherFolder)
         {
-            return !string.IsNullOrEmpty(sOtherFolder) &&
-                string.Equals(sFolder.TrimEnd('\\', '/'), Path.GetFullPath(sOtherFolder).TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase);
+            return !string.IsNullOrEmpty(sOtherFolder) && FolderDSManager.isSamePath(sFolder, sOtherFolder);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -106,8 +107,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         /// <summary>
         /// Opens the next dictation to transcribe: of the dictations the authors finished (or that
-        /// were sent back) in the visible to-do folders, the one of the highest priority, the
-        /// oldest first.
+        /// were sent back) in the visible inbox and pending folders and in the cloud's to-do folders
+        /// (the folders the new-dictation notification counts), the one of the highest priority,
+        /// the oldest first.
         /// </summary>
         internal static void startNextTranscription()
         {
@@ -115,9 +117,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
             try
             {
-                IDictationProperty next = UserSettController.I.getFolderItems(FolderType.TRAN_PENDING_FOLDER)
+                IEnumerable<IDictationProperty> cloud = (ReceivedItemsNotifier.getWebDriveToDoFolders() ?? new string[0]).Where(Directory.Exists)
+                    .SelectMany(f => DictContWrapper.DictPropController.GetDictationPropertiesOfAllFiles(f, false, false, true).DictationProperties);
+                IDictationProperty next = UserSettController.I.getFolderItems(FolderType.INBOX_FOLDER).Concat(UserSettController.I.getFolderItems(FolderType.TRAN_PENDING_FOLDER))
                     .Where(f => f.Visible && Directory.Exists(f.Path))
                     .SelectMany(f => DictContWrapper.DictPropController.GetDictationPropertiesOfAllFiles(f.Path, f.ShowSubfolderContentsInFileList, false, false).DictationProperties)
+                    .Concat(cloud)
                     .Where(d => (d.State == enDictationState.READY || d.State == enDictationState.Redispatched) && WorkflowManager.isDictationProcessable(d))
                     .OrderByDescending(d => d.Priority).ThenBy(d => d.CreationDateTime)
                     .FirstOrDefault();

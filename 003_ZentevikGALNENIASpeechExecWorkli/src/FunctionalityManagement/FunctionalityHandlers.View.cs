@@ -56,9 +56,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             Trace.LogEnter("FunctionalityHandlers", "toggleShowUploadQueue");
 
             WLMainForm.ToggleShowPanel(WorklistPanelType.UploadQueue);
-            bool bVisible = WLMainForm.IsPanelVisible(WorklistPanelType.UploadQueue);
-            storeViewItemState(FunctionalityID.MNU_VIEW_UPLOAD_QUEUE, bVisible);
-            MainToolbarController.setStateToolCheckedState(FunctionalityID.FUNC_WEBDRIVE_UPLOADS.ID, bVisible);
+            storeViewItemState(FunctionalityID.MNU_VIEW_UPLOAD_QUEUE, WLMainForm.IsPanelVisible(WorklistPanelType.UploadQueue));
         }
 
         internal static void toggleShowStatusbar()
@@ -83,15 +81,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         {
             Trace.LogEnter("FunctionalityHandlers", "resetUIToDefaults");
 
+            // The dock layout shows the tree, hides the upload queue and stores both.
             WLMainForm.ResetDockLayout();
 
             WLMainForm.MainToolbarHost.Visible = true;
             storeViewItemState(FunctionalityID.MNU_VIEW_TOOLBAR, true);
-            WLMainForm.ShowPanel(WorklistPanelType.FolderTree, true);
-            storeViewItemState(FunctionalityID.MNU_VIEW_TREE, true);
-            WLMainForm.ShowPanel(WorklistPanelType.UploadQueue, false);
-            storeViewItemState(FunctionalityID.MNU_VIEW_UPLOAD_QUEUE, false);
-            MainToolbarController.setStateToolCheckedState(FunctionalityID.FUNC_WEBDRIVE_UPLOADS.ID, false);
             WLMainForm.setShowStatusbar(true);
             storeViewItemState(FunctionalityID.MNU_VIEW_STATUSBAR, true);
             storeViewItemState(FunctionalityID.MNU_VIEW_GRIDLINES, WLMainForm.setShowGridLines(true));

@@ -101,16 +101,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         /// </summary>
         internal static string determineFolder(string firstTryFolder, string sFallbackFolder)
         {
-            if (string.IsNullOrEmpty(firstTryFolder)) return sFallbackFolder;
-
-            bool bDirExisted = DirectoryHelper.directoryExists(firstTryFolder);
-            string sTargetFolder = DirectoryHelper.directoryWritable(firstTryFolder) ? firstTryFolder : sFallbackFolder;
-            if (!bDirExisted)
-            {
-                try { Directory.Delete(firstTryFolder, false); }
-                catch { }
-            }
-            return sTargetFolder;
+            return LocalWorkSyncHelper.determineFolder(firstTryFolder, sFallbackFolder);
         }
     }
 }

@@ -230,10 +230,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 						ErrorHelper.ShowErrorMessage(ex);
 						return "";
 					}
-				}
-				// The work file is deleted only once it was copied; a failed copy returns before this.
-				if(fProceed)
-				{
+					// The work file is deleted only once it was copied.
 					try
 					{
 						DictContWrapper.deleteDictation(lfi.WorkFileSpec);

@@ -283,7 +283,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         /// firstTryFolder did not exist before the check, it is removed again because the
         /// writability test may have created it.
         /// </summary>
-        private static string determineFolder(string firstTryFolder, string sFallbackFolder)
+        internal static string determineFolder(string firstTryFolder, string sFallbackFolder)
         {
             if ((firstTryFolder != null) && (firstTryFolder != ""))
             {

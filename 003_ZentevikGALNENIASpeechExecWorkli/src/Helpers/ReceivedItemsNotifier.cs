@@ -126,7 +126,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
         }
 
         /// <summary>The local copies of the cloud's to-do folders (as the folder tree lists them); null while the cloud is off.</summary>
-        private static string[] getWebDriveToDoFolders()
+        internal static string[] getWebDriveToDoFolders()
         {
             WebDriveSettingsController settingsController = ObjectFactory.GetInstance<WebDriveSettingsController>();
             if (!settingsController.IsWebDriveEnabled)
@@ -134,11 +134,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 return null;
             }
 
-            int subscriptionId = settingsController.Settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.SubscriptionId, -1);
-            return settingsController.Settings.LIVEFOLDERS
-                .Where(f => f.SubscriptionID == subscriptionId && f.IsVisible && f.IsValidFolderTypeForProduct()
-                    && ((WebDriveFolderTypes)f.FolderTypeForCurrentUser == WebDriveFolderTypes.Pending || (WebDriveFolderTypes)f.FolderTypeForCurrentUser == WebDriveFolderTypes.General))
-                .Select(f => ObjectFactory.GetInstance<LocalCacheFolderPathProvider>().GetLocalCacheDictationsFolderForSubscriptionIDFolderId(f.SubscriptionID, f.FolderID))
+            return FolderTreeController.getShownWebDriveFolders(settingsController)
+                .Where(f => FolderTreeController.isToDoFolderType((WebDriveFolderTypes)f.FolderTypeForCurrentUser))
+                .Select(FolderTreeController.getLocalCachePath)
                 .ToArray();
         }
 

@@ -15,6 +15,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
     {
         private SoundDeviceStandIn m_device;
         private bool m_bRecorded;
+        private int m_speed;
 
         /// <summary>Opened as the simple player (play only, no workflow buttons).</summary>
         public bool SimplePlayer { get; set; }
@@ -23,6 +24,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
         public bool SequencedRecording { get; set; }
 
         public string FileName { get; private set; }
+
+        /// <summary>The playback speed in percent (-50..50), handed to the sound device.</summary>
+        public int PlaybackSpeed
+        {
+            get { return m_speed; }
+            set
+            {
+                m_speed = value;
+                if (m_device != null)
+                    m_device.Speed = value;
+            }
+        }
 
         public bool IsOpen
         {
@@ -49,6 +62,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
                 throw new ExAudioComException("Sound file cannot be opened: " + sSoundFile + " (" + ex.Message + ")", enError.AUDIO_E_FILE_ACCESS_DENIED);
             }
             m_device.Stopped += (s, e) => { if (Stopped != null) Stopped(this, e); };
+            m_device.Speed = m_speed;
             FileName = sSoundFile;
             m_bRecorded = false;
         }
