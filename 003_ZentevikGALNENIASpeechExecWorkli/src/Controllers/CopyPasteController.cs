@@ -61,9 +61,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         {
             Trace.LogEnter();
 
-            PhysFolderNode folderNode = (FolderTreeController.SelectedTree != null) ? FolderTreeController.SelectedTree.SelectedNode as PhysFolderNode : null;
-
-            bool canTake = (folderNode != null) && !isOfAnyType(folderNode, m_disabledCopyFolderTypes) &&
+            bool canTake = getSelectedFolderNode(m_disabledCopyFolderTypes) != null &&
                 (GridDragDropController.getSelectedFileSpecs(MainGridController.ActiveGrid).Length > 0);
             setEnabled(FunctionalityID.MNU_EDIT_CUT, canTake);
             setEnabled(FunctionalityID.MNU_EDIT_COPY, canTake);
@@ -87,11 +85,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         internal string PasteTargetFolder
         {
-            get
-            {
-                string folder = getDropTargetFolder(null, null);
-                return ((folder != null) && !isOfAnyType(FolderTreeController.SelectedTree.SelectedNode, m_disabledPasteFolderTypes)) ? folder : null;
-            }
+            get { return getSelectedFolderNode(m_disabledPasteFolderTypes)?.FolderPath; }
         }
 
         /// <summary>
@@ -159,11 +153,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             try { return Clipboard.GetDataObject() as DataObject; }
             catch (Exception ex) { Trace.LogError(StringConstants.ERR_CLIPBOARD_OPERATION_FAILED); Trace.LogError(ex); }
             return null;
-        }
-
-        private static bool isOfAnyType(object node, Type[] types)
-        {
-            return types.Any(t => t.IsInstanceOfType(node));
         }
 
         private static void setEnabled(FunctionalityID funcID, bool enabled)

@@ -70,9 +70,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
                     .Where(i => !hidden.Contains(i.PropertyIdentifier, StringComparer.OrdinalIgnoreCase))
                     .Where(i => ShowMainDocument || i.PropertyIdentifier != "MainDocumentFileName")
                     .Where(i => i.PropertyIdentifier != "AttachedDocuments")
-                    .OrderBy(i => { int n = Array.FindIndex(order, o => string.Equals(o, i.PropertyIdentifier, StringComparison.OrdinalIgnoreCase)); return n < 0 ? int.MaxValue : n; })
+                    .OrderBy(i => orderIndex(order, i))
                     .ToArray();
             }
+        }
+
+        /// <summary>The property's place in the stored order; those not in it come last.</summary>
+        internal static int orderIndex(string[] order, IDictationPropertyInformation info)
+        {
+            int n = Array.FindIndex(order, o => string.Equals(o, info.PropertyIdentifier, StringComparison.OrdinalIgnoreCase));
+            return n < 0 ? int.MaxValue : n;
         }
 
         /// <summary>Whether the user may change the property in the dialog.</summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 using Zentevik.GALNENIA.SpeechExec.Common;
@@ -140,8 +141,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         protected virtual string getDropTargetFolder(object sender, DragEventArgs e)
         {
+            return getSelectedFolderNode(Type.EmptyTypes)?.FolderPath;
+        }
+
+        /// <summary>The folder selected in the tree, or null when none is or it is of one of the types given.</summary>
+        protected static PhysFolderNode getSelectedFolderNode(Type[] disabledFolderTypes)
+        {
             PhysFolderNode folderNode = (FolderTreeController.SelectedTree != null) ? FolderTreeController.SelectedTree.SelectedNode as PhysFolderNode : null;
-            return (folderNode != null) ? folderNode.FolderPath : null;
+            return ((folderNode == null) || disabledFolderTypes.Any(t => t.IsInstanceOfType(folderNode))) ? null : folderNode;
         }
 
 

@@ -77,14 +77,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// </summary>
         protected override string getDropTargetFolder(object sender, DragEventArgs e)
         {
-            PhysFolderNode folderNode = getShownFolder(m_disabledDropFolderTypes);
-            return (folderNode != null) ? folderNode.FolderPath : null;
-        }
-
-        private static PhysFolderNode getShownFolder(Type[] disabledFolderTypes)
-        {
-            PhysFolderNode folderNode = (FolderTreeController.SelectedTree != null) ? FolderTreeController.SelectedTree.SelectedNode as PhysFolderNode : null;
-            return ((folderNode == null) || disabledFolderTypes.Any(t => t.IsInstanceOfType(folderNode))) ? null : folderNode;
+            return getSelectedFolderNode(m_disabledDropFolderTypes)?.FolderPath;
         }
 
         private void onGridDragOver(object sender, DragEventArgs e)
@@ -107,7 +100,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if ((e.Button != MouseButtons.Left) || (m_dragStartBox == Rectangle.Empty) || m_dragStartBox.Contains(e.X, e.Y)) return;
             m_dragStartBox = Rectangle.Empty;
 
-            if (getShownFolder(m_disabledDragFolderTypes) == null) return;
+            if (getSelectedFolderNode(m_disabledDragFolderTypes) == null) return;
             string[] fileSpecs = getSelectedFileSpecs(m_grid);
             if (fileSpecs.Length == 0) return;
 

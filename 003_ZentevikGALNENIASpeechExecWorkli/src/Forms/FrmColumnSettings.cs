@@ -32,8 +32,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
             Button btnUp = new Button { Text = "Move up", AutoSize = true };
             Button btnDown = new Button { Text = "Move down", AutoSize = true };
-            btnUp.Click += (s, e) => moveSelected(-1);
-            btnDown.Click += (s, e) => moveSelected(1);
+            btnUp.Click += (s, e) => moveSelected(m_columns, -1);
+            btnDown.Click += (s, e) => moveSelected(m_columns, 1);
             FlowLayoutPanel moveButtons = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.TopDown };
             moveButtons.Controls.AddRange(new Control[] { btnUp, btnDown });
 
@@ -72,19 +72,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
         }
 
-        private void moveSelected(int step)
+        /// <summary>Moves the selected item of the list one place up (-1) or down (1), keeping its check.</summary>
+        internal static void moveSelected(CheckedListBox list, int step)
         {
-            int index = m_columns.SelectedIndex;
+            int index = list.SelectedIndex;
             int newIndex = index + step;
-            if (index < 0 || newIndex < 0 || newIndex >= m_columns.Items.Count)
+            if (index < 0 || newIndex < 0 || newIndex >= list.Items.Count)
                 return;
 
-            object item = m_columns.Items[index];
-            bool bChecked = m_columns.GetItemChecked(index);
-            m_columns.Items.RemoveAt(index);
-            m_columns.Items.Insert(newIndex, item);
-            m_columns.SetItemChecked(newIndex, bChecked);
-            m_columns.SelectedIndex = newIndex;
+            object item = list.Items[index];
+            bool bChecked = list.GetItemChecked(index);
+            list.Items.RemoveAt(index);
+            list.Items.Insert(newIndex, item);
+            list.SetItemChecked(newIndex, bChecked);
+            list.SelectedIndex = newIndex;
         }
 
         /// <summary>

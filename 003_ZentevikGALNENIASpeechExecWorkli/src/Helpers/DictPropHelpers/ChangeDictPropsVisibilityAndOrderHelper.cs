@@ -34,7 +34,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.DictPropHelpers
             CheckedListBox list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, DisplayMember = "DisplayName" };
             foreach (IDictationPropertyInformation info in DictContWrapper.AllDictPropInfos
                 .Where(i => i.PropertyIdentifier != "AttachedDocuments")
-                .OrderBy(i => { int n = Array.FindIndex(order, o => string.Equals(o, i.PropertyIdentifier, StringComparison.OrdinalIgnoreCase)); return n < 0 ? int.MaxValue : n; }))
+                .OrderBy(i => DictPropUIController.orderIndex(order, i)))
             {
                 list.Items.Add(info, !hidden.Contains(info.PropertyIdentifier, StringComparer.OrdinalIgnoreCase));
             }
@@ -45,8 +45,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.DictPropHelpers
                 Button btnDown = new Button { Text = "Down" };
                 Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
                 Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-                btnUp.Click += (s, a) => moveSelected(list, -1);
-                btnDown.Click += (s, a) => moveSelected(list, 1);
+                btnUp.Click += (s, a) => FrmColumnSettings.moveSelected(list, -1);
+                btnDown.Click += (s, a) => FrmColumnSettings.moveSelected(list, 1);
                 FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
                 buttons.Controls.AddRange(new Control[] { btnCancel, btnOK, btnDown, btnUp });
                 frm.Controls.AddRange(new Control[] { list, buttons });
@@ -61,22 +61,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.DictPropHelpers
                 UserSettController.I.setStringItemValue(SettingIDs.Dict_HiddenDictPropIDs,
                     string.Join(";", infos.Where(i => !list.CheckedItems.Contains(i)).Select(i => i.PropertyIdentifier)), true);
             }
-        }
-
-        /// <summary>
-        /// Moves the selected property one place up (-1) or down (1), keeping its check.
-        /// </summary>
-        private static void moveSelected(CheckedListBox list, int step)
-        {
-            int index = list.SelectedIndex;
-            if (index < 0 || index + step < 0 || index + step >= list.Items.Count)
-                return;
-            object item = list.Items[index];
-            bool isChecked = list.GetItemChecked(index);
-            list.Items.RemoveAt(index);
-            list.Items.Insert(index + step, item);
-            list.SetItemChecked(index + step, isChecked);
-            list.SelectedIndex = index + step;
         }
     }
 }
