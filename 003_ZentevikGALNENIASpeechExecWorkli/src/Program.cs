@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Windows.Forms;
 using SpExec.Common.Environment;
-using SpExec.Core.UI.Wpf.Windows;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing;
@@ -37,7 +36,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
                 ApplicationInfo.I.Level = (ApplicationLevel)Enum.Parse(typeof(ApplicationLevel), ConfigurationManager.AppSettings["ApplicationLevel"]);
                 ApplicationInfo.I.Role = (Role)Enum.Parse(typeof(Role), ConfigurationManager.AppSettings["ApplicationRole"]);
                 AppType.I.IsAuthor = ApplicationInfo.I.Role == Role.Dictation;
-                WndBaseWithHelp.HelpWrapper = Help.I;
 
                 UserSettController.Initialize();
 

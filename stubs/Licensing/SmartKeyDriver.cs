@@ -1,6 +1,9 @@
-// Stand-in for the USB smart-key (dongle) driver: no smart key is connected to this machine.
+// Stand-in for the USB smart-key (dongle) driver: no smart key is connected to this machine;
+// only a test connects one.
 using System;
 using System.Collections.Generic;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
 
 namespace Stubs.Licensing
 {
@@ -18,10 +21,13 @@ namespace Stubs.Licensing
 
     public static partial class SmartKeyDriver
     {
-        /// <summary>The connected smart keys: none here.</summary>
+        /// <summary>The keys a test has connected; none otherwise.</summary>
+        internal static readonly List<SmartKey> ConnectedKeys = new List<SmartKey>();
+
+        /// <summary>The connected smart keys.</summary>
         public static IList<SmartKey> GetConnectedKeys()
         {
-            return new SmartKey[0];
+            return ConnectedKeys.ToArray();
         }
 
         /// <summary>Moves the licence between the key and this computer; only a connected key can.</summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Stubs.Licensing;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
@@ -37,6 +38,9 @@ namespace Tests.Licensing
             Assert.Equal(LicenseController.TrialPeriodDays, LicenseController.I.CheckLicenseAtStartup(FirstStart));
             Assert.Equal(SpeechExecLicenseType.Trial, LicensingSettings.StoredLicensingMode);
             // The period counts from the first start, kept in the settings file.
+            Assert.Equal(10, LicenseController.I.CheckLicenseAtStartup(FirstStart.AddDays(20)));
+            // A clock set back during the trial gives no days back.
+            Assert.Equal(10, LicenseController.I.CheckLicenseAtStartup(FirstStart));
             Assert.Equal(1, LicenseController.I.CheckLicenseAtStartup(FirstStart.AddDays(29)));
         }
 
@@ -71,6 +75,21 @@ namespace Tests.Licensing
             LicensingSettings.StoredLicensingMode = SpeechExecLicenseType.Dongle;
             invalid = Assert.Throws<ExInvalidLicense>(() => LicenseController.I.CheckLicenseAtStartup(FirstStart));
             Assert.IsType<ExDongleLicenseNotFound>(invalid.InnerException);
+
+            // A key whose 30-day licence has run out is refused like a key without a licence.
+            var key = new SmartKey { SerialNumber = "SK-1", LicenseId = EntLicHelper.GetRequestableLicenseId().ToString(), LicenseState = "Trial" };
+            SmartKeyDriver.ConnectedKeys.Add(key);
+            try
+            {
+                invalid = Assert.Throws<ExInvalidLicense>(() => LicenseController.I.CheckLicenseAtStartup(FirstStart));
+                Assert.IsType<ExDongleLicenseNotFound>(invalid.InnerException);
+                key.RemainingDays = 12;
+                Assert.Null(LicenseController.I.CheckLicenseAtStartup(FirstStart));
+            }
+            finally
+            {
+                SmartKeyDriver.ConnectedKeys.Clear();
+            }
         }
     }
 }

@@ -10,14 +10,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
     /// <summary>
     /// The licensing values, kept in the user's settings folder in the plain file
     /// LicensingSettings.txt, one "name=value" line each: the licensing mode, the day the trial
-    /// began and whether it has run out. Every read goes to the file and every write saves it.
+    /// began, the latest day it was counted on and whether it has run out. Every read goes to the file and every write saves it.
     /// </summary>
     public partial class LicensingSettings
     {
         private static readonly object s_lock = new object();
 
         /// <summary>The settings file; in the user's application data unless set otherwise.</summary>
-        public static string SettingsFilePath { get; set; } = Path.Combine(
+        public static string SettingsFilePath { get; internal set; } = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zentevik", "SpeechExec", "LicensingSettings.txt");
 
         /// <summary>The licensing mode in force; Trial while no licence has been stored.</summary>
@@ -34,13 +34,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
         /// <summary>The day the trial period began; null before the first start.</summary>
         public static DateTime? TrialStartDate
         {
-            get
-            {
-                DateTime date;
-                return DateTime.TryParseExact(Read("TrialStartDate"), "yyyy-MM-dd", CultureInfo.InvariantCulture,
-                    DateTimeStyles.None, out date) ? date : (DateTime?)null;
-            }
-            set { Write("TrialStartDate", value.HasValue ? value.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null); }
+            get { return ReadDate("TrialStartDate"); }
+            set { WriteDate("TrialStartDate", value); }
+        }
+
+        /// <summary>The latest day the trial was counted on; null before the first start.</summary>
+        public static DateTime? TrialLastSeenDate
+        {
+            get { return ReadDate("TrialLastSeenDate"); }
+            set { WriteDate("TrialLastSeenDate", value); }
         }
 
         /// <summary>Set once the trial has run out, and kept whatever the clock says later.</summary>
@@ -48,6 +50,18 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
         {
             get { return Read("TrialExpired") == bool.TrueString; }
             set { Write("TrialExpired", value.ToString()); }
+        }
+
+        private static DateTime? ReadDate(string name)
+        {
+            DateTime date;
+            return DateTime.TryParseExact(Read(name), "yyyy-MM-dd", CultureInfo.InvariantCulture,
+                DateTimeStyles.None, out date) ? date : (DateTime?)null;
+        }
+
+        private static void WriteDate(string name, DateTime? value)
+        {
+            Write(name, value.HasValue ? value.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : null);
         }
 
         private static string Read(string name)

@@ -82,7 +82,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Licensing
                 LicensingSettings.TrialStartDate = now.Date;
                 return TrialPeriodDays;
             }
-            int remainingDays = TrialPeriodDays - Math.Max(0, (int)(now.Date - startDate.Value).TotalDays);
+            // The days count to the later of today and the latest day seen, so they never grow.
+            DateTime lastSeen = LicensingSettings.TrialLastSeenDate ?? startDate.Value;
+            DateTime countedDay = now.Date > lastSeen ? now.Date : lastSeen;
+            LicensingSettings.TrialLastSeenDate = countedDay;
+            int remainingDays = TrialPeriodDays - Math.Max(0, (int)(countedDay - startDate.Value).TotalDays);
             if (remainingDays <= 0)
             {
                 LicensingSettings.IsTrialExpired = true;

@@ -176,6 +176,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             CopyPasteController.I.Initialize(formats.ToArray());
 
             HelpWrapperObject = Help.I;
+            SpExec.Core.UI.Wpf.Windows.WndBaseWithHelp.HelpWrapper = Help.I;
             HelpID = 2;
             WorklistMainClass.I.MainToolbarVM.IsToolbarButtonTextVisible = UserSettController.QuickAccess.WL_ToolbarDisplayToolbarItemText;
             mainToolbar.DataContext = WorklistMainClass.I.MainToolbarVM;

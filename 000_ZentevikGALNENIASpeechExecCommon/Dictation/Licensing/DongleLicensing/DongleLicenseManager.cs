@@ -47,11 +47,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Licensing.DongleLicensing
                 (!bCrashRecovery && key.LicenseState == DongleLicenseState.Trial.ToString())) != null;
         }
 
-        /// <summary>Throws ExDongleLicenseNotFound unless a connected key holds a licence for the id.</summary>
+        /// <summary>
+        /// Throws ExDongleLicenseNotFound unless a connected key holds a licence for the id; a
+        /// 30-day licence that has run out counts as none.
+        /// </summary>
         public void CheckLicense(DongleLicenseId licenseId)
         {
             if (FindKey(licenseId, key => key.LicenseState != DongleLicenseState.Empty.ToString() &&
-                key.LicenseState != DongleLicenseState.OldDongle.ToString()) == null)
+                key.LicenseState != DongleLicenseState.OldDongle.ToString() &&
+                !(key.LicenseState == DongleLicenseState.Trial.ToString() && key.RemainingDays <= 0)) == null)
             {
                 throw new ExDongleLicenseNotFound(licenseId.ToString());
             }

@@ -5,7 +5,7 @@ namespace SpExec.Core.UI.Wpf.Windows
 {
     /// <summary>
     /// A window with a context help topic; derived windows name their topic through HelpId, which
-    /// F1 opens through the program's help (HelpWrapper, set at the start).
+    /// F1 opens through the program's help (HelpWrapper, set by the main window).
     /// </summary>
     public partial class WndBaseWithHelp : WndBase
     {
