@@ -1,6 +1,6 @@
 // Stand-in for the sound card and the dictation device's audio: no sound is played or recorded.
 // Play moves the position through the file's sound data in real time (faster or slower by the
-// playback speed) and stops at its end;
+// playback speed) and stops at its end; the volumes and the tone are kept as set, not applied;
 // record writes silence (zero bytes) at the position, extending the file, and moves the position
 // likewise. Events come from a timer thread.
 using System;
@@ -38,6 +38,11 @@ namespace Stubs.SoundDevice
 
         /// <summary>The playback speed in percent more (or less, when negative) than real time.</summary>
         public int Speed { get; set; }
+
+        /// <summary>The playback and recording volume (0..100) and the tone (-50..50).</summary>
+        public int Volume { get; set; }
+        public int RecordingVolume { get; set; }
+        public int Tone { get; set; }
 
         public bool IsPlaying { get; private set; }
         public bool IsRecording { get; private set; }

@@ -5,16 +5,20 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.ClientState;
+using Stubs.SoundDevice;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording;
 using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
@@ -165,16 +169,22 @@ namespace Tests.Functionality
         }
 
         [Fact]
-        public void AudioKeysChangeTheSettingByTheirStepWithinItsRange()
+        public void AudioKeysChangeTheSoundDeviceByTheirStepWithinItsRange()
         {
-            int speed = PlayRecController.I.GetAudioFeature(enFunctionalityType.Speed);
-            FunctionalityHandlers.adjustAudioFeature(FunctionalityID.FUNC_SPEED_DOWN);
-            Assert.Equal(Math.Max(-50, speed - 5), PlayRecController.I.GetAudioFeature(enFunctionalityType.Speed));
-            Assert.Equal(Math.Max(-50, speed - 5), PlayRecController.I.Dictation.PlaybackSpeed);
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(WorklistAppType.Transcription);
+            PlayRecController.I.Dictation.Open(makeDictation(m_folders.Dir, "memo.wav", 1000, ""), true);
+            int tone = PlayRecController.I.GetAudioFeature(enFunctionalityType.Tone), speed = PlayRecController.I.GetAudioFeature(enFunctionalityType.Speed);
 
+            FunctionalityController.executeFunctionality(FunctionalityID.FUNC_TONE_DOWN);
+            FunctionalityController.executeFunctionality(FunctionalityID.FUNC_SPEED_DOWN);
             for (int i = 0; i < 30; i++)
-                FunctionalityHandlers.adjustAudioFeature(FunctionalityID.FUNC_VOLUME_UP);
-            Assert.Equal(100, PlayRecController.I.GetAudioFeature(enFunctionalityType.Volume));
+                FunctionalityController.executeFunctionality(FunctionalityID.FUNC_VOLUME_UP);
+
+            SoundDeviceStandIn device = (SoundDeviceStandIn)typeof(SpeechExecDictation).GetField("m_device", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PlayRecController.I.Dictation);
+            Assert.Equal(Math.Max(-50, tone - 5), device.Tone);
+            Assert.Equal(Math.Max(-50, speed - 5), device.Speed);
+            Assert.Equal(100, device.Volume);
         }
     }
 }

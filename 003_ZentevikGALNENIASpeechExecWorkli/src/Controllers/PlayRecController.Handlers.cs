@@ -30,7 +30,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private int? m_spokenInstrStart;
         private string m_sMainFile;
         private int m_mainFilePosition;
-        private readonly Dictionary<enFunctionalityType, int> m_audioFeatures = new Dictionary<enFunctionalityType, int>();
 
         /// <summary>Recording inserts the new sound instead of overwriting the sound after the position.</summary>
         internal bool InsertMode { get; private set; }
@@ -286,26 +285,32 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
         /// <summary>
-        /// The session's audio settings: volumes 0..100, speed and tone -50..50. The speed is the
-        /// player's; the sound device stand-in has no volume or tone to set.
+        /// The audio settings, kept by the dictation and handed to the sound device: volumes
+        /// 0..100, speed and tone -50..50.
         /// </summary>
         internal int GetAudioFeature(enFunctionalityType type)
         {
-            int value;
-            return m_audioFeatures.TryGetValue(type, out value) ? value : defaultAudioFeature(type);
+            switch (type)
+            {
+                case enFunctionalityType.Volume: return Dictation.PlaybackVolume;
+                case enFunctionalityType.RecordingVolume: return Dictation.RecordingVolume;
+                case enFunctionalityType.Tone: return Dictation.Tone;
+                default: return Dictation.PlaybackSpeed;
+            }
         }
 
         internal void AdjustAudioFeature(enFunctionalityType type, int changeBy)
         {
             bool bVolume = type == enFunctionalityType.Volume || type == enFunctionalityType.RecordingVolume;
-            m_audioFeatures[type] = Math.Max(bVolume ? 0 : -50, Math.Min(bVolume ? 100 : 50, GetAudioFeature(type) + changeBy));
+            int value = Math.Max(bVolume ? 0 : -50, Math.Min(bVolume ? 100 : 50, GetAudioFeature(type) + changeBy));
             if (type == enFunctionalityType.Speed)
-                Dictation.PlaybackSpeed = m_audioFeatures[type];
-        }
-
-        private static int defaultAudioFeature(enFunctionalityType type)
-        {
-            return (type == enFunctionalityType.Volume || type == enFunctionalityType.RecordingVolume) ? 50 : 0;
+                Dictation.PlaybackSpeed = value;
+            else if (type == enFunctionalityType.Volume)
+                Dictation.PlaybackVolume = value;
+            else if (type == enFunctionalityType.RecordingVolume)
+                Dictation.RecordingVolume = value;
+            else if (type == enFunctionalityType.Tone)
+                Dictation.Tone = value;
         }
 
         private void closeWindowIf(Func<bool> accept)

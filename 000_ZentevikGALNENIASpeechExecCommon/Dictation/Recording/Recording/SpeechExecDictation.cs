@@ -16,6 +16,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
         private SoundDeviceStandIn m_device;
         private bool m_bRecorded;
         private int m_speed;
+        private int m_volume = 50;
+        private int m_recordingVolume = 50;
+        private int m_tone;
 
         /// <summary>Opened as the simple player (play only, no workflow buttons).</summary>
         public bool SimplePlayer { get; set; }
@@ -34,6 +37,42 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
                 m_speed = value;
                 if (m_device != null)
                     m_device.Speed = value;
+            }
+        }
+
+        /// <summary>The playback volume (0..100), handed to the sound device.</summary>
+        public int PlaybackVolume
+        {
+            get { return m_volume; }
+            set
+            {
+                m_volume = value;
+                if (m_device != null)
+                    m_device.Volume = value;
+            }
+        }
+
+        /// <summary>The recording volume (0..100), handed to the sound device.</summary>
+        public int RecordingVolume
+        {
+            get { return m_recordingVolume; }
+            set
+            {
+                m_recordingVolume = value;
+                if (m_device != null)
+                    m_device.RecordingVolume = value;
+            }
+        }
+
+        /// <summary>The tone (-50..50), handed to the sound device.</summary>
+        public int Tone
+        {
+            get { return m_tone; }
+            set
+            {
+                m_tone = value;
+                if (m_device != null)
+                    m_device.Tone = value;
             }
         }
 
@@ -63,6 +102,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
             }
             m_device.Stopped += (s, e) => { if (Stopped != null) Stopped(this, e); };
             m_device.Speed = m_speed;
+            m_device.Volume = m_volume;
+            m_device.RecordingVolume = m_recordingVolume;
+            m_device.Tone = m_tone;
             FileName = sSoundFile;
             m_bRecorded = false;
         }
