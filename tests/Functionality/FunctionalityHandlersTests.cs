@@ -11,6 +11,7 @@ using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.ClientState;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Core;
@@ -138,6 +139,19 @@ namespace Tests.Functionality
             FunctionalityHandlers.prUndoDeleteSelection();
             PlayRecController.I.Dictation.Close();
             Assert.Equal(original, File.ReadAllBytes(path));
+        }
+
+        [Fact]
+        public void PlayerHotkeyRunsItsFunction()
+        {
+            PlayRecController.I.Dictation.SimplePlayer = false;
+            PlayRecController.I.Dictation.Open(makeDictation(m_folders.Dir, "memo.wav", 10000, ""), false);
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(WorklistAppType.Transcription);
+            PlayRecController.I.UpdateHotkeys(new[] { new HotkeySettingItem("PR_FFWD", Keys.F9) });
+
+            Assert.True(PlayRecController.I.OnKey(Keys.F9));
+            Assert.Equal(PlayRecController.WindStepMs, PlayRecController.I.Dictation.Position);
         }
 
         [Fact]

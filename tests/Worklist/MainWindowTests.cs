@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.DictController;
@@ -14,6 +15,8 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Tests.Workflow;
 using static Tests.Workflow.WorklistTestFolders;
 
@@ -152,6 +155,55 @@ namespace Tests.Worklist
             });
 
             Assert.False(MainGridController.getActiveGridDictationsInfo().IsInfoValid);
+        }
+
+        [Fact]
+        public void SelectedRowsEnableTheFunctionsOnTheSelectedDictations()
+        {
+            FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
+            string first = makeDictation(inbox.Path, "first.wav", 500, "");
+            string second = makeDictation(inbox.Path, "second.wav", 500, "");
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(WorklistAppType.Transcription);
+            Func<FunctionalityID, bool> enabled = FunctionalityController.isFunctionalityEnabled;
+
+            inGridOfFolder(FolderDSManager.I.getDataSet(inbox), new[] { first }, grid =>
+            {
+                Assert.True(enabled(FunctionalityID.MNU_EDIT_DELETE_DICT));
+                Assert.True(enabled(FunctionalityID.MNU_EDIT_RENAME_DICT));
+
+                grid.Rows.Single(r => (string)r.Cells[WorklistGrid.FILESPEC_COLUMN].Value == second).Selected = true;
+                Assert.True(enabled(FunctionalityID.MNU_EDIT_DELETE_DICT));
+                Assert.False(enabled(FunctionalityID.MNU_EDIT_RENAME_DICT));
+
+                grid.ClearSelection();
+                Assert.False(enabled(FunctionalityID.MNU_EDIT_DELETE_DICT));
+                Assert.False(enabled(FunctionalityID.MNU_EDIT_RENAME_DICT));
+            });
+        }
+
+        [Fact]
+        public void HotkeyOfTheSettingsInTheGridShowsTheSelectedDictationsProperties()
+        {
+            FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
+            makeDictation(inbox.Path, "first.wav", 500, "");
+            string second = makeDictation(inbox.Path, "second.wav", 500, "");
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(WorklistAppType.Transcription);
+            UserSettController.I.SettingsObject.setItem(new HotkeySettingItem(FunctionalityID.HOTKEY_SHOW_DICT_PROPERTIES.LocalizationID, Keys.F8));
+            string shown = null;
+
+            inGridOfFolder(FolderDSManager.I.getDataSet(inbox), new[] { second }, grid => answerDialogs<FrmDictProperties>(() =>
+            {
+                Message key = Message.Create(grid.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.F8, IntPtr.Zero);
+                Assert.True(grid.PreProcessMessage(ref key));
+            }, dialog =>
+            {
+                shown = dialog.Text;
+                ((Button)dialog.CancelButton).PerformClick();
+            }));
+
+            Assert.Equal("Dictation properties - second.wav", shown);
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         /// Calling initialize again drops the previous stores, so every registration must be
         /// repeated afterwards. The three stores form a chain: app, then role, then UI. Each level
         /// is created from the one before it, so that order must be kept. Only the UI level reports
-        /// removals.
+        /// removals. The commands on the selected dictations then follow the active grid.
         /// </summary>
         internal static void initialize()
         {
@@ -52,6 +52,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             m_UIDependentFunctionalities = m_RoleDependentFunctionalities.createNextLevelFunctionalitiesObject();
             m_UIDependentFunctionalities.FunctionalityAdded += OnFunctionalityAdded;
             m_UIDependentFunctionalities.FunctionalityRemoved += OnFunctionalityRemoved;
+
+            MainGridController.ActiveGridChanged += onActiveGridSelectionChanged;
+            MainGridController.ActiveGridSelectionChanged += onActiveGridSelectionChanged;
         }
 
         /// <summary>
@@ -61,6 +64,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         private static void deinitialize()
         {
             Trace.LogEnter("FunctionalityController", "deinitialize");
+
+            MainGridController.ActiveGridChanged -= onActiveGridSelectionChanged;
+            MainGridController.ActiveGridSelectionChanged -= onActiveGridSelectionChanged;
 
             if (m_AppDependentFunctionalities != null)
             {
@@ -79,6 +85,44 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 m_UIDependentFunctionalities.FunctionalityAdded -= OnFunctionalityAdded;
                 m_UIDependentFunctionalities = null;
             }
+        }
+
+        /// <summary>
+        /// The commands on the dictations selected in the active grid; those of
+        /// s_singleDictationFuncIDs take one dictation.
+        /// </summary>
+        private static readonly FunctionalityID[] s_selectedDictationsFuncIDs = new FunctionalityID[]
+        {
+            FunctionalityID.MNU_FILE_EXTERNAL_SPEECH_RECOGNITION, FunctionalityID.MNU_EDIT_DELETE_DICT, FunctionalityID.MNU_EDIT_COPY_TO_FOLDER,
+            FunctionalityID.MNU_EDIT_MOVE_TO_FOLDER, FunctionalityID.MNU_EDIT_CHANGE_STATE, FunctionalityID.MNU_EDIT_SEND_FOR_TRANSCRIPTION_SERVICE,
+            FunctionalityID.MNU_EDIT_RECALL_FROM_TRANSCRIPTION_SERVICE, FunctionalityID.MNU_EDIT_SEND_FOR_SPEECHLIVE_SPEECH_RECOGNITION,
+            FunctionalityID.MNU_EDIT_TAKE_OVER_DICTATION
+        };
+
+        private static readonly FunctionalityID[] s_singleDictationFuncIDs = new FunctionalityID[]
+        {
+            FunctionalityID.MNU_FILE_PLAY_STOP_DICT_TOGGLE, FunctionalityID.MNU_FILE_TRANS_TRANSCRIBE, FunctionalityID.MNU_EDIT_RENAME_DICT,
+            FunctionalityID.MNU_EDIT_DICT_PROPERTIES, FunctionalityID.MNU_EDIT_SHOW_DELIVERY_INFO
+        };
+
+        /// <summary>
+        /// When the active grid (e.g. for another folder) or its selection changes, the commands
+        /// on the selected dictations are enabled while there are dictations for them (exactly one
+        /// for those taking one), and cut, copy and paste are updated. Commands not registered for
+        /// the role, or not allowed in this start, are left as they are.
+        /// </summary>
+        private static void onActiveGridSelectionChanged(object sender, EventArgs e)
+        {
+            int selectedCount = GridDragDropController.getSelectedFileSpecs(MainGridController.ActiveGrid).Length;
+
+            foreach (FunctionalityID funcID in s_selectedDictationsFuncIDs.Concat(s_singleDictationFuncIDs))
+            {
+                Functionality func = WorkListFunctionalities.getFunctionality(funcID);
+                if (func != null && func.EnablingAllowed)
+                    setFunctionalityEnabledState(funcID, s_singleDictationFuncIDs.Contains(funcID) ? (selectedCount == 1) : (selectedCount > 0), true);
+            }
+
+            CopyPasteController.I.UpdateTreeRelatedOperations();
         }
 
         /// <summary>
@@ -332,14 +376,16 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
         }
 
         /// <summary>
-        /// String entry point. It wraps the ID and applies the same executability checks as the
-        /// typed overload.
+        /// String entry point: a tool's key (the function's ID) or a hot key's setting ID (the
+        /// function's LocalizationID, without the Guid suffix). It finds the registered function
+        /// and applies the same executability checks as the typed overload.
         /// </summary>
         internal static void executeFunctionality(String sFunctionalityID)
         {
             Trace.LogEnter("FunctionalityController", "executeFunctionality", "{0}", sFunctionalityID);
 
-            executeFunctionality(new FunctionalityID(sFunctionalityID, false));
+            Functionality func = (WorkListFunctionalities != null) ? WorkListFunctionalities.AllFunctionalty.FirstOrDefault(f => f.FuncID.ID == sFunctionalityID || f.FuncID.LocalizationID == sFunctionalityID) : null;
+            executeFunctionality((func != null) ? func.FuncID : new FunctionalityID(sFunctionalityID, false));
         }
 
         /// <summary>
