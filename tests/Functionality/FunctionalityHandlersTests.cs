@@ -145,6 +145,19 @@ namespace Tests.Functionality
         }
 
         [Fact]
+        public void PlayerHotkeyRunsItsFunction()
+        {
+            PlayRecController.I.Dictation.SimplePlayer = false;
+            PlayRecController.I.Dictation.Open(makeDictation(m_folders.Dir, "memo.wav", 10000, ""), false);
+            FunctionalityController.initialize();
+            FunctionalityController.registerAppDependentFunctionalities(WorklistAppType.Transcription);
+            PlayRecController.I.UpdateHotkeys(new[] { new HotkeySettingItem("PR_FFWD", Keys.F9) });
+
+            Assert.True(PlayRecController.I.OnKey(Keys.F9));
+            Assert.Equal(PlayRecController.WindStepMs, PlayRecController.I.Dictation.Position);
+        }
+
+        [Fact]
         public void PlayerRecordingInInsertModeKeepsTheSoundAfterThePosition()
         {
             string path = makeDictation(m_folders.Dir, "memo.wav", 2000, "");
