@@ -1,7 +1,8 @@
 // Tests of the worklist's cloud folders (part 003 with 001) against the cloud service stand-in:
 // the start, synchronizing a folder into the local cache, the upload queue and its panel, a
-// check-out then finish of a dictation, the backup of a folder, the transcription service, and the
-// error paths (offline, the service refusing, a cancelled upload).
+// check-out then finish of a dictation, a dictation pasted into a cloud folder uploaded, the
+// backup of a folder, the transcription service, and the error paths (offline, the service
+// refusing, a cancelled upload).
 using System;
 using System.IO;
 using System.Linq;
@@ -23,6 +24,7 @@ using Tests.Cloud;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
@@ -52,6 +54,7 @@ namespace Tests.CloudWorklist
             ApplicationInfo.I.Level = ApplicationLevel.Standard;
             ApplicationInfo.I.Role = Role.Typist;
             Directory.CreateDirectory(_dir);
+            Tests.Workflow.WorklistTestFolders.takeMainWindowClassLoadFailure();
             WebDriveStartup.SettingsFilePath = Path.Combine(_dir, "ClientSettings.xml");
         }
 
@@ -191,6 +194,23 @@ namespace Tests.CloudWorklist
             Assert.Equal(DequeueResult.ExistsOnServer, WebDriveQueueUploader.I.DequeueDictationIfInQueue(sSoundFile + ".xml"));
             synchronize();
             Assert.Empty(WebDriveQueueUploader.I.Items);
+        }
+
+        [Fact]
+        public void DictationPastedIntoACloudFolderIsUploaded()
+        {
+            startWithAccount();
+            synchronize();
+            string source = Path.Combine(_dir, "memo.dss");
+            File.WriteAllBytes(source, new byte[] { 5 });
+            File.WriteAllBytes(source + ".xml", properties("A"));
+            CopyPasteController.I.Initialize(new[] { ".dss" });
+            Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, new[] { source }), true);
+
+            CopyPasteController.I.Paste(_folderPath);
+
+            CloudServiceFixture.WaitFor(() => onService("memo.dss") != null && onService("memo.dss").Properties != null);
+            Assert.Equal(new byte[] { 5 }, onService("memo.dss").Sound);
         }
 
         [Fact]

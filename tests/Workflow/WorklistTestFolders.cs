@@ -31,11 +31,7 @@ namespace Tests.Workflow
         internal WorklistTestFolders()
         {
             Directory.CreateDirectory(Dir);
-            // Under Mono the main window's class cannot load (its WPF toolbar host). The program's
-            // reference to it is read first; the one failed load of the class is then taken here, so
-            // that it does not fall on the job under test.
-            Assert.Null(WorklistMainClass.I.NormalMainForm);
-            try { loadMainWindowClass(); } catch (TypeLoadException) { }
+            takeMainWindowClassLoadFailure();
             UserSettController.Initialize(Path.Combine(Dir, "UserSettings.xml"));
             foreach (FolderItem folder in UserSettController.I.getFolderItems())
             {
@@ -45,6 +41,17 @@ namespace Tests.Workflow
             }
             UserSettController.I.setStringItemValue(SettingIDs.User_TempPath, Directory.CreateDirectory(Path.Combine(Dir, "temp")).FullName, false);
             UserSettController.I.setStringItemValue(SettingIDs.User_LocalWorkPath, Directory.CreateDirectory(Path.Combine(Dir, "localwork")).FullName, true);
+        }
+
+        /// <summary>
+        /// Under Mono the main window's class cannot load (its WPF toolbar host). The program's
+        /// reference to it is read first; the one failed load of the class is then taken here, so
+        /// that it does not fall on the job under test.
+        /// </summary>
+        internal static void takeMainWindowClassLoadFailure()
+        {
+            Assert.Null(WorklistMainClass.I.NormalMainForm);
+            try { loadMainWindowClass(); } catch (TypeLoadException) { }
         }
 
         private static void loadMainWindowClass()

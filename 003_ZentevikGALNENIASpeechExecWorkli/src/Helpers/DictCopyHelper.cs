@@ -2,11 +2,14 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using SpExec.WebDrive.Client;
+using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FileOpDialogs;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
@@ -14,7 +17,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
     /// <summary>
     /// Copies or moves several dictations, each through WorkflowManager.copyFile (with its
     /// overwrite question, whose "all" answers then hold for the rest), optionally showing the
-    /// progress; errors are collected and shown at the end.
+    /// progress; errors are collected and shown at the end. A copy into a cloud folder is queued
+    /// for upload.
     /// </summary>
     internal static partial class DictCopyHelper
     {
@@ -92,6 +96,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                             dict.SELiveLastDictationErrorText = "";
                             dict.SaveDictationProperties();
                         }
+                        // A copy into a cloud folder goes to the service through the upload queue.
+                        if (ObjectFactory.GetInstance<WebDriveUtility>().IsWebDrivePath(sDest) &&
+                            (param.ActionToPerformBeforeAddingToUploadQueue == null || param.ActionToPerformBeforeAddingToUploadQueue(sSource, sDest)))
+                            WebDriveQueueUploader.I.Enqueue(sDest);
                     }
                     param.OnProgress(Path.GetFileName(sSource), (i + 1) * 100 / arrSourceFiles.Length);
                     if (progressForm != null)
