@@ -1,8 +1,8 @@
 // Tests of the worklist's cloud folders (part 003 with 001) against the cloud service stand-in:
 // the start, synchronizing a folder into the local cache, the upload queue and its panel, a
-// check-out then finish of a dictation, a dictation pasted into a cloud folder uploaded, the
-// backup of a folder, the transcription service, and the error paths (offline, the service
-// refusing, a cancelled upload).
+// check-out then finish of a dictation, a dictation pasted into a cloud folder uploaded (with its
+// upload state in the folder's list), the backup of a folder, the transcription service, and the
+// error paths (offline, the service refusing, a cancelled upload).
 using System;
 using System.IO;
 using System.Linq;
@@ -23,9 +23,12 @@ using Stubs.CloudService;
 using Tests.Cloud;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
+using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive;
@@ -197,20 +200,29 @@ namespace Tests.CloudWorklist
         }
 
         [Fact]
-        public void DictationPastedIntoACloudFolderIsUploaded()
+        public void DictationPastedIntoACloudFolderIsUploadedAndItsListShowsTheUploadState()
         {
             startWithAccount();
             synchronize();
             string source = Path.Combine(_dir, "memo.dss");
             File.WriteAllBytes(source, new byte[] { 5 });
             File.WriteAllBytes(source + ".xml", properties("A"));
+            // The cloud folder's list, as its node in the folder tree reads it.
+            DSFILELIST list = FolderDSManager.I.getDataSet(new FolderItem(_folderId.ToString(), FolderType.INBOX_FOLDER, _folderPath, "Cloud", true, false, true));
             CopyPasteController.I.Initialize(new[] { ".dss" });
             Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, new[] { source }), true);
 
             CopyPasteController.I.Paste(_folderPath);
 
+            // Queued (or already further on): the row shows the queue's state at once.
+            string sCopy = Path.Combine(_folderPath, "memo.dss");
+            Assert.IsType<string>(list.DICTATION.FindByFILESPEC(sCopy)[DSFILELIST.DICTATIONDataTable.WL_WEBDRIVE_UPLOAD_STATE]);
             CloudServiceFixture.WaitFor(() => onService("memo.dss") != null && onService("memo.dss").Properties != null);
             Assert.Equal(new byte[] { 5 }, onService("memo.dss").Sound);
+            CloudServiceFixture.WaitFor(() => "Uploaded".Equals(list.DICTATION.FindByFILESPEC(sCopy)[DSFILELIST.DICTATIONDataTable.WL_WEBDRIVE_UPLOAD_STATE]));
+            synchronize();
+            Assert.Equal(DBNull.Value, list.DICTATION.FindByFILESPEC(sCopy)[DSFILELIST.DICTATIONDataTable.WL_WEBDRIVE_UPLOAD_STATE]);
+            FolderDSManager.I.removeWatchedFolder(_folderId.ToString());
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.DictionaryProperties;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
 {
@@ -136,6 +137,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
             {
                 this[DICTATIONDataTable.WL_FILENAME] = Path.GetFileName(FILESPEC);
                 this[DICTATIONDataTable.LOCKED] = dictation.Locked;
+                setUploadState();
 
                 foreach (IDictationPropertyInformation info in DictationPropertyDictionary.All)
                 {
@@ -146,6 +148,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
                     dictation.GetCustomProperty(info.PropertyIdentifier, ref value);
                     this[info.PropertyIdentifier] = columnValue(info, value) ?? DBNull.Value;
                 }
+            }
+
+            /// <summary>Takes the dictation's state in the upload queue (none when it is not in it).</summary>
+            internal void setUploadState()
+            {
+                object state = (object)WebDriveQueueUploader.I.GetStateText(FILESPEC) ?? DBNull.Value;
+                if (!Equals(this[DICTATIONDataTable.WL_WEBDRIVE_UPLOAD_STATE], state))
+                    this[DICTATIONDataTable.WL_WEBDRIVE_UPLOAD_STATE] = state;
             }
 
             private static object columnValue(IDictationPropertyInformation info, object value)

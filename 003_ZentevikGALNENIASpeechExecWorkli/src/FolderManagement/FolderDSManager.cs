@@ -5,6 +5,7 @@ using System.Linq;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
 {
@@ -12,7 +13,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
     /// Keeps the dictations of the worklist's folders (by folder key). A folder is read the first
     /// time it is asked for, and watched from then on: while DictationEventsEnabled is set its list
     /// follows the changes of its files on disk. A folder no longer watched is read anew when next
-    /// asked for. While there is a main window, the lists are changed on its thread.
+    /// asked for. The dictations' upload states follow the upload queue. While there is a main
+    /// window, the lists are changed on its thread.
     /// </summary>
     internal sealed partial class FolderDSManager
     {
@@ -25,6 +27,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
         {
             internal FolderItem Folder;
             internal DSFILELIST DataSet;
+        }
+
+        private FolderDSManager()
+        {
+            WebDriveQueueUploader.I.QueueChanged += refreshUploadStates;
         }
 
         internal static FolderDSManager I
@@ -265,6 +272,30 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
                     {
                         data.DataSet.DICTATION.Rows.Remove(row);
                     }
+                }
+            }
+        }
+
+        /// <summary>Brings the upload state of the listed dictations up to date with the upload queue.</summary>
+        private void refreshUploadStates()
+        {
+            if (WorklistMainClass.I.NormalMainForm != null && WorklistMainClass.I.NormalMainForm.InvokeRequired)
+            {
+                WorklistMainClass.I.NormalMainForm.BeginInvoke(new Action(refreshUploadStates));
+                return;
+            }
+
+            FolderData[] folders;
+            lock (m_folders)
+            {
+                folders = m_folders.Values.ToArray();
+            }
+
+            foreach (FolderData data in folders)
+            {
+                foreach (DSFILELIST.DICTATIONRow row in data.DataSet.DICTATION.Rows)
+                {
+                    row.setUploadState();
                 }
             }
         }

@@ -21,5 +21,24 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
         internal UploadQueueItemState State { get; set; }
 
         internal string Error { get; set; }
+
+        /// <summary>The state as the upload queue panel and the cloud folders' dictation lists show it.</summary>
+        internal string StateText
+        {
+            get
+            {
+                switch (State)
+                {
+                    case UploadQueueItemState.Uploading:
+                        return "Uploading";
+                    case UploadQueueItemState.Uploaded:
+                        return "Uploaded";
+                    case UploadQueueItemState.Conflict:
+                        return "Not uploaded: " + Error;
+                    default:
+                        return "Waiting";
+                }
+            }
+        }
     }
 }

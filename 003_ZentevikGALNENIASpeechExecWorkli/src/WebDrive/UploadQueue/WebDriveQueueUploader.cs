@@ -167,6 +167,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
             }
         }
 
+        /// <summary>The dictation's upload state as it is shown, or null when it is not in the queue.</summary>
+        internal string GetStateText(string sDictFileSpec)
+        {
+            lock (m_lock)
+                return find(sDictFileSpec)?.StateText;
+        }
+
         /// <summary>Forgets the uploaded dictations of the folder, which now has the service's copies.</summary>
         internal void RemoveUploadedItems(string sFolderPath)
         {

@@ -44,25 +44,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
             m_list.Items.Clear();
             foreach (UploadQueueItem item in WebDriveQueueUploader.I.Items)
             {
-                m_list.Items.Add(new ListViewItem(new[] { Path.GetFileName(item.DictationFileSpec), getStateText(item) }) { Tag = item.DictationFileSpec });
+                m_list.Items.Add(new ListViewItem(new[] { Path.GetFileName(item.DictationFileSpec), item.StateText }) { Tag = item.DictationFileSpec });
             }
             m_list.EndUpdate();
             m_btnCancelUpload.Enabled = m_list.SelectedItems.Count > 0;
-        }
-
-        private static string getStateText(UploadQueueItem item)
-        {
-            switch (item.State)
-            {
-                case UploadQueueItemState.Uploading:
-                    return "Uploading";
-                case UploadQueueItemState.Uploaded:
-                    return "Uploaded";
-                case UploadQueueItemState.Conflict:
-                    return "Not uploaded: " + item.Error;
-                default:
-                    return "Waiting";
-            }
         }
 
         private void onCancelUploadClick(object sender, EventArgs e)
