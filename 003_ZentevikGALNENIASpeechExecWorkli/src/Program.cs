@@ -19,7 +19,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
     /// <summary>
     /// The worklist program's start: the command line, the edition and role of this installation
     /// (appSettings ApplicationLevel and ApplicationRole), the user's settings, the licence check,
-    /// the function registry, the cloud, delivery and device controllers, then the main window.
+    /// the function registry, the cloud and delivery controllers, then the main window and the
+    /// device controller that reports to it.
     /// </summary>
     internal static class Program
     {
@@ -56,8 +57,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
                 FunctionalityController.registerRoleDependentFunctionalities(appType, RoleInfo.UserRole);
 
                 DeliveryController.initialize();
-                DPMController.initialize();
-                DPMAutoDownloadHelper.initialize();
 
                 runMainWindow();
             }
@@ -103,7 +102,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
         }
 
         /// <summary>
-        /// Creates the main window, runs it until the program ends and deinitializes it.
+        /// Creates the main window, starts the device support that reports to it, runs it until the
+        /// program ends and deinitializes it.
         /// </summary>
         private static void runMainWindow()
         {
@@ -111,6 +111,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             {
                 WorklistMainClass.I.NormalMainForm = mainForm;
                 MainToolbarController.initialize(mainForm.ToolbarMan);
+
+                // The pocket device's ready notice is handed to the main window's thread, so the
+                // device support starts once the window has its handle (a device plugged in before
+                // the start reports ready at once).
+                _ = mainForm.Handle;
+                DPMController.initialize();
+                DPMAutoDownloadHelper.initialize();
                 DPMFolderNode.attach(mainForm.DeviceFolderTree);
 
                 mainForm.Initialize();

@@ -325,6 +325,8 @@ namespace Tests.CloudWorklist
             using (var form = new Form())
             {
                 var panel = new UploadQueuePanel { Dock = DockStyle.Fill };
+                int selections = 0;
+                panel.RowsSelected += () => selections++;
                 form.Controls.Add(panel);
                 form.Show();
                 Application.DoEvents();
@@ -333,6 +335,7 @@ namespace Tests.CloudWorklist
 
                 list.Items[0].Selected = true;
                 Application.DoEvents();
+                Assert.Equal(1, selections);
                 panel.Controls.OfType<Button>().Single().PerformClick();
                 Application.DoEvents();
                 Assert.Equal(0, list.Items.Count);

@@ -30,6 +30,7 @@ namespace Tests.Worklist
     {
         private readonly WorklistTestFolders m_folders = new WorklistTestFolders();
         private DictationFoldersTree m_tree;
+        private DictationFoldersTree m_devicesTree;
 
         public void Dispose()
         {
@@ -42,7 +43,8 @@ namespace Tests.Worklist
         private DictationFoldersTree buildFolderTree()
         {
             m_tree = new DictationFoldersTree();
-            FolderTreeController.initialize(m_tree, new DictationFoldersTree());
+            m_devicesTree = new DictationFoldersTree();
+            FolderTreeController.initialize(m_tree, m_devicesTree);
             return m_tree;
         }
 
@@ -65,6 +67,64 @@ namespace Tests.Worklist
             PurePhysFolderNode sub = Assert.IsType<PurePhysFolderNode>(top.Nodes[0].Nodes[0]);
             Assert.Equal("Letters", sub.BaseText);
             Assert.Equal(visible[0].FolderType, sub.FolderType);
+        }
+
+        /// <summary>The trees on a window, as the main window shows them.</summary>
+        private Form showTrees()
+        {
+            Form form = new Form();
+            form.Controls.Add(m_tree);
+            form.Controls.Add(m_devicesTree);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Fact]
+        public void FoldersReadBeforeTheTreeIsShownShowTheirCountsOnceItIs()
+        {
+            FolderItem first = UserSettController.I.getFolderItems().First(f => f.Visible);
+            makeDictation(first.Path, "letter.wav", 500, "A");
+            TreeNode top = buildFolderTree().Nodes[LocalFoldersTopNode.NodeKey];
+            // The folders are read one after the other: once the last one is, the first one's reading is over.
+            FolderNodeBase last = (FolderNodeBase)top.Nodes[top.Nodes.Count - 1];
+            for (int i = 0; i < 500 && !last.IsInitialized; i++)
+                System.Threading.Thread.Sleep(10);
+
+            using (showTrees())
+                Assert.Equal(first.DisplayName + " (1)", top.Nodes[0].Text);
+        }
+
+        [Fact]
+        public void FolderSelectedAfterTheDeviceIsSelectedAgain()
+        {
+            FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
+            DictationFoldersTree tree = buildFolderTree();
+            using (showTrees())
+            {
+                TreeNodeBase folder = FolderTreeController.getNode(inbox.ID);
+                tree.SelectedNode = folder;
+                m_devicesTree.Nodes.Add(new DPMFolderNode(m_folders.Dir, "Device"));
+                m_devicesTree.SelectedNode = (TreeNodeBase)m_devicesTree.Nodes[0];
+                Assert.Same(m_devicesTree, FolderTreeController.SelectedTree);
+                Assert.Null(tree.SelectedNode);
+
+                tree.SelectedNode = folder;
+                Assert.Same(tree, FolderTreeController.SelectedTree);
+                Assert.Null(m_devicesTree.SelectedNode);
+            }
+        }
+
+        [Fact]
+        public void GridLinesOfTheDictationGridAreShownAndHidden()
+        {
+            using (WorklistGrid grid = new WorklistGrid())
+            {
+                grid.Initialize();
+                Assert.Equal(DataGridViewCellBorderStyle.Single, grid.CellBorderStyle);
+                grid.GridLinesVisible = false;
+                Assert.Equal(DataGridViewCellBorderStyle.None, grid.CellBorderStyle);
+            }
         }
 
         [Fact]

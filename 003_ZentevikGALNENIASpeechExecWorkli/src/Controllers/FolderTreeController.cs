@@ -139,7 +139,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         private static void onFolderTreeHandleCreated(object sender, EventArgs e)
         {
             s_folderTree.HandleCreated -= onFolderTreeHandleCreated;
+            s_folderTree.BeginInvoke(new Action(showCountsOfFoldersRead));
             s_folderTree.BeginInvoke(new Action(selectStoredFolder));
+        }
+
+        /// <summary>The folders read before the tree had its handle show their counts (their reading could not tell the tree).</summary>
+        private static void showCountsOfFoldersRead()
+        {
+            foreach (FolderNodeBase node in s_folderTree.Nodes.Cast<TreeNode>().SelectMany(topNode => topNode.Nodes.OfType<FolderNodeBase>()).Where(n => n.IsInitialized))
+            {
+                node.refreshInfo();
+            }
         }
 
         private static void selectStoredFolder()
@@ -182,9 +192,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
+        /// <summary>
+        /// The other tree's node is unselected, so that a click on it selects it again (a click on
+        /// the selected node selects nothing).
+        /// </summary>
         private static void onTreeAfterSelect(object sender, SelectEventArgs e)
         {
             SelectedTree = (DictationFoldersTree)sender;
+            (SelectedTree == s_folderTree ? s_devicesTree : s_folderTree).SelectedNode = null;
         }
 
         #region Reading the folders in the background

@@ -79,12 +79,22 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             // Raised for every registered function: each gets its tool.
             FunctionalityController.fireEnabledStateChangedEvents();
 
+            // The grid lines are those of the active grid, which the first folder shown brings.
+            MainGridController.ActiveGridChanged += (sender, e) => invokeOnMenuThread(() => requestStateButtonCheckedState(FunctionalityID.MNU_VIEW_GRIDLINES.ID));
+
+            initializeToolbar(WorklistMainClass.I.MainToolbarVM);
+        }
+
+        /// <summary>
+        /// Checks the view switches as the window says they are. Asked once the window is shown:
+        /// before, its bars report not visible.
+        /// </summary>
+        internal static void requestStateButtonsCheckedState()
+        {
             foreach (FunctionalityID funcID in s_stateButtons)
             {
                 requestStateButtonCheckedState(funcID.ID);
             }
-
-            initializeToolbar(WorklistMainClass.I.MainToolbarVM);
         }
 
         /// <summary>The toolbar shows the bound functions in the stored layout, enabled as they are.</summary>

@@ -79,5 +79,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls
         {
             get { return (Selected.Rows.Count > 0) ? Selected.Rows[0].Index : -1; }
         }
+
+        /// <summary>The selected rows; clearing them unselects them.</summary>
+        internal new SelectedRowsCollection SelectedRows
+        {
+            get { return Selected.Rows; }
+        }
     }
 }

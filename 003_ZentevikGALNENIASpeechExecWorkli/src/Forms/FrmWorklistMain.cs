@@ -155,6 +155,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
 
             initFileList();
 
+            // Dictations selected in the upload queue take the selection from the dictation grid.
+            dockContainer.UploadQueuePanel.RowsSelected += OnQueuePanelRowsSelected;
+
             // The tray menu is built anew each time it opens, through
             // onTrayIconWrapper_RequestMenuItems, so its entries reflect the current player and
             // window state.
@@ -1623,6 +1626,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             {
                 activateWindow();
             }
+
+            MainToolbarController.requestStateButtonsCheckedState();
 
             // Display teaser screens due to predefined rules
             LocalPreferencesManager.I.StoreIncrementedNumberOfStartups();

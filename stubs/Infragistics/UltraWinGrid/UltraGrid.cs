@@ -160,6 +160,14 @@ namespace Infragistics.Win.UltraWinGrid
             get { return _rows[index]; }
         }
 
+        /// <summary>Unselects the rows.</summary>
+        public void Clear()
+        {
+            foreach (UltraGridRow row in _rows)
+                row.Selected = false;
+            _rows.Clear();
+        }
+
         public IEnumerator<UltraGridRow> GetEnumerator() { return _rows.GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }

@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             _grid = grid;
             RowScrollRegions = new RowScrollRegionsCollection(grid);
+            Override = new UltraGridOverride(applyBorders);
         }
 
         public Appearance Appearance { get; set; } = new Appearance();
@@ -32,7 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
         public GroupByBox GroupByBox { get; } = new GroupByBox();
         public int MaxColScrollRegions { get; set; }
         public int MaxRowScrollRegions { get; set; }
-        public UltraGridOverride Override { get; } = new UltraGridOverride();
+        public UltraGridOverride Override { get; }
         public RowConnectorStyle RowConnectorStyle { get; set; }
         public RowScrollRegionsCollection RowScrollRegions { get; }
         public Scrollbars Scrollbars { get; set; }
@@ -53,6 +54,13 @@ namespace Infragistics.Win.UltraWinGrid
 
             string key = string.IsNullOrEmpty(gridColumn.DataPropertyName) ? gridColumn.Name : gridColumn.DataPropertyName;
             return Bands[0].Columns.Contains(key) ? Bands[0].Columns[key] : null;
+        }
+
+        /// <summary>The lines between the cells (BorderStyleCell) and between the rows (BorderStyleRow).</summary>
+        private void applyBorders()
+        {
+            _grid.CellBorderStyle = Override.BorderStyleCell != UIElementBorderStyle.None ? DataGridViewCellBorderStyle.Single
+                : Override.BorderStyleRow != UIElementBorderStyle.None ? DataGridViewCellBorderStyle.SingleHorizontal : DataGridViewCellBorderStyle.None;
         }
 
         internal void Apply()
@@ -108,6 +116,20 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>Defaults for the rows, cells and headers of a grid or band.</summary>
     public partial class UltraGridOverride
     {
+        private readonly Action _bordersChanged;
+        private UIElementBorderStyle _borderStyleCell;
+        private UIElementBorderStyle _borderStyleRow;
+
+        public UltraGridOverride()
+        {
+        }
+
+        /// <summary>The grid's own defaults: a change of the cell or row borders is shown at once.</summary>
+        internal UltraGridOverride(Action bordersChanged)
+        {
+            _bordersChanged = bordersChanged;
+        }
+
         public DefaultableBoolean ActiveAppearancesEnabled { get; set; }
         public int ActiveCellBorderThickness { get; set; }
         public Appearance ActiveRowAppearance { get; set; } = new Appearance();
@@ -127,9 +149,17 @@ namespace Infragistics.Win.UltraWinGrid
         public GridBagLayoutAllowSpanSizing AllowRowLayoutLabelSpanSizing { get; set; }
         public AllowRowSummaries AllowRowSummaries { get; set; }
         public DefaultableBoolean AllowUpdate { get; set; }
-        public UIElementBorderStyle BorderStyleCell { get; set; }
+        public UIElementBorderStyle BorderStyleCell
+        {
+            get { return _borderStyleCell; }
+            set { _borderStyleCell = value; _bordersChanged?.Invoke(); }
+        }
         public UIElementBorderStyle BorderStyleHeader { get; set; }
-        public UIElementBorderStyle BorderStyleRow { get; set; }
+        public UIElementBorderStyle BorderStyleRow
+        {
+            get { return _borderStyleRow; }
+            set { _borderStyleRow = value; _bordersChanged?.Invoke(); }
+        }
         public Appearance CardAreaAppearance { get; set; } = new Appearance();
         public Appearance CellAppearance { get; set; } = new Appearance();
         public CellClickAction CellClickAction { get; set; }

@@ -9,18 +9,25 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
     /// <summary>
     /// The cloud service's upload queue: each dictation with the state of its upload (and why it
     /// was not uploaded), as the queue changes; the uploads of the selected dictations that are
-    /// not under way can be cancelled.
+    /// not under way can be cancelled. RowsSelected is raised when the user selects dictations in it.
     /// </summary>
     partial class UploadQueuePanel
     {
         private readonly ListView m_list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false };
         private readonly Button m_btnCancelUpload = new Button { Text = "Cancel upload", Dock = DockStyle.Bottom, Enabled = false };
 
+        internal event Action RowsSelected;
+
         public UploadQueuePanel()
         {
             m_list.Columns.Add("Dictation", 220);
             m_list.Columns.Add("Upload", 320);
             m_list.SelectedIndexChanged += (sender, e) => m_btnCancelUpload.Enabled = m_list.SelectedItems.Count > 0;
+            m_list.ItemSelectionChanged += (sender, e) =>
+            {
+                if (e.IsSelected)
+                    RowsSelected?.Invoke();
+            };
             m_btnCancelUpload.Click += onCancelUploadClick;
             Controls.Add(m_list);
             Controls.Add(m_btnCancelUpload);
