@@ -1,7 +1,9 @@
 // Tests of Receive now through part 003 as the program runs it: DeliveryController started by its
 // function, receiving from the stand-in mail server on 127.0.0.1 with the active profile of the
-// user's settings, routing the dictations into the inbox; a stop during the cycle, the server refusing.
+// user's settings, routing the dictations into the inbox; a stop during the cycle, the server refusing;
+// the test of the servers of the active profiles.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -11,6 +13,7 @@ using System.Threading;
 using System.Windows.Forms;
 using SpExec.Common.Profiles;
 using SpExec.Common.Profiles.Delivery;
+using Stubs.Ftp;
 using Stubs.Mail;
 using Tests.Workflow;
 using Xunit;
@@ -157,6 +160,25 @@ namespace Tests.Delivery
             Assert.Contains("-ERR", receiving.Description);
             Assert.Empty(Directory.GetFiles(m_inbox));
             Assert.Equal(1, m_server.CountMessages("typist"));
+        }
+
+        [Fact]
+        public void TestPlugins_TriesTheServerOfEachActiveProfile()
+        {
+            setActiveProfile("secret");
+            using (FtpServerStandIn ftp = new FtpServerStandIn(m_folders.Dir, "typist", "ftpsecret"))
+            {
+                ftp.Start();
+                DeliveryReceiveTests.saveProfile(new FTPProfile { ID = "ftp", Name = "FTP", SpecialSettingString = "<FTP><Server>127.0.0.1</Server><Port>"
+                    + ftp.Port + "</Port><UserName>typist</UserName><Password>wrong</Password></FTP>" }, Path.Combine(m_folders.Dir, SettingIDs.WL_FTPProfiles.Name + ".xml"));
+                UserSettController.I.setStringItemValue(SettingIDs.WL_FTPActiveProfileID, "ftp", true);
+                DeliveryController.initialize();
+                ArrayList items = new ArrayList();
+
+                Assert.False(DeliveryController.I.TestPlugins(items));
+                Assert.Equal("OK", items.Cast<LogItem>().Single(i => i.ItemName == WLStrings.DELIVERY_SMTP_POP).Description);
+                Assert.Contains("530", items.Cast<LogItem>().Single(i => i.ItemName == WLStrings.DELIVERY_FTP).Description);
+            }
         }
     }
 }

@@ -231,6 +231,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
             LogItem liItem;
 
+            // The plug-ins of the active profiles are tested, set up as a delivery cycle sets them up.
+            applyEMailConfiguration(m_objDel);
+            FTPProfile objFTPProfile = getManDelActiveFTPProfile();
+            if (objFTPProfile != null)
+                m_objDel.ApplyXMLSettingsString(DeliveryUIHelper.I.getPluginIDFromProfile(objFTPProfile), objFTPProfile.SpecialSettingString);
+
             Hashtable htDescr = new Hashtable(6);
             Hashtable htFullDescr = new Hashtable(6);
 
