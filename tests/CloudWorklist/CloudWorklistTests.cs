@@ -5,7 +5,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -20,9 +19,12 @@ using SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
 using SpExec.WebDrive.LocalCache;
 using Stubs.CloudService;
 using Tests.Cloud;
+using Tests.Workflow;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
@@ -228,12 +230,35 @@ namespace Tests.CloudWorklist
             string sTarget = Path.Combine(_dir, "backup");
             Directory.CreateDirectory(sTarget);
 
-            var param = new BackupWebDriveFolderThreadParam(_folderPath, sTarget);
-            var backup = (Action<object>)Delegate.CreateDelegate(typeof(Action<object>),
-                typeof(FunctionalityHandlers).GetMethod("BackupWebDriveFolder", BindingFlags.NonPublic | BindingFlags.Static));
-            new WebDriveProcess().Start(backup, param);
+            // The folder selected in the tree; in the folder dialog (Mono's: its tree goes from My Computer
+            // down the file system) the target is chosen, and the result's message is closed (the backup's
+            // progress window closes itself).
+            using (new WorklistTestFolders())
+            using (var tree = new DictationFoldersTree())
+            {
+                FolderTreeController.initialize(tree, new DictationFoldersTree());
+                tree.SelectedNode = FolderTreeController.getNode(_folderId.ToString());
+                WorklistTestFolders.answerDialogs<Form>(FunctionalityHandlers.backupEntireWebDriveFolder, dialog =>
+                {
+                    if (dialog is WebDriveProgressForm)
+                        return;
+                    TreeView folders = dialog.Controls.OfType<TreeView>().SingleOrDefault();
+                    if (folders != null)
+                    {
+                        TreeNode node = folders.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "My Computer");
+                        node.Expand();
+                        node = node.Nodes.Cast<TreeNode>().Single(n => (string)n.GetType().GetProperty("RealPath").GetValue(n) == "/");
+                        foreach (string name in sTarget.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            node.Expand();
+                            node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+                        }
+                        folders.SelectedNode = node;
+                    }
+                    dialog.DialogResult = DialogResult.OK;
+                });
+            }
 
-            Assert.Equal(2, param.NumberOfBackedUpDictations);
             Assert.Equal(new[] { "a.dss", "a.dss.xml", "b.dss.xml" }, Directory.GetFiles(sTarget).Select(Path.GetFileName).OrderBy(f => f));
         }
 

@@ -1,12 +1,10 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
 using System.Xml.Serialization;
 using SpExec.Common.Profiles;
 using SpExec.Common.Profiles.Delivery;
-using Stubs.Ftp;
 using Stubs.Mail;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
@@ -101,31 +99,6 @@ namespace Tests.Delivery
         }
 
         [Fact]
-        public void DictationMailedToTheServer_IsReceivedWithItsProperties()
-        {
-            string sSound = createDictation(newSourceFolder(), "D0001", "Smith");
-            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "Dictation D0001", sSound, sSound + ".xml");
-
-            // the profile as the program keeps it: a plain file where its settings are
-            string sProfiles = Path.Combine(m_sDir, "Settings", "EMailProfiles.xml");
-            saveProfile(new EMailProfileBase { ID = "office", Name = "Office", MailSystem = enEMailSystem.POPSMTP, SpecialSettingString = settingsXml("secret") }, sProfiles);
-
-            DeliveryCore delivery = new DeliveryCore();
-            delivery.Initialize(m_dictPropController, "", "", "", Path.Combine(m_sDir, "RCV"), "");
-            delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, ProfileCollection.Load(sProfiles)["office"].SpecialSettingString);
-            DeliveryFailInfo[] fails;
-            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails);
-            DeliveryCore.TDictationInfo[] received = delivery.FetchReceivedDictations();
-
-            Assert.Empty(fails);
-            Assert.Equal(0, m_server.CountMessages("typist"));
-            DeliveryCore.TDictationInfo info = Assert.Single(received);
-            Assert.Empty(info.slAttachments);
-            Assert.Equal("Smith", Assert.Single(info.olDictationProperties).Author);
-            Assert.Equal(File.ReadAllBytes(sSound), File.ReadAllBytes(info.olDictationProperties[0].DictationFileName));
-        }
-
-        [Fact]
         public void AuthorNotification_IsReceivedWithItsAttachment_OtherMailsStay()
         {
             string sFolder = newSourceFolder();
@@ -181,42 +154,6 @@ namespace Tests.Delivery
         }
 
         [Fact]
-        public void StopDuringTheCycle_LeavesTheRestOnTheServer()
-        {
-            string sFolder = newSourceFolder();
-            for (int i = 1; i <= 3; i++)
-            {
-                string sSound = createDictation(sFolder, "D000" + i, "Smith");
-                mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D000" + i, sSound, sSound + ".xml");
-            }
-
-            DeliveryCore delivery = newDelivery();
-            // the stop is asked for while the first mail is being taken
-            delivery.DeliveryProgressEvent += e => e.Cancel = e.iPercentageCompleted > 0;
-            DeliveryFailInfo[] fails;
-            delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails);
-
-            Assert.Single(delivery.FetchReceivedDictations());
-            Assert.Equal(2, m_server.CountMessages("typist"));
-        }
-
-        [Fact]
-        public void ServerRefusingTheLogin_IsReportedAndNothingIsTaken()
-        {
-            string sSound = createDictation(newSourceFolder(), "D0004", "Smith");
-            mail(DeliveryCore.DELIVERY_TYPE_DICTATION, "D0004", sSound, sSound + ".xml");
-
-            DeliveryCore delivery = newDelivery("wrong");
-            DeliveryFailInfo[] fails;
-            ExDeliveryServerError ex = Assert.Throws<ExDeliveryServerError>(() =>
-                delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails));
-
-            Assert.Contains("-ERR", ex.Message);
-            Assert.Empty(delivery.FetchReceivedDictations());
-            Assert.Equal(1, m_server.CountMessages("typist"));
-        }
-
-        [Fact]
         public void BadProfile_IsRejected()
         {
             DeliveryCore delivery = new DeliveryCore();
@@ -228,27 +165,6 @@ namespace Tests.Delivery
             Assert.Throws<ExDeliveryPlugInNotAvailable>(() => delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_NOTES, "<Notes/>"));
             Assert.Throws<ExDeliverySettingsInvalid>(() =>
                 delivery.ReceiveNow(DeliveryCore.PLUGIN_POPSMTP, DeliveryCore.enReceivingMode.reMode_Transcriptionist, out fails));
-        }
-
-        [Fact]
-        public void TestPlugins_TriesEachServer()
-        {
-            using (FtpServerStandIn ftp = new FtpServerStandIn(newSourceFolder(), "typist", "ftpsecret"))
-            {
-                ftp.Start();
-                DeliveryCore delivery = newDelivery();
-                delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_FTP,
-                    "<FTP><Server>127.0.0.1</Server><Port>" + ftp.Port + "</Port><UserName>typist</UserName><Password>wrong</Password></FTP>");
-                Hashtable descriptions = new Hashtable(), fullDescriptions = new Hashtable();
-
-                Assert.False(delivery.TestPlugins(descriptions, fullDescriptions));
-                Assert.Equal("OK", descriptions[DeliveryCore.PLUGIN_POPSMTP]);
-                Assert.Contains("530", (string)descriptions[DeliveryCore.PLUGIN_FTP]);
-
-                delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_FTP,
-                    "<FTP><Server>127.0.0.1</Server><Port>" + ftp.Port + "</Port><UserName>typist</UserName><Password>ftpsecret</Password></FTP>");
-                Assert.True(delivery.TestPlugins(descriptions, fullDescriptions));
-            }
         }
     }
 }

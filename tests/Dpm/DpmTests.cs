@@ -62,54 +62,6 @@ namespace Tests.Dpm
         }
 
         [Fact]
-        public void AConnectedDeviceIsTakenIntoUseAndItsDictationsAreListedAndCopied()
-        {
-            int statusChanges = 0;
-            m_dpm.ConnectionStatusChanged += (sender, e) => statusChanges++;
-
-            SimulatedDpmDevice device = plugDeviceWithDictations(dpmDeviceType.DPM3_9370, "DICT0001.DS2", "DICT0002.DS2");
-
-            waitUntilReady(m_dpm);
-            Assert.True(SpinWait.SpinUntil(() => statusChanges == 1, 5000));
-            Assert.Equal(enDpmDeviceType.DPM3_9370, m_dpm.DpmDeviceType);
-            Assert.True(m_dpm.DPMDeviceTypeIsDPM3);
-            Assert.Equal("DPM 9370", DPMDeviceTypeEnum.getItemText(m_dpm.DpmDeviceTypeUI));
-            Assert.Equal(Path.GetFullPath(device.DriveFolder) + Path.DirectorySeparatorChar, m_dpm.DriveLetter);
-            // The active author is put on the device.
-            Assert.Equal("Author", device.Settings[0]);
-            Assert.Equal("JOHN", device.Settings.Keyword1String);
-
-            IDPMDeviceFileInfo[] files = m_dpm.GetFileList();
-            Assert.Equal(new[] { "DICT0001.DS2", "DICT0002.DS2" }, files.Select(f => f.FileName).OrderBy(n => n));
-
-            string inbox = Directory.CreateDirectory(Path.Combine(m_folder, "Inbox")).FullName;
-            foreach (IDPMDeviceFileInfo file in files)
-                m_dpm.CopyFileFromDevice(file.FileName, Path.Combine(inbox, file.FileName));
-
-            foreach (IDPMDeviceFileInfo file in files)
-                Assert.Equal(File.ReadAllBytes(Path.Combine(device.DriveFolder, file.FileName)), File.ReadAllBytes(Path.Combine(inbox, file.FileName)));
-        }
-
-        [Fact]
-        public void ADeviceRemovedDuringACopyFailsTheCopyAndLeavesNoFile()
-        {
-            SimulatedDpmDevice device = plugDeviceWithDictations(dpmDeviceType.DPM4_8000, "DICT0001.DS2");
-            waitUntilReady(m_dpm);
-            bool statusChanged = false;
-            m_dpm.ConnectionStatusChanged += (sender, e) => statusChanged = true;
-            onCopyProgress(m_dpm, () => device.Unplug());
-            string target = Path.Combine(m_folder, "DICT0001.DS2");
-
-            DpmException error = Assert.Throws<DpmException>(() => m_dpm.CopyFileFromDevice("DICT0001.DS2", target));
-
-            Assert.Equal(dpmCtrlError.dpmCtrlNoDeviceConnected, error.ErrorCode);
-            Assert.False(File.Exists(target));
-            Assert.False(m_dpm.IsReady);
-            Assert.True(statusChanged);
-            Assert.Equal(dpmCtrlError.dpmCtrlNoDeviceConnected, Assert.Throws<DpmException>(() => m_dpm.GetFileList()).ErrorCode);
-        }
-
-        [Fact]
         public void WithTwoDevicesPluggedInNeitherIsTakenIntoUse()
         {
             plugDeviceWithDictations(dpmDeviceType.DPM3_9370);

@@ -14,6 +14,7 @@ using Tests.Workflow;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
+using Zentevik.GALNENIA.SpeechExec.DPM.Enums;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
@@ -67,11 +68,15 @@ namespace Tests.Dpm
         [Fact]
         public void ADeviceWithTwoDictations_HasBothDownloadedIntoTheInbox()
         {
+            UserSettController.I.setStringItemValue(SettingIDs.Rules_ActiveAuthorProfileName, "JOHN", true);
             startAutoDownload();
 
-            plugDevice(2000, 3000);
+            SimulatedDpmDevice device = plugDevice(2000, 3000);
 
             Assert.True(DPMController.I.IsConnected);
+            // The device is known by its type and has the active author put on it.
+            Assert.Equal(enDpmDeviceType.DPM4_8000, DPMController.I.DPM.DpmDeviceType);
+            Assert.Equal("JOHN", device.Settings.Keyword1String);
             Assert.Equal(2000, read(Path.Combine(m_inbox, "DICT0001.WAV")).DictationLength);
             Assert.Equal(3000, read(Path.Combine(m_inbox, "DICT0002.WAV")).DictationLength);
             Assert.Equal(enDictationState.NEW, read(Path.Combine(m_inbox, "DICT0002.WAV")).State);

@@ -29,11 +29,10 @@ namespace Tests.LocalCache
             string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LocalCache.db");
             File.Delete(db);
             using (var connection = new SQLiteConnection("data source=" + db))
-            using (var schema = typeof(EntitiesTests).Assembly.GetManifestResourceStream("LocalCache.sql"))
             using (var command = connection.CreateCommand())
             {
                 connection.Open();
-                command.CommandText = new StreamReader(schema).ReadToEnd();
+                command.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LocalCache.sql"));
                 command.ExecuteNonQuery();
             }
             return db;

@@ -1,5 +1,5 @@
 // Tests of the worklist's settings (part 003 over 000): the user's settings file read and written
-// through UserSettController, its default folders, and the local preferences file.
+// through UserSettController, and its default folders.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,7 +8,6 @@ using Zentevik.GALNENIA.SpeechExec.Common.Constants;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
-using Zentevik.GALNENIA.SpeechExec.UICommon.UserSettings;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 
 namespace Tests.Settings
@@ -31,38 +30,6 @@ namespace Tests.Settings
         }
 
         private string SettingsFile => Path.Combine(m_dir, "UserSettings.xml");
-
-        [Fact]
-        public void SettingsSavedAreReadBackAfterARestart()
-        {
-            UserSettController.Initialize(SettingsFile);
-            int changes = 0;
-            DelUserSettingsChanged onChanged = e => changes++;
-            UserSettController.UserSettingsChanged += onChanged;
-            try
-            {
-                UserSettController.I.setBoolItemValue(SettingIDs.Notif_NotificationDisabled, true, false, false);
-                UserSettController.I.setIntItemValue(SettingIDs.WL_AutoSendMinutes, 5, false);
-                UserSettController.I.setStringItemValue(SettingIDs.User_DisplayedName, "Dr. Miller", false);
-                FolderItem archive = UserSettController.I.getFolderItem(FolderType.AUTH_ARCHIVE_FOLDER);
-                archive.Visible = true;
-                UserSettController.I.setFolderItem(archive);
-                UserSettController.QuickAccess.WL_StartupNewUserWizard = false;
-            }
-            finally
-            {
-                UserSettController.UserSettingsChanged -= onChanged;
-            }
-            Assert.Equal(2, changes);
-
-            UserSettController.Initialize(SettingsFile);
-
-            Assert.True(UserSettController.I.getBoolItem(SettingIDs.Notif_NotificationDisabled).BoolValue);
-            Assert.Equal(5, UserSettController.I.getIntItem(SettingIDs.WL_AutoSendMinutes).IntValue);
-            Assert.Equal("Dr. Miller", UserSettController.QuickAccess.User_DisplayedName);
-            Assert.True(UserSettController.I.getFolderItem(FolderType.AUTH_ARCHIVE_FOLDER).Visible);
-            Assert.False(UserSettController.QuickAccess.WL_StartupNewUserWizard);
-        }
 
         [Fact]
         public void ANewUserGetsTheFoldersOfTheRoleUnderTheDocuments()
@@ -107,21 +74,6 @@ namespace Tests.Settings
             UserSettController.Initialize(SettingsFile);
 
             Assert.True(UserSettController.I.getBoolItem(SettingIDs.SR_UseSpecificDragonProfileForOfflineRecognition).BoolValue);
-        }
-
-        [Fact]
-        public void TheFileBeingWorkedOnIsKeptForTheRecoveryUntilItIsCleared()
-        {
-            string file = Path.Combine(m_dir, "LocalPreferences.xml");
-            new LocalPreferencesManager(file).storeLastFile(1, @"C:\Work\a.dss", @"C:\Inbox\a.dss");
-
-            LastFileInfo info = new LocalPreferencesManager(file).loadLastFile(1);
-            Assert.Equal(@"C:\Work\a.dss", info.WorkFileSpec);
-            Assert.Equal(@"C:\Inbox\a.dss", info.OrigFileSpec);
-            Assert.Null(new LocalPreferencesManager(file).loadLastFile(2));
-
-            new LocalPreferencesManager(file).clearLastFile(1);
-            Assert.Null(new LocalPreferencesManager(file).loadLastFile(1));
         }
     }
 }

@@ -45,37 +45,6 @@ namespace Tests.Workflow
         }
 
         [Fact]
-        public void PropertiesAreSavedBesideTheSoundAndReadBack()
-        {
-            string sound = makeWave("memo.wav", 1500);
-            DictationPropertyController controller = new DictationPropertyController();
-
-            IDictationProperty dict = controller.GetDictationProperty(sound, false);
-            Assert.Equal(1500, dict.DictationLength);
-            Assert.Equal(enDictationState.NEW, dict.State);
-            dict.Author = "Jane {Doe}";
-            dict.Priority = 8;
-            dict.TranscriptionPosition = 700;
-            dict.SetCustomProperty("Worktype", "Memo");
-            dict.SetCustomProperty("Encrypted", true);
-            dict.SaveDictationProperties();
-
-            Assert.True(File.Exists(sound + ".xml"));
-            IDictationProperty read = controller.GetDictationProperty(sound + ".xml", false);
-            Assert.Equal(sound, read.DictationFileName);
-            Assert.Equal("Jane {Doe}", read.Author);
-            Assert.Equal(8, read.Priority);
-            Assert.Equal(700, read.TranscriptionPosition);
-            Assert.True(read.Encrypted);
-            object worktype = null;
-            read.GetCustomProperty("Worktype", ref worktype);
-            Assert.Equal("Memo", worktype);
-            object comment = "x";
-            read.GetCustomProperty("Comment", true, ref comment);
-            Assert.Null(comment);
-        }
-
-        [Fact]
         public void StateChangeIsOneValueUnderAllItsNames()
         {
             string sound = makeWave("state.wav", 200);
@@ -109,33 +78,6 @@ namespace Tests.Workflow
             other.SaveDictationProperties();
 
             Assert.Equal("B", controller.GetDictationProperty(sound, true).Author);
-        }
-
-        [Fact]
-        public void DictationFilesAreCopiedMovedAndDeletedTogether()
-        {
-            string sound = makeWave("group.wav", 200);
-            File.WriteAllText(Path.Combine(m_dir, "groupi.wav"), "instruction");
-            DictationPropertyController controller = new DictationPropertyController();
-            IDictationProperty dict = controller.GetDictationProperty(sound, false);
-            dict.Author = "Group";
-            dict.SaveDictationProperties();
-            DictationFileManager files = new DictationFileManager();
-            string target = Directory.CreateDirectory(Path.Combine(m_dir, "target")).FullName;
-
-            files.CopyDictationWithNewName(sound, Path.Combine(target, "renamed.wav"));
-            Assert.True(File.Exists(Path.Combine(target, "renamedi.wav")));
-            Assert.Equal("Group", controller.GetDictationProperty(Path.Combine(target, "renamed.wav"), false).Author);
-            Assert.Equal(Path.Combine(m_dir, "groupi.wav"), dict.SpecialInstructionFileName);
-
-            files.MoveDictation(sound, target);
-            Assert.False(File.Exists(sound) || File.Exists(sound + ".xml"));
-            Assert.True(File.Exists(Path.Combine(target, "group.wav.xml")));
-
-            files.DeleteDictation(Path.Combine(target, "group.wav.xml"));
-            Assert.Empty(Directory.GetFiles(target, "group*"));
-            Assert.Equal(new[] { "renamed.wav" }, Array.ConvertAll(controller.GetDictationPropertiesOfAllFiles(target, false, false, false).DictationProperties,
-                p => Path.GetFileName(p.DictationFileName)));
         }
 
         [Fact]

@@ -21,6 +21,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Workflow;
 using SpeechExec.Core.UI.WinForms.Forms;
+using Stubs.Telemetry;
 using static Tests.Workflow.WorklistTestFolders;
 
 namespace Tests.Workflow
@@ -158,6 +159,7 @@ namespace Tests.Workflow
         {
             string memo = makeDictation(m_inbox, "memo.wav", 2000, "Smith");
             enDictationState stateWhileOpen = enDictationState.UNKNOWN;
+            int eventsBefore = File.Exists(TelemetryServiceStandIn.EventLogPath) ? File.ReadAllLines(TelemetryServiceStandIn.EventLogPath).Length : 0;
 
             answerDialogs<FrmPlayer>(() => WorkflowManager.transcribeExistingDictation(memo, read(memo), false), player =>
             {
@@ -171,6 +173,9 @@ namespace Tests.Workflow
             Assert.Equal("Smith", read(finished).Author);
             Assert.False(File.Exists(memo) || File.Exists(memo + ".xml"));
             Assert.Null(LocalPreferencesManager.I.loadLastFile(RoleInfo.UserRoleAsInt));
+            // The finish sends its telemetry event with the dictation's values.
+            Assert.EndsWith(" Transcription finished dictationType=ClassicRecording, fileExtension=wav, dictationLength=2, encrypted=no",
+                File.ReadAllLines(TelemetryServiceStandIn.EventLogPath).Skip(eventsBefore).Single());
         }
 
         [Fact]

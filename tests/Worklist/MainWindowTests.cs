@@ -14,6 +14,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Tests.Workflow;
 using static Tests.Workflow.WorklistTestFolders;
 
@@ -74,7 +75,7 @@ namespace Tests.Worklist
             FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
             tree.SelectedNode = FolderTreeController.getNode(inbox.ID);
 
-            FolderTreeController.removeActiveFolderNodeFromTree();
+            FunctionalityHandlers.removeActiveFolderNodeFromList();
 
             Assert.Null(FolderTreeController.getNode(inbox.ID));
             UserSettController.Initialize(Path.Combine(m_folders.Dir, "UserSettings.xml"));
@@ -90,7 +91,7 @@ namespace Tests.Worklist
             tree.SelectedNode = (TreeNodeBase)FolderTreeController.getNode(inbox.ID).Nodes[letters];
             string errorTitle = null;
 
-            answerDialogs<Form>(FolderTreeController.renameActiveFolderNode, dialog =>
+            answerDialogs<Form>(FunctionalityHandlers.renameActiveFolderNode, dialog =>
             {
                 if (dialog is Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmTextInput)
                 {
