@@ -137,7 +137,7 @@ namespace Tests.Worklist
             FolderItem inbox = UserSettController.I.getFolderItem(FolderType.INBOX_FOLDER);
             tree.SelectedNode = FolderTreeController.getNode(inbox.ID);
 
-            FolderTreeController.removeActiveFolderNodeFromTree();
+            FunctionalityHandlers.removeActiveFolderNodeFromList();
 
             Assert.Null(FolderTreeController.getNode(inbox.ID));
             UserSettController.Initialize(Path.Combine(m_folders.Dir, "UserSettings.xml"));
@@ -153,7 +153,7 @@ namespace Tests.Worklist
             tree.SelectedNode = (TreeNodeBase)FolderTreeController.getNode(inbox.ID).Nodes[letters];
             string errorTitle = null;
 
-            answerDialogs<Form>(FolderTreeController.renameActiveFolderNode, dialog =>
+            answerDialogs<Form>(FunctionalityHandlers.renameActiveFolderNode, dialog =>
             {
                 if (dialog is Zentevik.GALNENIA.SpeechExec.Worklist.Forms.FrmTextInput)
                 {
