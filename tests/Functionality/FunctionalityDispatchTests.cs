@@ -14,6 +14,7 @@ namespace Tests.Functionality
     {
         public FunctionalityDispatchTests()
         {
+            Tests.Workflow.WorklistTestFolders.takeMainWindowClassLoadFailure();
             FunctionalityController.initialize();
         }
 
