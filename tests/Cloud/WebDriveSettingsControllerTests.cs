@@ -1,10 +1,15 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
 using System.Threading;
 using SpExec.Common.Environment;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.ClientState;
+using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;
 using SpExec.WebDrive.Client.Controllers;
+using SpExec.WebDrive.Client.WebDriveServer;
 using SpExec.WebDrive.LocalCache;
 using Stubs.CloudService;
 using Xunit;
@@ -105,6 +110,35 @@ namespace Tests.Cloud
             controller.DeleteNonProxySettings();
             Assert.Equal(AggregatedClientState.WebDriveFeatureHasBeenTurnedOff, stateController.ClientState);
             ObjectFactory.UnregisterInstance(controller);
+        }
+
+        [Fact]
+        public void TheClientConnectsThroughTheProxyOfTheSettings()
+        {
+            // The system's proxy is not one named by the environment (Mono reads http_proxy).
+            Environment.SetEnvironmentVariable("http_proxy", null);
+            Environment.SetEnvironmentVariable("HTTP_PROXY", null);
+            _cloud.AddAccountWithTypist(out string email);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var settings = new DSAPPSETTINGS();
+            new ConnectionConfigurationVM(settings) { UseDefaultProxyServer = false, CustomProxyServer = true, ProxyServerAddress = "127.0.0.1",
+                ProxyServerPort = port.ToString(), UseProxyServerAuthentication = true, ProxyServerUserName = "me", ProxyServerPassword = "proxy-secret" }.Save();
+            var controller = new WebDriveSettingsController();
+            // Named by this machine's name: a proxy is never used for a loopback address.
+            var configuration = ObjectFactory.GetInstance<AzureControllerConfigurationHelper>();
+            configuration.BrokerServiceAddress = _cloud.Service.BaseAddress.Replace("127.0.0.1", Dns.GetHostName());
+            Func<int> logOn = () => ObjectFactory.GetInstance<AzureController>().GetAssociatedSubscriptionList(email, "secret1", (int)UserRole.Typist).AssociatedSubscriptions.Length;
+
+            controller.LoadSettings(settings);
+            Assert.Throws<EndpointNotFoundException>(() => logOn());
+
+            settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.ProxyType, (int)WebDriveConnectionProxyType.DefaultWinHTTP);
+            controller.LoadSettings(settings);
+            Assert.Equal(1, logOn());
+            configuration.BrokerServiceAddress = _cloud.Service.BaseAddress;
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Windows;
 using Microsoft.Win32;
 using Zentevik.GALNENIA.SpeechExec;
 using Zentevik.GALNENIA.SpeechExec.Common;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using SystemSettings = Zentevik.GALNENIA.SpeechExec.Common.SystemSettings;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using SpExec.Common.Environment;
@@ -70,10 +71,28 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
         /// </summary>
         public event Func<bool> PreviewChangingUser;
 
+        private DSAPPSETTINGS _settings;
+
         /// <summary>
-        /// The main settings of the SpeechLive client.
+        /// The main settings of the SpeechLive client. The cloud client's next connections go
+        /// through the proxy they name.
         /// </summary>
-        public DSAPPSETTINGS Settings { get; private set; }
+        public DSAPPSETTINGS Settings
+        {
+            get { return _settings; }
+            private set
+            {
+                _settings = value;
+                DSAPPSETTINGS.APPSETTINGSDataTable appSettings = value.APPSETTINGS;
+                bool customProxy = appSettings.GetSettingValue(WebDriveSettingIds.ProxyType, (int)WebDriveConnectionProxyType.DefaultWinHTTP) == (int)WebDriveConnectionProxyType.CustomProxyServer;
+                bool authentication = appSettings.GetSettingValue(WebDriveSettingIds.ProxyServerUseAuthentication, false);
+                ObjectFactory.GetInstance<AzureControllerConfigurationHelper>().SetProxy(
+                    customProxy ? appSettings.GetSettingValue(WebDriveSettingIds.ProxyServerAddress, string.Empty) : null,
+                    appSettings.GetSettingValue(WebDriveSettingIds.ProxyServerPort, 0),
+                    authentication ? appSettings.GetSettingValue(WebDriveSettingIds.ProxyServerUserName, string.Empty) : null,
+                    authentication ? Encryption.I.DecryptString(appSettings.GetSettingValue(WebDriveSettingIds.ProxyServerPassword, string.Empty)) : null);
+            }
+        }
 
         public void Initialize(MainController mainCtrl)
         {

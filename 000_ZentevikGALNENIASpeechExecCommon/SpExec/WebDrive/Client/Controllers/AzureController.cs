@@ -123,6 +123,8 @@ namespace SpExec.WebDrive.Client.Controllers
         private static BasicHttpBinding CreateBinding()
         {
             TimeSpan timeout = TimeSpan.FromSeconds(ObjectFactory.GetInstance<AzureControllerConfigurationHelper>().GetWebDriveGeneralConnectionTimeoutSecondsFromRegistry());
+            // UseDefaultWebProxy: the connections go through the proxy the cloud settings name
+            // (AzureControllerConfigurationHelper.SetProxy).
             return new BasicHttpBinding
             {
                 OpenTimeout = timeout,
