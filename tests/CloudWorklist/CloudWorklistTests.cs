@@ -13,8 +13,10 @@ using SpExec.Common.Environment;
 using SpExec.WebDrive.Client;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.ClientState;
+using SpExec.WebDrive.Client.Activation.ViewModels;
 using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.Client.Plugin;
+using SpExec.WebDrive.Client.Properties;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
 using SpExec.WebDrive.LocalCache;
@@ -23,6 +25,7 @@ using Tests.Cloud;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
+using Zentevik.GALNENIA.SpeechExec.Worklist;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue;
 using Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
@@ -132,6 +135,27 @@ namespace Tests.CloudWorklist
             CloudServiceFixture.WaitFor(() => File.ReadAllText(WebDriveStartup.SettingsFilePath).Contains(_folderId.ToString()));
             Assert.Equal(_folderPath, settingsController.GetSELiveFolderPath(WebDriveFolderTypes.General));
             Assert.False(ObjectFactory.GetInstance<ConnectionManager>().IsOffline);
+        }
+
+        [Fact]
+        public void StartActivatesTheAccountOfItsCommandLine()
+        {
+            _account = _cloud.AddAccountWithTypist(out _email);
+            string email = "new@" + _account.Id + ".test";
+            Guid code = _cloud.Service.AddActivationCode(_account.Id, email, SpExec.WebDrive.Client.WebDriveServer.UserRole.Typist, false);
+            var settings = new DSAPPSETTINGS();
+            Func<Guid, ActivationVM> activate = activationId => WebDriveStartup.activateFromCommandLine(settings,
+                new CommandLineInfo(new[] { "/activateselive:" + activationId, "/subscription:" + _account.Id, "/extra1:secret9" }));
+
+            // A code the service does not know is refused with the activation page's text.
+            Assert.StartsWith(Resources.ErrorActivationIdNotFound, activate(Guid.NewGuid()).ErrorText[nameof(ActivationVM.ActivationId)]);
+            Assert.Equal(0, settings.APPSETTINGS.Rows.Count);
+
+            Assert.True(activate(code).IsActivated);
+            Assert.Equal(_account.Id, settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.SubscriptionId, -1));
+            Assert.Equal(email, settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.AccountName, ""));
+            Assert.Equal("secret9", Encryption.I.DecryptString(settings.APPSETTINGS.GetSettingValue(WebDriveSettingIds.AccountPassword, "")));
+            Assert.Single(ObjectFactory.GetInstance<AzureController>().GetAssociatedSubscriptionList(email, "secret9", (int)SpExec.WebDrive.Client.WebDriveServer.UserRole.Typist).AssociatedSubscriptions);
         }
 
         [Fact]

@@ -6,6 +6,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
         internal static WebDriveFunctionality I { get; } = new WebDriveFunctionality();
 
         /// <summary>Whether the start has activated a cloud account (then the user is told so).</summary>
-        internal bool ActivatedDuringStartup { get; private set; }
+        internal bool ActivatedDuringStartup { get; set; }
     }
 }
