@@ -110,6 +110,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
             using (FrmWorkListMain mainForm = new FrmWorkListMain())
             {
                 WorklistMainClass.I.NormalMainForm = mainForm;
+                WebDriveStartup.storeActivatedAccount();
                 MainToolbarController.initialize(mainForm.ToolbarMan);
 
                 // The pocket device's ready notice is handed to the main window's thread, so the
