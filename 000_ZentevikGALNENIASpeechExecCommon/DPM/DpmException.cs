@@ -1,19 +1,15 @@
 using System;
-using PIA.DpmCtrlLib;
 
 namespace Zentevik.GALNENIA.SpeechExec.DPM
 {
     /// <summary>
-    /// A failed call or file operation of the device control, with the control's error code.
+    /// A failed call or file operation of the device control.
     /// </summary>
     [Serializable]
     public partial class DpmException : Exception
     {
-        public DpmException(dpmCtrlError errorCode, string message) : base(message)
+        public DpmException(string message) : base(message)
         {
-            ErrorCode = errorCode;
         }
-
-        public dpmCtrlError ErrorCode { get; }
     }
 }

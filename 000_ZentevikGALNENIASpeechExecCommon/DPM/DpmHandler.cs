@@ -162,18 +162,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             if (m_control == null) return;
 
             m_control.Terminate();
-            try
-            {
-                m_events.Dispose();
-            }
-            catch (ArgumentException ex)
-            {
-                // After unadvising its sinks the provider releases the connection point as a COM
-                // object, which a control that is no COM object refuses; its finalizer would
-                // unadvise the sinks a second time.
-                s_log.Warn("Releasing the device control's connection point: " + ex.Message);
-                GC.SuppressFinalize(m_events);
-            }
+            m_events.Dispose();
             m_events = null;
             m_control = null;
             resetDevice();
@@ -306,7 +295,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
 
         private int getReadyDeviceId()
         {
-            if (!IsReady) throw new DpmException(dpmCtrlError.dpmCtrlNoDeviceConnected, "No pocket device is connected.");
+            if (!IsReady) throw new DpmException("No pocket device is connected.");
             return m_deviceId;
         }
 
@@ -322,7 +311,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
             }
             catch (COMException ex)
             {
-                throw new DpmException((dpmCtrlError)ex.ErrorCode, ex.Message);
+                throw new DpmException(ex.Message);
             }
 
             DateTime deadline = DateTime.Now + FILE_OPERATION_TIMEOUT;
@@ -331,7 +320,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
                 FileOperationResult result;
                 while (!m_endedOperations.TryGetValue(operationId, out result))
                 {
-                    if (DateTime.Now > deadline) throw new DpmException(dpmCtrlError.dpmCtrlFAIL, "The device did not end the file operation in time.");
+                    if (DateTime.Now > deadline) throw new DpmException("The device did not end the file operation in time.");
                     Monitor.Wait(m_endedOperations, 100);
                 }
                 m_endedOperations.Remove(operationId);
@@ -357,7 +346,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
 
         private void onGetFileListError(ulong operationId, uint errorCode, ref string errorMessage)
         {
-            endOperation(operationId, new FileOperationResult { Error = new DpmException((dpmCtrlError)unchecked((int)errorCode), errorMessage) });
+            endOperation(operationId, new FileOperationResult { Error = new DpmException(errorMessage) });
         }
 
         private void onCopyCompleted(ulong operationId)
@@ -367,7 +356,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
 
         private void onCopyError(ulong operationId, uint errorCode, ref string fileName, ref string errorMessage)
         {
-            endOperation(operationId, new FileOperationResult { Error = new DpmException((dpmCtrlError)unchecked((int)errorCode), fileName + ": " + errorMessage) });
+            endOperation(operationId, new FileOperationResult { Error = new DpmException(fileName + ": " + errorMessage) });
         }
 
         private sealed class FileOperationResult

@@ -254,7 +254,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Delivery
                 List<string> attachments = new List<string>(Directory.GetFiles(sFolder));
                 foreach (IDictationProperty prop in arrProps)
                 {
-                    attachments.RemoveAll(f => isSameFile(f, prop.DictationFileName) || isSameFile(f, prop.XMLFileName));
+                    attachments.RemoveAll(f => DirectoryHelper.dirCompareByPath(f, prop.DictationFileName) || DirectoryHelper.dirCompareByPath(f, prop.XMLFileName)
+                        || DirectoryHelper.dirCompareByPath(f, prop.SpecialInstructionFileName));
                 }
 
                 TDictationInfo info = new TDictationInfo();
@@ -264,12 +265,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Delivery
                 items.Add(info);
             }
             return items.ToArray();
-        }
-
-        private static bool isSameFile(string sFile1, string sFile2)
-        {
-            return !string.IsNullOrEmpty(sFile2)
-                && string.Equals(Path.GetFullPath(sFile1), Path.GetFullPath(sFile2), StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>

@@ -20,7 +20,8 @@ namespace PIA.DpmCtrlLib
                     return;
                 foreach (_DDPMControlEvents_SinkHelper tmpSinkHelper in m_aEventSinkHelpers)
                     m_ConnectionPoint.Unadvise(tmpSinkHelper.m_dwCookie);
-                Marshal.ReleaseComObject(m_ConnectionPoint);
+                if (Marshal.IsComObject(m_ConnectionPoint))
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
                 m_ConnectionPoint = null;
                 m_aEventSinkHelpers = null;
             }

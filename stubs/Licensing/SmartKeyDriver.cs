@@ -30,10 +30,16 @@ namespace Stubs.Licensing
             return ConnectedKeys.ToArray();
         }
 
-        /// <summary>Moves the licence between the key and this computer; only a connected key can.</summary>
+        /// <summary>
+        /// Moves the licence between the key and this computer; only a connected key can. The key
+        /// then holds it (HardwareFile) or names the licence file on the computer (LicenseFile).
+        /// </summary>
         public static void TransferLicense(string serialNumber, string licenseId, bool toKey, bool crashRecovery)
         {
-            throw new InvalidOperationException("No smart key with serial number " + serialNumber + " is connected.");
+            SmartKey key = ConnectedKeys.Find(k => k.SerialNumber == serialNumber && k.LicenseId == licenseId);
+            if (key == null)
+                throw new InvalidOperationException("No smart key with serial number " + serialNumber + " is connected.");
+            key.LicenseState = toKey ? "HardwareFile" : "LicenseFile";
         }
     }
 }

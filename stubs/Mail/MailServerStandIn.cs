@@ -118,7 +118,6 @@ namespace Stubs.Mail
                 {
                     case "EHLO":
                     case "HELO":
-                    case "NOOP":
                         w.WriteLine("250 localhost");
                         break;
                     case "MAIL":
@@ -252,13 +251,6 @@ namespace Stubs.Mail
                         }
                         deleted.Add(iMsg);
                         w.WriteLine("+OK Deleted");
-                        break;
-                    case "RSET":
-                        deleted.Clear();
-                        w.WriteLine("+OK");
-                        break;
-                    case "NOOP":
-                        w.WriteLine("+OK");
                         break;
                     default:
                         w.WriteLine("-ERR Command not supported");

@@ -21,8 +21,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
     /// </summary>
     internal sealed class CopyPasteController : DragDropController
     {
-        private const string XML_EXTENSION = ".xml";
-
         private static readonly CopyPasteController m_Instance = new CopyPasteController();
         internal static new CopyPasteController I { get { return m_Instance; } }
 
@@ -141,8 +139,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             string[] files = (dataObj != null) ? getDroppedFileNames(dataObj) : null;
             if (files == null) return new string[0];
 
-            return files.Where(file => m_formats.Contains(Path.GetExtension(file).ToLowerInvariant()) &&
-                !(file.EndsWith(XML_EXTENSION, StringComparison.OrdinalIgnoreCase) && files.Contains(file.Substring(0, file.Length - XML_EXTENSION.Length)))).ToArray();
+            return excludePropertyFiles(files).Where(file => m_formats.Contains(Path.GetExtension(file).ToLowerInvariant())).ToArray();
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         #region Constants
 
         internal const string CFSTR_PREFERREDDROPEFFECT = "Preferred DropEffect";
+        protected const string XML_EXTENSION = ".xml";
 
         #endregion
 
@@ -152,6 +153,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         }
 
 
+        /// <summary>The files without the property files of the dictations among them (they go with their dictation).</summary>
+        protected static string[] excludePropertyFiles(string[] files)
+        {
+            return files.Where(file => !(file.EndsWith(XML_EXTENSION, StringComparison.OrdinalIgnoreCase) &&
+                files.Contains(file.Substring(0, file.Length - XML_EXTENSION.Length)))).ToArray();
+        }
+
         /// <summary>
         /// Copies or moves the dropped dictations into the target folder; their instruction files
         /// go with them.
@@ -162,7 +170,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
 
             if ((files == null) || (dataOperation == DragDropEffects.None) || string.IsNullOrEmpty(targetFolder)) return;
 
-            string[] dictationFiles = excludeSpecialInstructionFiles(files);
+            string[] dictationFiles = excludeSpecialInstructionFiles(excludePropertyFiles(files));
             if (dictationFiles.Length > 0) DictCopyHelper.copyDictations(targetFolder, dictationFiles, (dataOperation == DragDropEffects.Move), true);
         }
 

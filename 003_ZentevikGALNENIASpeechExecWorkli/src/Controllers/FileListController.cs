@@ -57,15 +57,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>The file of the first selected dictation, or null.</summary>
         internal string SelectedDictationFileSpec
         {
-            get
-            {
-                if (Grid == null || Grid.Selected.Rows.Count == 0)
-                {
-                    return null;
-                }
-
-                return Grid.Selected.Rows[0].Cells[WorklistGrid.FILESPEC_COLUMN].Value as string;
-            }
+            get { return GridDragDropController.getSelectedFileSpecs(Grid).FirstOrDefault(); }
         }
 
         internal override bool canShow(object list)

@@ -123,11 +123,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if (m_window != null) m_window.ApplyMode();
         }
 
-        internal void stop()
-        {
-            Dictation.Stop();
-        }
-
         /// <summary>Repairs the sound file of a recording cut off by a crash.</summary>
         internal void recoverFile(string sSoundFile)
         {
@@ -216,7 +211,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
         /// <summary>Called by the window for Finish, Suspend and Close; returns true when the window may close.</summary>
         internal bool OnWorkflowButton(PlayRecCancelEventHandler handlers)
         {
-            Stop();
+            if (IsRecordingSpecialInstruction)
+                ToggleSpecialInstruction();
+            else
+                Stop();
             PlayRecCancelEventArgs e = new PlayRecCancelEventArgs(Dictation);
             if (handlers != null)
                 handlers(e);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
@@ -91,7 +92,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
 
         private static bool isSameFolder(FolderItem folder1, FolderItem folder2)
         {
-            return isSamePath(folder1.Path, folder2.Path) && folder1.ShowSubfolderContentsInFileList == folder2.ShowSubfolderContentsInFileList;
+            return DirectoryHelper.dirCompareByPath(folder1.Path, folder2.Path) && folder1.ShowSubfolderContentsInFileList == folder2.ShowSubfolderContentsInFileList;
         }
 
         private DSFILELIST readFolder(FolderItem folder)
@@ -306,16 +307,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement
 
             lock (m_folders)
             {
-                return m_folders.Values.Where(d => isSamePath(d.Folder.Path, directory) ||
+                return m_folders.Values.Where(d => DirectoryHelper.dirCompareByPath(d.Folder.Path, directory) ||
                     (d.Folder.ShowSubfolderContentsInFileList && directory.StartsWith(d.Folder.Path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)))
                     .ToArray();
             }
-        }
-
-        internal static bool isSamePath(string path1, string path2)
-        {
-            return string.Equals(Path.GetFullPath(path1).TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(path2).TrimEnd(Path.DirectorySeparatorChar),
-                StringComparison.OrdinalIgnoreCase);
         }
     }
 }

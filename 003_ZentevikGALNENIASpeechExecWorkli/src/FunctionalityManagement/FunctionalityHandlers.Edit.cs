@@ -6,11 +6,11 @@ using Infragistics.Win.UltraWinGrid;
 using SpExec.WebDrive.Client;
 using SpExec.WebDrive.Client.ThreadParams;
 using SpExec.WebDrive.Client.ViewModels.SingleDictationOperations;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.DictPropUI;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
-using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
@@ -327,7 +327,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
 
         private static bool isSameFolder(string sFolder, string sOtherFolder)
         {
-            return !string.IsNullOrEmpty(sOtherFolder) && FolderDSManager.isSamePath(sFolder, sOtherFolder);
+            return !string.IsNullOrEmpty(sOtherFolder) && DirectoryHelper.dirCompareByPath(sFolder, sOtherFolder);
         }
 
         /// <summary>

@@ -86,9 +86,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                     {
                         string sDest = result.DestinationFileInfo.FullName;
                         param.FilesInOperation.Add(sSource, sDest);
-                        // copyFile moves one by one only; otherwise the source is removed here.
-                        if (bMoveFiles && refreshMode != enDictationRefreshMode.REFRESH_ONE_BY_ONE)
-                            DictContWrapper.deleteDictation(sSource);
                         if (bResetErrorSignalling)
                         {
                             IDictationProperty dict = DictContWrapper.getDictationPropertyObject(sDest);

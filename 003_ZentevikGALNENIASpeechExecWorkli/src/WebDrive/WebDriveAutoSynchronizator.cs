@@ -9,7 +9,6 @@ using SpExec.WebDrive.Client.Activation.ClientSettings;
 using SpExec.WebDrive.Client.Activation.ClientState;
 using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.Client.WebDriveServer;
-using SpExec.WebDrive.LocalCache;
 using Zentevik.GALNENIA.SpeechExec.Common.Interfaces;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
@@ -144,17 +143,15 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive
                 SELiveService client = azureController.GetCurrentSELiveServiceClient();
                 var account = azureController.CurrentUserAccount;
                 bool bWithArchive = settingsController.IsAutoRefreshArchiveFolderEnabled || !settingsController.FirstArchiveFolderRefreshCompleted;
-                DSAPPSETTINGS.LIVEFOLDERSRow[] folders = settingsController.Settings.LIVEFOLDERS.Where(f => f.SubscriptionID == account.SubscriptionId &&
-                    f.IsVisible && f.IsValidFolderTypeForProduct() && (bWithArchive || f.FolderTypeForCurrentUser != (int)WebDriveFolderTypes.Archive)).ToArray();
+                DSAPPSETTINGS.LIVEFOLDERSRow[] folders = FolderTreeController.getShownWebDriveFolders(settingsController)
+                    .Where(f => bWithArchive || f.FolderTypeForCurrentUser != (int)WebDriveFolderTypes.Archive).ToArray();
 
                 progress?.Begin(0, folders.Length);
                 bBegun = true;
-                var folderPathProvider = ObjectFactory.GetInstance<LocalCacheFolderPathProvider>();
                 for (int i = 0; i < folders.Length && !m_bInterruptRequested; i++)
                 {
                     progress?.SetProgressLabel(folders[i].GetFriendlyName());
-                    synchronizeFolder(client, folders[i].FolderID,
-                        folderPathProvider.GetLocalCacheDictationsFolderForSubscriptionIDFolderId(folders[i].SubscriptionID, folders[i].FolderID), account.Email);
+                    synchronizeFolder(client, folders[i].FolderID, FolderTreeController.getLocalCachePath(folders[i]), account.Email);
                     progress?.StepTo(i + 1);
                 }
 

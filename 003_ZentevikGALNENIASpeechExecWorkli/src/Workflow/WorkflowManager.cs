@@ -1389,7 +1389,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                 // Playback or recording is stopped before the confirmation dialog, so the audio
                 // does not keep running while the user decides.
-                PlayRecController.I.stop();
+                PlayRecController.I.Stop();
                 frmDlg.UseF1Help = false;
                 return frmDlg.ShowDialog(FormManager.I.TopMostForm);
             }

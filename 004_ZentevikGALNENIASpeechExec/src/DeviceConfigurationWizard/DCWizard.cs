@@ -12,7 +12,6 @@ using SpeechExec.Core.WinAPI;
 using Zentevik.GALNENIA.SpeechExec.Common.EventHandling;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.Resources;
-using Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard.ViewModels;
 using Zentevik.GALNENIA.SpeechExec.AudioManager.Exceptions;
 using Zentevik.GALNENIA.SpeechExec.AudioManager;
 using Zentevik.GALNENIA.SpeechExec.AudioManager.Domain;

@@ -24,10 +24,9 @@ namespace Infragistics.Win.UltraWinDock
         {
             foreach (Control control in controls)
             {
-                control.Dock = location == DockedLocation.DockedLeft ? DockStyle.Left : location == DockedLocation.DockedRight ? DockStyle.Right
-                    : location == DockedLocation.DockedTop ? DockStyle.Top : DockStyle.Bottom;
+                control.Dock = location == DockedLocation.DockedLeft ? DockStyle.Left : DockStyle.Bottom;
                 HostControl.Controls.Add(control);
-                ControlPanes.Add(new DockableControlPane(control.Name, control.Text, control));
+                ControlPanes.Add(new DockableControlPane(control.Name, control));
             }
         }
     }
@@ -49,15 +48,13 @@ namespace Infragistics.Win.UltraWinDock
     {
         private bool _closed;
 
-        public DockableControlPane(string key, string text, Control control)
+        public DockableControlPane(string key, Control control)
         {
             Key = key;
-            Text = text;
             Control = control;
         }
 
         public string Key { get; }
-        public string Text { get; set; }
         public Control Control { get; }
 
         public bool Closed
@@ -67,5 +64,5 @@ namespace Infragistics.Win.UltraWinDock
         }
     }
 
-    public enum DockedLocation { DockedLeft, DockedRight, DockedTop, DockedBottom }
+    public enum DockedLocation { DockedLeft, DockedBottom }
 }

@@ -78,10 +78,6 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridColumn column = DisplayLayout.FindColumn(base.Columns[e.ColumnIndex]);
             if (column != null)
                 ApplyAppearance(column.CellAppearance, e.CellStyle);
-
-            UltraGridRow row = base.Rows.SharedRow(e.RowIndex).Tag as UltraGridRow;
-            if (row != null)
-                ApplyAppearance(row.Appearance, e.CellStyle);
         }
 
         private void ApplyAppearance(Appearance appearance, DataGridViewCellStyle style)

@@ -6,15 +6,14 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinProgressBar
 {
     /// <summary>
-    /// Shows how far Value is between Minimum and Maximum as a filled bar (Continuous) or as blocks
-    /// (Segmented), with the Text written in the middle.
+    /// Shows how far Value is between Minimum and Maximum as a filled bar, with the Text written in
+    /// the middle.
     /// </summary>
     public partial class UltraProgressBar : Control
     {
         private int _minimum;
         private int _maximum = 100;
         private int _value;
-        private ProgressBarStyle _style;
 
         public UltraProgressBar()
         {
@@ -26,11 +25,7 @@ namespace Infragistics.Win.UltraWinProgressBar
         public string StyleLibraryName { get; set; }
         public string StyleSetName { get; set; }
 
-        public ProgressBarStyle Style
-        {
-            get { return _style; }
-            set { _style = value; Invalidate(); }
-        }
+        public ProgressBarStyle Style { get; set; }
 
         public int Minimum
         {
@@ -65,16 +60,7 @@ namespace Infragistics.Win.UltraWinProgressBar
             int range = _maximum - _minimum;
             int filled = range <= 0 ? 0 : (int)((long)(bounds.Width - 2) * (_value - _minimum) / range);
 
-            if (_style == ProgressBarStyle.Segmented)
-            {
-                int segment = Math.Max(4, bounds.Height / 2);
-                for (int x = 1; x + segment - 1 <= filled + 1; x += segment + 2)
-                    e.Graphics.FillRectangle(SystemBrushes.Highlight, x, 1, segment, bounds.Height - 2);
-            }
-            else
-            {
-                e.Graphics.FillRectangle(SystemBrushes.Highlight, 1, 1, filled, bounds.Height - 2);
-            }
+            e.Graphics.FillRectangle(SystemBrushes.Highlight, 1, 1, filled, bounds.Height - 2);
 
             if (BorderStyle != UIElementBorderStyle.None)
                 ControlPaint.DrawBorder(e.Graphics, bounds, SystemColors.ControlDark, ButtonBorderStyle.Solid);
@@ -84,5 +70,5 @@ namespace Infragistics.Win.UltraWinProgressBar
         }
     }
 
-    public enum ProgressBarStyle { Default, Continuous, Segmented }
+    public enum ProgressBarStyle { Default, Continuous }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Infragistics.Win.UltraWinTree;
 
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
+using Zentevik.GALNENIA.SpeechExec.Worklist.FolderManagement;
 
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes
 {
@@ -44,6 +45,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Treenodes
             }
 
             foreach (DPMFolderNode deviceNode in devicesTree.Nodes.OfType<DPMFolderNode>().ToArray()) deviceNode.Remove();
+            // The device's list is read anew when it is next ready.
+            FolderDSManager.I.removeWatchedFolder(NODE_KEY);
             if (DPMController.I.IsConnected) devicesTree.Nodes.Add(new DPMFolderNode(DPMController.I.DriveLetter, DPMController.I.UIDeviceTypeString));
         }
     }
