@@ -8,12 +8,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Resources
     /// </summary>
     public static partial class CultureInfoManager
     {
-        private static CultureInfo s_current;
-
-        public static CultureInfo CurrentSpeechExecCultureInfo
-        {
-            get { return s_current ?? CultureInfo.CurrentUICulture; }
-            set { s_current = value; }
-        }
+        public static CultureInfo CurrentSpeechExecCultureInfo => CultureInfo.CurrentUICulture;
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using Zentevik.GALNENIA.SpeechExec.Internal.Logging;
 
 namespace Zentevik.GALNENIA.SpeechExec.Internal.ExceptionManagement
@@ -14,16 +13,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Internal.ExceptionManagement
         /// </summary>
         public static string ExceptionString(Exception exception)
         {
-            StringBuilder sb = new StringBuilder();
-            for (Exception ex = exception; ex != null; ex = ex.InnerException)
-            {
-                if (ex != exception)
-                    sb.AppendLine("--- Inner exception ---");
-                sb.AppendLine(ex.GetType().FullName + ": " + ex.Message);
-                if (ex.StackTrace != null)
-                    sb.AppendLine(ex.StackTrace);
-            }
-            return sb.ToString();
+            return exception?.ToString() ?? "";
         }
 
         public static void Publish(Exception exception)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 
 namespace SpExec.WebDrive.LocalCache
 {
@@ -9,8 +10,7 @@ namespace SpExec.WebDrive.LocalCache
     /// </summary>
     public partial class LocalCacheFolderPathProvider
     {
-        public static string LocalCacheRootFolder { get; } = Path.Combine(
-            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Zentevik", "SpeechExec", "SpeechLive", "LocalCache");
+        public static string LocalCacheRootFolder { get; } = Path.Combine(DirectoryHelper.LOCAL_USER_PREF_FOLDER, "SpeechLive", "LocalCache");
 
         public string GetLocalCacheDictationsFolderForSubscriptionIDFolderId(int subscriptionId, Guid folderId)
         {
