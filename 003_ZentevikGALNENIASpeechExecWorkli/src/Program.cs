@@ -115,7 +115,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist
 
                 // The pocket device's ready notice is handed to the main window's thread, so the
                 // device support starts once the window has its handle (a device plugged in before
-                // the start reports ready at once).
+                // the start reports ready once the window's message loop runs).
                 _ = mainForm.Handle;
                 DPMController.initialize();
                 DPMAutoDownloadHelper.initialize();

@@ -14,7 +14,8 @@ namespace PIA.DpmCtrlLib
 {
     /// <summary>
     /// The device control. After Initialize, every plugged-in device is reported connected, then
-    /// ready, and disconnected when it is pulled out; a device plugged in later is reported on the
+    /// ready, and disconnected when it is pulled out; a device plugged in before Initialize is
+    /// reported through the message loop of the thread that called it, one plugged in later on the
     /// thread that plugs it. Calls about a device that is not connected
     /// fail with the HRESULT dpmCtrlNoDeviceConnected. File operations run on a worker thread and
     /// end with their Completed or Error event.
@@ -34,16 +35,18 @@ namespace PIA.DpmCtrlLib
         #region Control
 
         /// <summary>
-        /// Starts following the devices; those already plugged in are reported on a worker thread,
-        /// after Initialize has returned.
+        /// Starts following the devices; those already plugged in are reported after Initialize has
+        /// returned, as a control made on a window's thread reports them: through that thread's
+        /// message loop, so once the thread's start has finished (on a worker thread where the
+        /// calling thread has no synchronization context).
         /// </summary>
         public void Initialize()
         {
             SimulatedDpmDevice.PlugStateChanged += onPlugStateChanged;
-            ThreadPool.QueueUserWorkItem(delegate
+            (SynchronizationContext.Current ?? new SynchronizationContext()).Post(delegate
             {
                 foreach (SimulatedDpmDevice device in SimulatedDpmDevice.Plugged) onPlugStateChanged(device);
-            });
+            }, null);
         }
 
         public void Terminate()

@@ -1,12 +1,13 @@
 // Tests of the worklist's side of the pocket device, drag and drop and copy and paste (part 003):
-// the automatic download of a simulated device's dictations into the inbox through DPMController and
-// DPMAutoDownloadHelper, a drop on a folder of the tree, a paste of cut dictations; the device
+// the automatic download of the dictations of a simulated device plugged in before the start into the
+// inbox through DPMController and DPMAutoDownloadHelper, a drop on a folder of the tree, a paste of cut dictations; the device
 // pulled out during the download, a name taken where a dictation is pasted.
 using System;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using PIA.DpmCtrlLib;
 using Stubs.Dpm;
@@ -66,12 +67,23 @@ namespace Tests.Dpm
         }
 
         [Fact]
-        public void ADeviceWithTwoDictations_HasBothDownloadedIntoTheInbox()
+        public void ADeviceWithTwoDictationsPluggedInBeforeTheStart_HasBothDownloadedIntoTheInbox()
         {
             UserSettController.I.setStringItemValue(SettingIDs.Rules_ActiveAuthorProfileName, "JOHN", true);
-            startAutoDownload();
-
             SimulatedDpmDevice device = plugDevice(2000, 3000);
+
+            // The start runs on the main window's thread, which then runs its message loop.
+            SynchronizationContext testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                startAutoDownload();
+                Application.DoEvents();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+            }
 
             Assert.True(DPMController.I.IsConnected);
             // The device is known by its type and has the active author put on it.

@@ -38,6 +38,7 @@ namespace Tests.Settings
 
             FolderItem[] folders = UserSettController.I.getFolderItems();
             Assert.All(folders, f => Assert.Equal(SettingIDs.DefaultFoldersRoot, Path.GetDirectoryName(f.Path)));
+            Assert.All(folders, f => Assert.True(Directory.Exists(f.Path), f.Path));
             Assert.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), SettingIDs.DefaultFoldersRoot);
             Assert.Equal(new[] { FolderType.INBOX_FOLDER, FolderType.AUTH_FINISH_FOLDER, FolderType.AUTH_SUSPENDED_FOLDER },
                 folders.Where(f => f.Visible).Select(f => f.FolderType).ToArray());

@@ -40,7 +40,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             }
         }
 
-        /// <summary>Reads the user's settings; a file without folders gets the default folders.</summary>
+        /// <summary>Reads the user's settings; a file without folders gets the default folders, which are created.</summary>
         public static void Initialize(string settingsFile = null)
         {
             Trace.LogEnter("UserSettController", "Initialize", "{0}", settingsFile);
@@ -50,7 +50,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controllers
             if (settings.getFolderItems().Length == 0)
             {
                 foreach (FolderItem folder in defaultFolders())
+                {
+                    Directory.CreateDirectory(folder.Path);
                     settings.SettingsObject.setItem(folder);
+                }
             }
             I = settings;
         }

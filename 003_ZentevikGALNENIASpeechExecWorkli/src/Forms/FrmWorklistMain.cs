@@ -298,7 +298,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         /// <summary>
         /// Restores panel visibility from the stored UI preferences. The folder tree defaults to
         /// visible and the upload queue to hidden. A queue stored as visible is hidden again when
-        /// the cloud client state does not allow it.
+        /// the cloud client state does not allow it. The window then follows the cloud client state
+        /// that holds now, which may have been reached before the window subscribed to its changes.
         /// </summary>
         internal void Initialize()
         {
@@ -340,6 +341,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                         break;
                 }
             }
+
+            FrmWorkListMain_AggregatedClientStateChanged(new ClientStateChangedEventArgs(ObjectFactory.GetInstance<ClientStateController>(true).ClientState));
         }
 
         /// <summary>
