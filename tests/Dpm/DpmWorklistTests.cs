@@ -3,6 +3,7 @@
 // inbox through DPMController and DPMAutoDownloadHelper, a drop on a folder of the tree, a paste of cut dictations; the device
 // pulled out during the download, a name taken where a dictation is pasted.
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
@@ -57,6 +58,27 @@ namespace Tests.Dpm
             DPMController.I.DPM.ImportSettings(ini, false);
         }
 
+        /// <summary>
+        /// The message loop of the main window's thread (Mono's WindowsFormsSynchronizationContext posts to
+        /// the first thread that made a control): what is posted to it runs when the loop runs.
+        /// </summary>
+        private sealed class MessageLoop : SynchronizationContext
+        {
+            private readonly List<Action> m_posted = new List<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                lock (m_posted) m_posted.Add(() => d(state));
+            }
+
+            public void Run()
+            {
+                Action[] posted;
+                lock (m_posted) { posted = m_posted.ToArray(); m_posted.Clear(); }
+                foreach (Action action in posted) action();
+            }
+        }
+
         /// <summary>Plugs in a device holding the sound files of the lengths (ms).</summary>
         private SimulatedDpmDevice plugDevice(params int[] lengths)
         {
@@ -73,17 +95,19 @@ namespace Tests.Dpm
             SimulatedDpmDevice device = plugDevice(2000, 3000);
 
             // The start runs on the main window's thread, which then runs its message loop.
+            MessageLoop loop = new MessageLoop();
             SynchronizationContext testContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            SynchronizationContext.SetSynchronizationContext(loop);
             try
             {
                 startAutoDownload();
-                Application.DoEvents();
             }
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(testContext);
             }
+            Assert.False(DPMController.I.IsConnected);
+            loop.Run();
 
             Assert.True(DPMController.I.IsConnected);
             // The device is known by its type and has the active author put on it.
