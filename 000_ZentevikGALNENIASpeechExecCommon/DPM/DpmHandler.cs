@@ -284,9 +284,9 @@ namespace Zentevik.GALNENIA.SpeechExec.DPM
         }
 
         /// <summary>
-        /// Copies a file of the ready device to destinationFile, which must not exist. Throws DpmException when the device is not ready or the copy fails,
-        /// e.g. with dpmCtrlNoDeviceConnected when the device is pulled out meanwhile; nothing is
-        /// left at destinationFile then.
+        /// Copies a file of the ready device to destinationFile, which must not exist. Throws
+        /// DpmException when the device is not ready or the copy fails, e.g. when the device is
+        /// pulled out meanwhile; nothing is left at destinationFile then.
         /// </summary>
         public void CopyFileFromDevice(string fileName, string destinationFile)
         {

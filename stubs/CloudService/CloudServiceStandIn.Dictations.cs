@@ -47,20 +47,20 @@ namespace Stubs.CloudService
         public DictationContext DownloadDictation(Guid folderId, string fileName)
         {
             lock (_lock)
-                return ToContext(FindDictation(folderId, fileName, out User user), true);
+                return ToContext(FindDictation(FindFolder(folderId, out User user), fileName), true);
         }
 
         public void CheckOutDictation(Guid folderId, string fileName)
         {
             lock (_lock)
-                CheckNotHeldByOthers(FindDictation(folderId, fileName, out User user), user).CheckedOutBy = user.Email;
+                CheckNotHeldByOthers(FindDictation(FindFolder(folderId, out User user), fileName), user).CheckedOutBy = user.Email;
         }
 
         public void CancelCheckOut(Guid folderId, string fileName)
         {
             lock (_lock)
             {
-                Dictation dictation = FindDictation(folderId, fileName, out User user);
+                Dictation dictation = FindDictation(FindFolder(folderId, out User user), fileName);
                 if (dictation.CheckedOutBy == user.Email)
                     dictation.CheckedOutBy = null;
             }
@@ -90,8 +90,8 @@ namespace Stubs.CloudService
         {
             lock (_lock)
             {
-                Dictation dictation = CheckNotHeldByOthers(FindDictation(folderId, fileName, out User user), user);
-                FindFolder(folderId, out user).Dictations.Remove(dictation);
+                Folder folder = FindFolder(folderId, out User user);
+                folder.Dictations.Remove(CheckNotHeldByOthers(FindDictation(folder, fileName), user));
             }
         }
 
@@ -99,8 +99,8 @@ namespace Stubs.CloudService
         {
             lock (_lock)
             {
-                Dictation dictation = FindDictation(folderId, fileName, out User user);
-                TranscriptionServiceAccountSettingsContext settings = FindAccountOf(folderId).TranscriptionSettings;
+                Dictation dictation = FindDictation(FindFolder(folderId, out User user), fileName);
+                TranscriptionServiceAccountSettingsContext settings = Authenticate(out user).TranscriptionSettings;
                 if (!settings.IsTranscriptionServiceEnabled || (numberOfSpeakers > 1 && !settings.IsMultiSpeakerTranscriptionEnabled))
                     throw Refused("The account has no transcription service for " + numberOfSpeakers + " speaker(s).");
                 CheckNotHeldByOthers(dictation, user).CheckedOutBy = TranscriptionServiceHolder;
@@ -111,7 +111,7 @@ namespace Stubs.CloudService
         {
             lock (_lock)
             {
-                Dictation dictation = FindDictation(folderId, fileName, out User user);
+                Dictation dictation = FindDictation(FindFolder(folderId, out User user), fileName);
                 if (dictation.CheckedOutBy != TranscriptionServiceHolder)
                     throw Refused("The dictation " + fileName + " is not with the transcription service.");
                 dictation.CheckedOutBy = null;
@@ -122,8 +122,8 @@ namespace Stubs.CloudService
         {
             lock (_lock)
             {
-                Dictation dictation = FindDictation(folderId, fileName, out User user);
-                NdevSrSettingsContext settings = FindAccountOf(folderId).SpeechRecognitionSettings;
+                Dictation dictation = FindDictation(FindFolder(folderId, out User user), fileName);
+                NdevSrSettingsContext settings = Authenticate(out user).SpeechRecognitionSettings;
                 if (!settings.IsNdevSrEnabled || !settings.SupportedNdevLanguageCodes.Split(',').Contains(languageCode))
                     throw Refused("The account has no speech recognition in the language '" + languageCode + "'.");
                 CheckNotHeldByOthers(dictation, user).CheckedOutBy = VoiceRecognitionHolder;
@@ -141,15 +141,9 @@ namespace Stubs.CloudService
             return folder;
         }
 
-        private Account FindAccountOf(Guid folderId)
+        private static Dictation FindDictation(Folder folder, string fileName)
         {
-            return _accounts.First(a => a.Folders.Any(f => f.Id == folderId));
-        }
-
-        private Dictation FindDictation(Guid folderId, string fileName, out User user)
-        {
-            Dictation dictation = FindFolder(folderId, out user).Dictations
-                .FirstOrDefault(d => string.Equals(d.FileName, fileName, StringComparison.OrdinalIgnoreCase));
+            Dictation dictation = folder.Dictations.FirstOrDefault(d => string.Equals(d.FileName, fileName, StringComparison.OrdinalIgnoreCase));
             if (dictation == null)
                 throw Refused("The dictation " + fileName + " does not exist.");
             return dictation;

@@ -47,7 +47,7 @@ namespace Tests.Cloud
         public static ClientEndpointBehavior Behavior(int accountId, string email, string password)
         {
             return new ClientEndpointBehavior(new ClientMessageInspector(new UserAccount(accountId, email,
-                Encryption.I.EncryptString(password), SpExec.WebDrive.Client.WebDriveServer.UserRole.Typist)));
+                Encryption.I.EncryptString(password), Regional.UserRole.Typist)));
         }
 
         public static void WaitFor(Func<bool> condition)

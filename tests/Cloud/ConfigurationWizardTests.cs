@@ -8,7 +8,6 @@ using SpExec.WebDrive.Client.WebDriveServer;
 using Stubs.CloudService;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Core;
-using Regional = SpExec.WebDrive.Client.WebDriveServer;
 
 namespace Tests.Cloud
 {
@@ -48,8 +47,8 @@ namespace Tests.Cloud
         public void ActivationWithACodeConfiguresTheNewAccount()
         {
             CloudServiceStandIn.Account account = _cloud.AddAccountWithTypist(out string email);
-            account.SpeechRecognitionSettings = new Regional.NdevSrSettingsContext { IsNdevSrEnabled = true, SupportedNdevLanguageCodes = "en-US", PreferredNdevLanguageCodes = "en-US" };
-            Guid code = _cloud.Service.AddActivationCode(account.Id, "new@" + account.Id + ".test", Regional.UserRole.Typist, false);
+            account.SpeechRecognitionSettings = new NdevSrSettingsContext { IsNdevSrEnabled = true, SupportedNdevLanguageCodes = "en-US", PreferredNdevLanguageCodes = "en-US" };
+            Guid code = _cloud.Service.AddActivationCode(account.Id, "new@" + account.Id + ".test", UserRole.Typist, false);
             _cloud.Service.AddFolder(account.Id, Guid.NewGuid(), "new@" + account.Id + ".test", (int)WebDriveFolderTypes.Finished);
             ActivationVM activation = OpenActivationPage(out ConfigurationWizardVM wizard);
 
@@ -97,7 +96,7 @@ namespace Tests.Cloud
         public void AWebActivationNeedsThePasswordSetOnTheWeb()
         {
             CloudServiceStandIn.Account account = _cloud.AddAccountWithTypist(out string email);
-            Guid code = _cloud.Service.AddActivationCode(account.Id, email, Regional.UserRole.Typist, true);
+            Guid code = _cloud.Service.AddActivationCode(account.Id, email, UserRole.Typist, true);
             ActivationVM activation = OpenActivationPage(out ConfigurationWizardVM wizard);
             bool finished = false;
             activation.ActivationFinished += () => finished = true;
@@ -121,7 +120,7 @@ namespace Tests.Cloud
         public void ACancelledAccountCannotBeActivated()
         {
             CloudServiceStandIn.Account account = _cloud.AddAccountWithTypist(out string email);
-            Guid code = _cloud.Service.AddActivationCode(account.Id, email + ".new", Regional.UserRole.Typist, false);
+            Guid code = _cloud.Service.AddActivationCode(account.Id, email + ".new", UserRole.Typist, false);
             ActivationVM activation = OpenActivationPage(out ConfigurationWizardVM wizard);
             Validate(activation, code);
             activation.Password = activation.PasswordConfirmation = "secret3";
@@ -144,7 +143,7 @@ namespace Tests.Cloud
         {
             CloudServiceStandIn.Account account = _cloud.AddAccountWithTypist(out string email);
             account.IsSuspended = true;
-            Guid code = _cloud.Service.AddActivationCode(account.Id, email + ".new", Regional.UserRole.Typist, false);
+            Guid code = _cloud.Service.AddActivationCode(account.Id, email + ".new", UserRole.Typist, false);
             ActivationVM activation = OpenActivationPage(out ConfigurationWizardVM wizard);
             Validate(activation, code);
             activation.Password = activation.PasswordConfirmation = "secret4";

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using SpExec.Common.Environment;
@@ -119,13 +118,9 @@ namespace Tests.Cloud
             Environment.SetEnvironmentVariable("http_proxy", null);
             Environment.SetEnvironmentVariable("HTTP_PROXY", null);
             _cloud.AddAccountWithTypist(out string email);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             var settings = new DSAPPSETTINGS();
             new ConnectionConfigurationVM(settings) { UseDefaultProxyServer = false, CustomProxyServer = true, ProxyServerAddress = "127.0.0.1",
-                ProxyServerPort = port.ToString(), UseProxyServerAuthentication = true, ProxyServerUserName = "me", ProxyServerPassword = "proxy-secret" }.Save();
+                ProxyServerPort = "1", UseProxyServerAuthentication = true, ProxyServerUserName = "me", ProxyServerPassword = "proxy-secret" }.Save();
             var controller = new WebDriveSettingsController();
             // Named by this machine's name: a proxy is never used for a loopback address.
             var configuration = ObjectFactory.GetInstance<AzureControllerConfigurationHelper>();

@@ -53,9 +53,7 @@ namespace Tests.Delivery
         /// <summary>The typist's active e-mail profile in the settings, for the mail server with the password.</summary>
         private void setActiveProfile(string sPassword)
         {
-            DeliveryReceiveTests.saveProfile(new EMailProfileBase { ID = "office", Name = "Office", MailSystem = enEMailSystem.POPSMTP, SpecialSettingString =
-                "<POPSMTP><POP3Server>127.0.0.1</POP3Server><POP3Port>" + m_server.Pop3Port + "</POP3Port><SMTPServer>127.0.0.1</SMTPServer><SMTPPort>"
-                + m_server.SmtpPort + "</SMTPPort><UserName>typist</UserName><Password>" + sPassword + "</Password></POPSMTP>" },
+            DeliveryReceiveTests.saveProfile(new EMailProfileBase { ID = "office", Name = "Office", MailSystem = enEMailSystem.POPSMTP, SpecialSettingString = DeliveryReceiveTests.settingsXml(m_server, sPassword) },
                 Path.Combine(m_folders.Dir, SettingIDs.WL_EMailProfiles.Name + ".xml"));
             UserSettController.I.setStringItemValue(SettingIDs.ManDel_ActiveMailProfileID, "office", true);
         }

@@ -41,10 +41,10 @@ namespace Tests.Delivery
             Directory.Delete(m_sDir, true);
         }
 
-        private string settingsXml(string sPassword)
+        internal static string settingsXml(MailServerStandIn server, string sPassword)
         {
-            return "<POPSMTP><POP3Server>127.0.0.1</POP3Server><POP3Port>" + m_server.Pop3Port + "</POP3Port>"
-                + "<SMTPServer>127.0.0.1</SMTPServer><SMTPPort>" + m_server.SmtpPort + "</SMTPPort>"
+            return "<POPSMTP><POP3Server>127.0.0.1</POP3Server><POP3Port>" + server.Pop3Port + "</POP3Port>"
+                + "<SMTPServer>127.0.0.1</SMTPServer><SMTPPort>" + server.SmtpPort + "</SMTPPort>"
                 + "<UserName>typist</UserName><Password>" + sPassword + "</Password></POPSMTP>";
         }
 
@@ -52,7 +52,7 @@ namespace Tests.Delivery
         {
             DeliveryCore delivery = new DeliveryCore();
             delivery.Initialize(m_dictPropController, "", "", "", Path.Combine(m_sDir, "RCV"), "");
-            delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, settingsXml(sPassword));
+            delivery.ApplyXMLSettingsString(DeliveryCore.PLUGIN_POPSMTP, settingsXml(m_server, sPassword));
             return delivery;
         }
 

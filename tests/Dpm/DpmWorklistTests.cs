@@ -84,7 +84,7 @@ namespace Tests.Dpm
         {
             string drive = Directory.CreateDirectory(Path.Combine(m_folders.Dir, "drive")).FullName;
             for (int i = 0; i < lengths.Length; i++)
-                File.Delete(makeDictation(drive, "DICT000" + (i + 1) + ".WAV", lengths[i], "") + ".xml");
+                makeWave(Path.Combine(drive, "DICT000" + (i + 1) + ".WAV"), lengths[i]);
             return SimulatedDpmDevice.Plug(drive, dpmDeviceType.DPM4_8000);
         }
 

@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.DictController;
@@ -28,20 +27,9 @@ namespace Tests.Workflow
             try { Directory.Delete(m_dir, true); } catch (IOException) { }
         }
 
-        /// <summary>A PCM WAV file with the given milliseconds of silence.</summary>
         private string makeWave(string name, int ms, int rate = 8000, short bits = 16, short channels = 1)
         {
-            string path = Path.Combine(m_dir, name);
-            WAVEFORMATEX f = WAVEFORMATEX.Pcm(rate, bits, channels);
-            int dataLength = f.nAvgBytesPerSec * ms / 1000 / f.nBlockAlign * f.nBlockAlign;
-            using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
-            {
-                w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
-                w.Write(16); w.Write(f.wFormatTag); w.Write(f.nChannels); w.Write(f.nSamplesPerSec); w.Write(f.nAvgBytesPerSec);
-                w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
-                w.Write(new byte[dataLength]);
-            }
-            return path;
+            return WorklistTestFolders.makeWave(Path.Combine(m_dir, name), ms, rate, bits, channels);
         }
 
         [Fact]

@@ -72,12 +72,11 @@ namespace Tests.Workflow
         }
 
         /// <summary>A dictation: a PCM WAV file of the length, whose sound bytes count up, with its properties beside it.</summary>
-        internal static string makeDictation(string folder, string name, int ms, string author,
-            enDictationState state = enDictationState.READY, string lastUser = "", int priority = 0)
+        /// <summary>A PCM WAV file of the milliseconds of sound.</summary>
+        internal static string makeWave(string path, int ms, int rate = 8000, short bits = 16, short channels = 1)
         {
-            string path = Path.Combine(folder, name);
-            WAVEFORMATEX f = WAVEFORMATEX.Pcm(8000, 16, 1);
-            int dataLength = f.nAvgBytesPerSec * ms / 1000;
+            WAVEFORMATEX f = WAVEFORMATEX.Pcm(rate, bits, channels);
+            int dataLength = f.nAvgBytesPerSec * ms / 1000 / f.nBlockAlign * f.nBlockAlign;
             using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
             {
                 w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + dataLength); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
@@ -85,6 +84,13 @@ namespace Tests.Workflow
                 w.Write(f.nBlockAlign); w.Write(f.wBitsPerSample); w.Write(Encoding.ASCII.GetBytes("data")); w.Write(dataLength);
                 w.Write(Enumerable.Range(0, dataLength).Select(i => (byte)(i / 2)).ToArray());
             }
+            return path;
+        }
+
+        internal static string makeDictation(string folder, string name, int ms, string author,
+            enDictationState state = enDictationState.READY, string lastUser = "", int priority = 0)
+        {
+            string path = makeWave(Path.Combine(folder, name), ms);
             IDictationProperty dictation = new DictationPropertyController().GetDictationProperty(path, false);
             dictation.Author = author;
             dictation.State = state;

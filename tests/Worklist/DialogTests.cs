@@ -5,8 +5,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Zentevik.GALNENIA.SpeechExec.Common.Constants;
@@ -15,6 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Controllers;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Forms.NewUserWizard;
 using Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.DictPropHelpers;
+using static Tests.Workflow.WorklistTestFolders;
 
 namespace Tests.Worklist
 {
@@ -34,18 +33,6 @@ namespace Tests.Worklist
         }
 
         private string SettingsFile => Path.Combine(m_dir, "UserSettings.xml");
-
-        /// <summary>Runs the dialogs on a UI thread of their own.</summary>
-        private static void RunOnUIThread(Action action)
-        {
-            Exception error = null;
-            Thread thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "The dialog did not close.");
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-        }
 
         [Fact]
         public void NewUserWizard_StoresTheWindowsUserNameOrTheUsersOwn()
@@ -72,9 +59,7 @@ namespace Tests.Worklist
         [Fact]
         public void AskQuestion_AnswersWithTheDefaultWhenTheSecondsRunOut()
         {
-            DialogResult result = DialogResult.None;
-            RunOnUIThread(() => result = FrmAskQuestion.showDialog("Exit", "Exit now?", SystemIcons.Warning, 1, DialogResult.Yes, "{0}"));
-            Assert.Equal(DialogResult.Yes, result);
+            Assert.Equal(DialogResult.Yes, FrmAskQuestion.showDialog("Exit", "Exit now?", SystemIcons.Warning, 1, DialogResult.Yes, "{0}"));
         }
 
         [Fact]
@@ -82,25 +67,15 @@ namespace Tests.Worklist
         {
             DictPropUIController controller = new DictPropUIController { HiddenPropertyIDs = new[] { "Comment" }, PropertiesOrder = new[] { "Author", "Worktype" } };
             string[] shown = null;
-            RunOnUIThread(() =>
+            // The user moves the second property up, unchecks it and clicks OK.
+            answerDialogs<Form>(() => ChangeDictPropsVisibilityAndOrderHelper.I.OnEditDictationPropertiesVisibilityAndOrder(controller, EventArgs.Empty), form =>
             {
-                // The user moves the second property up, unchecks it and clicks OK.
-                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (sender, e) =>
-                {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.InvokeRequired && f.Visible);
-                    CheckedListBox list = form?.Controls.OfType<CheckedListBox>().FirstOrDefault();
-                    if (list == null)
-                        return;
-                    timer.Stop();
-                    shown = list.Items.Cast<IDictationPropertyInformation>().Take(3).Select(i => i.PropertyIdentifier + (list.GetItemChecked(list.Items.IndexOf(i)) ? "" : "-")).ToArray();
-                    list.SelectedIndex = 1;
-                    form.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault(b => b.Text == "Up")?.PerformClick();
-                    list.SetItemChecked(0, false);
-                    ((IButtonControl)form.AcceptButton).PerformClick();
-                };
-                timer.Start();
-                ChangeDictPropsVisibilityAndOrderHelper.I.OnEditDictationPropertiesVisibilityAndOrder(controller, EventArgs.Empty);
+                CheckedListBox list = form.Controls.OfType<CheckedListBox>().First();
+                shown = list.Items.Cast<IDictationPropertyInformation>().Take(3).Select(i => i.PropertyIdentifier + (list.GetItemChecked(list.Items.IndexOf(i)) ? "" : "-")).ToArray();
+                list.SelectedIndex = 1;
+                form.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault(b => b.Text == "Up")?.PerformClick();
+                list.SetItemChecked(0, false);
+                ((IButtonControl)form.AcceptButton).PerformClick();
             });
 
             Assert.Equal(new[] { "Author", "Worktype", "Comment-" }, shown);

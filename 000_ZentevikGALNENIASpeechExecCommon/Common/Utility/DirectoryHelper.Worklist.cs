@@ -21,7 +21,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Utility
 
         public static string getFileNameWithoutExtension(string path)
         {
-            return Path.GetFileNameWithoutExtension(path);
+            return getFileName(path, false);
         }
 
         /// <summary>The path without the extension of its file name, e.g. "c:\d\memo.dss" gives "c:\d\memo".</summary>

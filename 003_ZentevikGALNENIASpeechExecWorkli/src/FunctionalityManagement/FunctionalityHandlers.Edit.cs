@@ -305,9 +305,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     return;
 
                 string sFolder = Path.GetDirectoryName(Path.GetFullPath(sDictFileSpec));
-                string sWhere = isSameFolder(sFolder, UserSettController.QuickAccess.USER_OUTBOX_PATH) ? "Waiting to be sent" :
-                    isSameFolder(sFolder, UserSettController.QuickAccess.USER_SENT_FOLDER_PATH) ? "Sent" :
-                    isSameFolder(sFolder, UserSettController.QuickAccess.USER_INBOX_PATH) ? "Received" : "Not in a delivery folder";
+                string sWhere = DirectoryHelper.dirCompareByPath(sFolder, UserSettController.QuickAccess.USER_OUTBOX_PATH) ? "Waiting to be sent" :
+                    DirectoryHelper.dirCompareByPath(sFolder, UserSettController.QuickAccess.USER_SENT_FOLDER_PATH) ? "Sent" :
+                    DirectoryHelper.dirCompareByPath(sFolder, UserSettController.QuickAccess.USER_INBOX_PATH) ? "Received" : "Not in a delivery folder";
 
                 List<string> lines = new List<string>();
                 lines.Add("Delivery: " + sWhere);
@@ -323,11 +323,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             {
                 ErrorHelper.ShowErrorMessage(ex);
             }
-        }
-
-        private static bool isSameFolder(string sFolder, string sOtherFolder)
-        {
-            return !string.IsNullOrEmpty(sOtherFolder) && DirectoryHelper.dirCompareByPath(sFolder, sOtherFolder);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using SpExec.WebDrive.Client;
 using SpExec.WebDrive.Client.ClientSettings;
 using SpExec.WebDrive.Client.Controllers;
 using SpExec.WebDrive.Client.WebDriveServer;
+using Zentevik.GALNENIA.SpeechExec.Common.Utility;
 using Zentevik.GALNENIA.SpeechExec.Core;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Forms;
@@ -178,8 +179,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue
         internal void RemoveUploadedItems(string sFolderPath)
         {
             lock (m_lock)
-                m_items.RemoveAll(i => i.State == UploadQueueItemState.Uploaded &&
-                    string.Equals(Path.GetDirectoryName(i.DictationFileSpec), sFolderPath.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase));
+                m_items.RemoveAll(i => i.State == UploadQueueItemState.Uploaded && DirectoryHelper.dirCompareByPath(Path.GetDirectoryName(i.DictationFileSpec), sFolderPath));
             raiseQueueChanged();
         }
 
