@@ -245,6 +245,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
                     // pending edits, and so the page reflects the new account.
                     _Model.AcceptChanges();
                     Load();
+                    ValidateSelectedTranscribePendingFolder();
                     IsUserChanged = true;
 
                     // The warning needs an owner window to show on. Without one the switch still
