@@ -45,5 +45,11 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
 
         /// <summary>Writes the properties file.</summary>
         void SaveDictationProperties();
+
+        /// <summary>Full path of the audio file.</summary>
+        string DictationFileName { get; }
+
+        /// <summary>Full path of the property (XML) file.</summary>
+        string XMLFileName { get; }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics.Win.Appearance and the Infragistics.Win enums the project sets
 // (Infragistics WinForms, not on NuGet): the colours, vertical text alignment and background
-// image that an UltraLabel shows.
+// image that an UltraLabel shows, and the gradient, border, image and text trimming settings.
 using System;
 using System.Drawing;
 
@@ -38,6 +38,21 @@ namespace Infragistics.Win
         {
             Changed?.Invoke(this, EventArgs.Empty);
         }
+
+        private Color m_borderColor;
+        private Image m_image;
+
+        public Color BackColor2 { get; set; }
+        public GradientStyle BackGradientStyle { get; set; }
+        public GradientAlignment BackGradientAlignment { get; set; }
+        public Alpha BorderAlpha { get; set; }
+        public TextTrimming TextTrimming { get; set; }
+        public ImageBackgroundStyle ImageBackgroundStyle { get; set; }
+
+        public Color BorderColor { get { return m_borderColor; } set { m_borderColor = value; OnChanged(); } }
+
+        /// <summary>The image shown beside the text.</summary>
+        public Image Image { get { return m_image; } set { m_image = value; OnChanged(); } }
     }
 
     /// <summary>
@@ -45,6 +60,7 @@ namespace Infragistics.Win
     /// </summary>
     public partial class FontData
     {
+        public DefaultableBoolean Bold { get; set; }
     }
 
     public enum VAlign

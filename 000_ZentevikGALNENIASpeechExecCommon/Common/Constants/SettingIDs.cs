@@ -62,6 +62,9 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Constants
         public static readonly SettingID DPM_ActiveMailProfileIDAfterDownload = new SettingID("DPM_ActiveMailProfileIDAfterDownload", "");
         public static readonly SettingID Dict_ActiveMailProfileIDWhenDictFinished = new SettingID("Dict_ActiveMailProfileIDWhenDictFinished", "");
         public static readonly SettingID Del_EmailUseQuickSend = new SettingID("Del_EmailUseQuickSend", false);
+        // The active FTP profiles after a device download and when a dictation is finished
+        public static readonly SettingID DPM_ActiveFTPProfileIDAfterDownload = new SettingID("DPM_ActiveFTPProfileIDAfterDownload", "");
+        public static readonly SettingID Dict_ActiveFTPProfileIDWhenDictFinished = new SettingID("Dict_ActiveFTPProfileIDWhenDictFinished", "");
 
         // Dictation
         public static readonly SettingID Dict_BackupWhenDictFinished = new SettingID("Dict_BackupWhenDictFinished", false);
@@ -78,6 +81,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.Constants
         public static readonly SettingID AutoConv_AtOpenAutoConvEnabled = new SettingID("AutoConv_AtOpenAutoConvEnabled", false);
         public static readonly SettingID AutoConv_AtFinishAutoConvEnabled = new SettingID("AutoConv_AtFinishAutoConvEnabled", false);
         public static readonly SettingID BarCode_DoNothingWithScannedBarcode = new SettingID("BarCode_DoNothingWithScannedBarcode", true);
+        /// <summary>Keep the user-edited properties of the last finished dictation.</summary>
+        public static readonly SettingID Dict_StoreEditableProperties = new SettingID("Dict_StoreEditableProperties", false);
 
         // Player / recorder
         public static readonly SettingID PR_PlayerAlwaysOnTop = new SettingID("PR_PlayerAlwaysOnTop", false);

@@ -1,3 +1,5 @@
+using SpExec.Common.Environment;
+
 namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
 {
     /// <summary>
@@ -9,5 +11,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Common.SystemSettings
 
         /// <summary>True for the dictating (author) program, false for the transcription one.</summary>
         public bool IsAuthor { get; set; }
+
+        /// <summary>True when the program runs as the Enterprise edition (ApplicationInfo.I.Level).</summary>
+        public bool IsEnterprise
+        {
+            get { return ApplicationInfo.I.Level == ApplicationLevel.Enterprise; }
+        }
     }
 }

@@ -31,6 +31,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Core.Threading
                 task.Start();
             Task.WaitAll(tasks);
         }
+
+        /// <summary>Starts a task made by CreateNewTask; it runs in the background, nobody waits for it.</summary>
+        public void StartTask(Task task)
+        {
+            task.Start();
+        }
     }
 
     public static partial class TaskExtensions

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolTip;
 using SpeechExec.Core.UI.WinForms.Styling;
 
@@ -66,6 +67,35 @@ namespace Zentevik.GALNENIA.SpeechExec.UICommon.Controls
             {
                 SetToolTip(control, Regex.Replace(text, @"([^\n]{1," + MaxLength + @"})(?: +|$)", "$1\n").TrimEnd('\n'));
             }
+        }
+    }
+
+    /// <summary>
+    /// Group box of the program (its look comes from the style set it names).
+    /// </summary>
+    public partial class ExecUltraGroupBox : UltraGroupBox
+    {
+    }
+
+    /// <summary>
+    /// Link label in the program's common style.
+    /// </summary>
+    public partial class ExecLinkLabelCommonStyle : LinkLabel
+    {
+        public ExecLinkLabelCommonStyle()
+        {
+            LinkColor = StyleConstants.DefaultForeColor;
+        }
+    }
+
+    /// <summary>
+    /// Text editor in the program's common style.
+    /// </summary>
+    public partial class ExecUltraTextEditorCommonStyle : UltraTextEditor
+    {
+        public ExecUltraTextEditorCommonStyle()
+        {
+            ForeColor = StyleConstants.DefaultForeColor;
         }
     }
 }

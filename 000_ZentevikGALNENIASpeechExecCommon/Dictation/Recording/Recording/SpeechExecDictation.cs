@@ -4,6 +4,7 @@ using System.Text;
 using Stubs.SoundDevice;
 using Zentevik.GALNENIA.SpeechExec.DictController;
 using Zentevik.GALNENIA.SpeechExec.Dictation.Exceptions;
+using Zentevik.GALNENIA.SpeechExec.Dictation.Licensing;
 
 namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
 {
@@ -183,6 +184,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Dictation.Recording.Recording
                 bw.Write((uint)dataLength);
                 bw.Flush();
             }
+        }
+
+        /// <summary>The program's licensing controller (LicenseController.I); callers cast it.</summary>
+        public object EnterpriseLicensing
+        {
+            get { return LicenseController.I; }
         }
     }
 }

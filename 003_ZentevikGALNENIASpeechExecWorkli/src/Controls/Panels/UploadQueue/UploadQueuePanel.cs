@@ -7,11 +7,12 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.WebDrive.UploadQueue;
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Controls.Panels.UploadQueue
 {
     /// <summary>
-    /// The cloud service's upload queue: each dictation with the state of its upload (and why it
-    /// was not uploaded), as the queue changes; the uploads of the selected dictations that are
-    /// not under way can be cancelled. RowsSelected is raised when the user selects dictations in it.
+    /// The pane of the main window that shows the cloud service's upload queue: each dictation with
+    /// the state of its upload (and why it was not uploaded), as the queue changes; the uploads of the
+    /// selected dictations that are not under way can be cancelled. RowsSelected is raised when the
+    /// user selects dictations in it.
     /// </summary>
-    partial class UploadQueuePanel
+    partial class UploadQueuePanel : UserControl
     {
         private readonly ListView m_list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false };
         private readonly Button m_btnCancelUpload = new Button { Text = "Cancel upload", Dock = DockStyle.Bottom, Enabled = false };

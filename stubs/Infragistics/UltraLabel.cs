@@ -1,4 +1,4 @@
-// Stand-in for the Infragistics.Win.Misc.UltraLabel member that the worklist (part 003) sets: the outer border.
+// Stand-in for the outer border of Infragistics.Win.Misc.UltraLabel (the rest of the label is in Misc.cs).
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Infragistics.Win types that the worklist (part 003) uses beyond part 004: enums, UIElement and the Office 2007 colour table.
+// Stand-in for Infragistics.Win types: enums, UIElement and the Office 2007 colour table.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,7 +1,7 @@
 namespace Zentevik.GALNENIA.SpeechExec.DictController
 {
     /// <summary>
-    /// Reads dictation properties (the part the delivery layer calls).
+    /// Reads dictation properties.
     /// </summary>
     public partial interface IDictationPropertyControl
     {

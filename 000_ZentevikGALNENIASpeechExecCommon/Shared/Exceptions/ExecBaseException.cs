@@ -4,7 +4,7 @@ using System.Text;
 namespace Zentevik.GALNENIA.SpeechExec.Shared.Exceptions
 {
     /// <summary>
-    /// Base of the program's own exceptions (the part the delivery layer needs).
+    /// Base of the program's own exceptions.
     /// </summary>
     public partial class ExecBaseException : Exception
     {
