@@ -311,7 +311,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             }
 
             UIItemInfo uiItemInfo = LocalPreferencesManager.I.loadUIItemInfo(
-                (int)RoleInfo.UserRoleAsInt,
+                RoleInfo.UserRoleAsInt,
                 FunctionalityID.MNU_VIEW_TREE.LocalizationID);
 
             bool visible = (uiItemInfo != null) ? uiItemInfo.Visible : true;
@@ -319,7 +319,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             ShowPanel(WorklistPanelType.FolderTree, visible);
 
             uiItemInfo = LocalPreferencesManager.I.loadUIItemInfo(
-               (int)RoleInfo.UserRoleAsInt,
+               RoleInfo.UserRoleAsInt,
                FunctionalityID.MNU_VIEW_UPLOAD_QUEUE.LocalizationID);
 
             visible = (uiItemInfo != null) ? uiItemInfo.Visible : false;
@@ -565,7 +565,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             MainToolbarController.RequestStateButtonCheckedState += new DelRequestStateButtonCheckedState(onRequestStateButtonCheckedState);
 
             UIItemInfo uiItemInfo = LocalPreferencesManager.I.loadUIItemInfo(
-                (int)RoleInfo.UserRoleAsInt,
+                RoleInfo.UserRoleAsInt,
                 FunctionalityID.MNU_VIEW_TOOLBAR.LocalizationID);
 
             if (uiItemInfo != null)
@@ -585,7 +585,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             MainGridController.ActiveGridSelectionChanged += new EventHandler(onActiveGridSelectionChanged);
 
             UIItemInfo uiItemInfo = LocalPreferencesManager.I.loadUIItemInfo(
-                (int)RoleInfo.UserRoleAsInt,
+                RoleInfo.UserRoleAsInt,
                 FunctionalityID.MNU_VIEW_GRIDLINES.LocalizationID);
 
             this.dockContainer.FileGrid.UseAppStyling = true;
@@ -795,7 +795,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             m_sbpWindowsUserName.SizingMode = PanelSizingMode.Spring;
 
             UIItemInfo uiItemInfo = LocalPreferencesManager.I.loadUIItemInfo(
-                (int)RoleInfo.UserRoleAsInt,
+                RoleInfo.UserRoleAsInt,
                 FunctionalityID.MNU_VIEW_STATUSBAR.LocalizationID);
 
             if (uiItemInfo != null)
@@ -1024,13 +1024,6 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
             catch (Exception ex)
             {
                 Trace.LogError(ex);
-
-                string message = ex.Message;
-
-                if (ex.InnerException != null)
-                {
-                    message += "\n" + ex.InnerException.Message;
-                }
             }
         }
         #endregion GeneralControlEventhandling
@@ -1685,8 +1678,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 }
 
 
-                // The sample dictation is copied on a thread pool thread, so this method no longer
-                // catches its errors. copySampleSoundFileAfterStartup logs its own exceptions.
+                // The sample dictation is copied on a thread pool thread, so this method does not
+                // catch its errors. copySampleSoundFileAfterStartup logs its own exceptions.
                 Task.Factory.StartNew(copySampleSoundFileAfterStartup);
 
             }
@@ -2092,21 +2085,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                         // In a terminal services session the window closes for real. The local
                         // checks below are skipped in that case because the variable is already
                         // true.
-                        bool bRunningInTerminalServices = ObjectFactory.GetInstance<WinApiFunctionality>(true).IsRunningInTerminalServices;
+                        bool bReallyClose = ObjectFactory.GetInstance<WinApiFunctionality>(true).IsRunningInTerminalServices;
 
-                        if (!bRunningInTerminalServices)
+                        if (!bReallyClose)
                         {
                             try
                             {
                                 // A file named "forcequit" in the application startup folder, or
                                 // the WL_CloseAppWhenClickingX setting, also makes the X close the
-                                // application. Despite its name, the variable then means "really
-                                // close".
+                                // application.
                                 string sForceQuitFile = string.Concat(
                                     DirectoryHelper.addMissingBackslash(Application.StartupPath),
                                     "forcequit");
 
-                                bRunningInTerminalServices = bRunningInTerminalServices
+                                bReallyClose = bReallyClose
                                     || UserSettController.QuickAccess.WL_CloseAppWhenClickingX
                                     || DirectoryHelper.CommonFastFileExists(sForceQuitFile);
                             }
@@ -2115,7 +2107,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                             }
                         }
 
-                        if (!bRunningInTerminalServices)
+                        if (!bReallyClose)
                         {
                             // HandleClosing hides the application. Returning here swallows
                             // SC_CLOSE, so the form is never closed.
@@ -2993,7 +2985,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
                 try
                 {
                     var toolbarMenuState = LocalPreferencesManager.I.loadUIItemInfo(
-                        (int)RoleInfo.UserRoleAsInt,
+                        RoleInfo.UserRoleAsInt,
                         FunctionalityID.MNU_VIEW_TOOLBAR.LocalizationID);
 
                     if (toolbarMenuState != null)

@@ -38,7 +38,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
             Trace.LogEnter("FunctionalityHandlers", "processExistingDictation", "{0}", sDictFileSpec);
 
             bool forcePlayLoadedFile = false;
-            bool StopPlaying = true;
+            bool synchronizeFromSpeechDrive = true;
 
             WebDriveUtility webDriveUtility = ObjectFactory.GetInstance<WebDriveUtility>();
 
@@ -73,13 +73,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                     // needed.
                     case DequeueResult.ExistsOnServer:
                         forcePlayLoadedFile = true;
-                        StopPlaying = false;
+                        synchronizeFromSpeechDrive = false;
                         break;
 
                     // The local file is current after dequeuing, so the later open skips the
                     // download step.
                     case DequeueResult.Dequeued:
-                        StopPlaying = false;
+                        synchronizeFromSpeechDrive = false;
                         break;
 
                     case DequeueResult.CannotDequeueIsUploading:
@@ -128,12 +128,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 return;
 
             //Keep the dictation after processing on the same position as before (if possible)
-            var refreshedDictation = ""; // Used for refreshing the grid if wait list
+            var firstVisibleRowFileSpec = ""; // Used for refreshing the grid if wait list
             if (MainGridController.ActiveController != null)
             {
                 // The first visible row is saved so the grid can scroll back to it after the
                 // refresh in the finally block.
-                refreshedDictation = MainGridController.ActiveController.Grid.FirstVisibleRowFileSpec;
+                firstVisibleRowFileSpec = MainGridController.ActiveController.Grid.FirstVisibleRowFileSpec;
             }
 
             var refreshGridRequired = false; // Used for refreshing the tree
@@ -152,10 +152,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 }
 
                 // Transcribed dictations and server-only copies open read-only in the simple
-                // player. StopPlaying passes on whether a sync is still needed.
+                // player. synchronizeFromSpeechDrive passes on whether a sync is still needed.
                 if ((dictPropObj.State == enDictationState.DSS_STATE_TRANSCRIBED) || forcePlayLoadedFile)
                 {
-                    openSimplePlayer(sDictFileSpec, StopPlaying);
+                    openSimplePlayer(sDictFileSpec, synchronizeFromSpeechDrive);
                     return;
                 }
 
@@ -178,12 +178,12 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 {
                     // dictation has been recorded in Transcribe -> it is possible to open it
                     // or the file record has been created in WL (e.g.: unrecorded file restoration)
-                    WorkflowManager.transcribeExistingDictation(sDictFileSpec, dictPropObj, StopPlaying);
+                    WorkflowManager.transcribeExistingDictation(sDictFileSpec, dictPropObj, synchronizeFromSpeechDrive);
                 }
                 else
                 {
                     // dictation has not been recorded in Transcribe -> it can be only played back
-                    openSimplePlayer(sDictFileSpec, StopPlaying);
+                    openSimplePlayer(sDictFileSpec, synchronizeFromSpeechDrive);
                 }
 
                 Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.FileListController.Instance.ResetCurrentProcessingFileName();
@@ -213,7 +213,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.FunctionalityManagement
                 // Restore viewport of first visiable row
                 if (MainGridController.ActiveController != null)
                 {
-                    MainGridController.ActiveController.Grid.FirstVisibleRowFileSpec = refreshedDictation;
+                    MainGridController.ActiveController.Grid.FirstVisibleRowFileSpec = firstVisibleRowFileSpec;
                 }
 
                 // A full collection runs after each open, on every exit path.

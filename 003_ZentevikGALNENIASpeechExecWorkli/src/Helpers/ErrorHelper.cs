@@ -154,7 +154,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             string strMessage = ErrorString(ex); // give it a default 
 
 			bool fLogIt = true;
-			bool fLogExceptionFirst = true;
+			bool fLogException = true;
 
             // invalid license - special UI handling
             if (ex is ExInvalidLicense)
@@ -201,17 +201,17 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 
             if (ex is ExEnterpriseLicenseServerNotSpecified)
             {
-                fLogExceptionFirst = false;
+                fLogException = false;
             }
 
             if (ex is EnterpriseLicenseTimeoutException)
             {                
-                fLogExceptionFirst = false;
+                fLogException = false;
                 strMessage = WLStrings.MESSAGE_ERROR_ENTERPRISE_LICENSE_TIMED_OUT;
             }
             else if (ex.GetType().ToString().IndexOf("EnterpriseLicenseExpiredException") > -1)
             {                
-                fLogExceptionFirst = false;
+                fLogException = false;
                 strMessage = ex.Message;
             }
             
@@ -219,7 +219,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
             if (m_hshNonLoggedExceptionTypes.ContainsKey(ex.GetType()))
             {
                 fLogIt = false;
-                fLogExceptionFirst = false;
+                fLogException = false;
             }
             
             // Up to two log entries are written: the shown text, then the full exception; each
@@ -229,7 +229,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                 Trace.LogError(strMessage);
             }
                      
-            if (fLogExceptionFirst)
+            if (fLogException)
             {
                 Trace.LogError(ex); // this is the best place to improve diagnostics 
             }

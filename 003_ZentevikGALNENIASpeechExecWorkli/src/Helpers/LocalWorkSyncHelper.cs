@@ -13,7 +13,7 @@ using Zentevik.GALNENIA.SpeechExec.Worklist.Resources;
 namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
 {
     /// <summary>
-    /// Worklist - Helper class for synchronization of local work folder (code base coming from LocalWorkHelper, class was then deleted)
+    /// Worklist - Helper class for synchronization of local work folder
     /// </summary>
     sealed class LocalWorkSyncHelper
     {
@@ -71,7 +71,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                             {
                                 listDictationProps.Add(dictProp);
                             }
-                            else // SL-1174 - delete dictations immediately, if synchronization takes place
+                            else // delete dictations immediately, if synchronization takes place
                             {
                                 DictContWrapper.deleteDictation(dictProp.DictationFileName);                                                                                                
                             }
@@ -193,7 +193,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                     // preset in the folder selection dialog.
                     if (syncType == SynchronizationType.AlwaysShowFolderChoosingDialog)
                     {
-                        // AIRSPEED-1973: Move each file to the folder the user has selected in the folderselection dialog
+                        // Move each file to the folder the user has selected in the folderselection dialog
                         foreach (string file in moveFileDictionary.Keys)
                         {
                             manualSyncFilesDS.AddFileToSynchronizeManually(fileToProps[file], moveFileDictionary[file]);
@@ -211,8 +211,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Helpers
                         moveFileDictionary.Keys.CopyTo(sourceFiles, 0);
                         moveFileDictionary.Values.CopyTo(targetFiles, 0);
 
-                        FileOpThreadParam thParam = null;
-                        thParam = DictCopyHelper.copyDictations(
+                        FileOpThreadParam thParam = DictCopyHelper.copyDictations(
                             sourceFiles,
                             targetFiles,
                             true,	// moveFile

@@ -501,8 +501,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                 // files.
                                 DictContWrapper.moveDictation(_sNewDestDictationFullPath, _origDictationSourceTmp);
                                 DictContWrapper.copyDictationWithNewName(fiSource.FullName, fiDest.FullName, enDictRefreshMode);
-                                IDictationProperty dictNew = null;
-                                dictNew = DictContWrapper.getDictationPropertyObject(fiDest.FullName);
+                                IDictationProperty dictNew = DictContWrapper.getDictationPropertyObject(fiDest.FullName);
                                 // UNKNOWN means the caller asked to keep the copied state
                                 // unchanged.
                                 if (newDictationState != enDictationState.UNKNOWN)
@@ -1471,20 +1470,20 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
         private static void saveAudioRelatedDictationProperties(string sDictXMLFileSpec, SpeechExecDictation playerRecorder)
         {
             Trace.LogEnter("WorkflowManager", "saveAudioRelatedDictationProperties", "{0}", sDictXMLFileSpec);
-            IDictationProperty m_dictToSave = DictContWrapper.getDictationPropertyObject(sDictXMLFileSpec);
-            if (m_dictToSave != null)
+            IDictationProperty dictToSave = DictContWrapper.getDictationPropertyObject(sDictXMLFileSpec);
+            if (dictToSave != null)
             {
                 //Setting priority
-                if (m_bNewDictPriorityClicked || (m_bExistingDictPriorityClicked && m_dictToSave.Priority < 8))
+                if (m_bNewDictPriorityClicked || (m_bExistingDictPriorityClicked && dictToSave.Priority < 8))
                 {
-                    m_dictToSave.Priority = 8; //High
+                    dictToSave.Priority = 8; //High
                 }
                 //reset the error message for SpeechLive transfer
-                m_dictToSave.SELiveLastDictationErrorCode = 0;
-                m_dictToSave.SELiveLastDictationErrorText = "";
+                dictToSave.SELiveLastDictationErrorCode = 0;
+                dictToSave.SELiveLastDictationErrorText = "";
                 try
                 {
-                    m_dictToSave.SaveDictationProperties();
+                    dictToSave.SaveDictationProperties();
                 }
                 catch (Exception ex)
                 {
@@ -1704,7 +1703,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     bool bNew = false;
                     registerProcExistingPlayerEventHandlers(bDictating);
 
-                    Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult itdRet = null;
+                    Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult playRecResult = null;
 
                     PlayRecStartingInfo startingInfo = new PlayRecStartingInfo();
                     startingInfo.DictationFileSpec = oWorkingOriginalFileNames.OrigDictFileSpec;
@@ -1756,11 +1755,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                         }
                                     }
                                     m_bProcExistingCanceled = true;
-                                    itdRet = new Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult();
+                                    playRecResult = new Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult();
                                 }
                                 else
                                 {
-                                    itdRet = PlayRecController.I.recordFile(startingInfo);
+                                    playRecResult = PlayRecController.I.recordFile(startingInfo);
                                 }
                                 break;
                             case WorkflowAction.Player:
@@ -1773,43 +1772,43 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                 startingInfo.WorkflowStep = UIWorkflowStep.DigitalPlayerStarted;
 
                                 string wavSourceFileName = string.Empty;
-                                string waxSourceFileName = string.Empty;
-                                string waxDestFileName = string.Empty;
+                                string m4aSourceFileName = string.Empty;
+                                string wavXmlFileName = string.Empty;
                                 // M4A is played through a temporary WAV conversion, and the WAV
                                 // file and its XML are deleted after playback.
                                 if (isM4aDigitalPlaying)
                                 {
-                                    waxSourceFileName = startingInfo.DictationFileSpec;
-                                    ConvertHelper.ConvertDictationAsynchronously(waxSourceFileName, UserSettController.QuickAccess.USER_TEMP_PATH,
+                                    m4aSourceFileName = startingInfo.DictationFileSpec;
+                                    ConvertHelper.ConvertDictationAsynchronously(m4aSourceFileName, UserSettController.QuickAccess.USER_TEMP_PATH,
                                         WAVEFORMATEX.Empty, ref wavSourceFileName,
                                         false, null);
 
-                                    waxDestFileName = wavSourceFileName + ".xml";
+                                    wavXmlFileName = wavSourceFileName + ".xml";
 
                                     startingInfo.DictationFileSpec = wavSourceFileName;
                                 }
 
-                                itdRet = PlayRecController.I.playFileVisible(startingInfo);
+                                playRecResult = PlayRecController.I.playFileVisible(startingInfo);
 
                                 if (isM4aDigitalPlaying)
                                 {
-                                    startingInfo.DictationFileSpec = waxSourceFileName;
+                                    startingInfo.DictationFileSpec = m4aSourceFileName;
                                     //Delete wav and xml files
                                     if (DirectoryHelper.CommonFastFileExists(wavSourceFileName))
                                         DirectoryHelper.deleteFileSafe(wavSourceFileName);
-                                    if (DirectoryHelper.CommonFastFileExists(waxDestFileName))
-                                        DirectoryHelper.deleteFileSafe(waxDestFileName);
+                                    if (DirectoryHelper.CommonFastFileExists(wavXmlFileName))
+                                        DirectoryHelper.deleteFileSafe(wavXmlFileName);
                                 }
 
                                 break;
                             default:
                                 m_bProcExistingCanceled = true;
-                                itdRet = new Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult();
+                                playRecResult = new Zentevik.GALNENIA.SpeechExec.Worklist.Controllers.PlayRecResult();
                                 break;
                         }
 
                         // A cancelled password prompt is handled like a cancel by the user.
-                        if (itdRet.PasswordCanceled)
+                        if (playRecResult.PasswordCanceled)
                         {
                             m_bProcExistingCanceled = true;
                             m_bProcExistingSuspended = false;
@@ -1819,7 +1818,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                             //Update the passwords since the encryption passwords might have been changed
                             if (DictContWrapper.DictFileMan.IsFileDSSEncrypted(sDictFileSpec) || String.IsNullOrEmpty(sEncryptionPassword))
                             {
-                                sEncryptionPassword = itdRet.DSSPassword;
+                                sEncryptionPassword = playRecResult.DSSPassword;
                             }
                         }
                     }
@@ -1871,7 +1870,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     }
 
                     //The dictation finished or suspended
-                    updateXMLFromSoundFile(oWorkingOriginalFileNames.OrigXmlFileSpec, oWorkingOriginalFileNames.OrigDictFileSpec, false, itdRet);
+                    updateXMLFromSoundFile(oWorkingOriginalFileNames.OrigXmlFileSpec, oWorkingOriginalFileNames.OrigDictFileSpec, false, playRecResult);
                     // The XML is updated with the new audio length and the stop position before
                     // the final state is decided.
                     if (bDictating)
@@ -1893,11 +1892,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     Trace.Log("processExistingDictation: final state:" + finalState.ToString());
 
                     IDictationProperty dictToSave = DictContWrapper.getDictationPropertyObject(oWorkingOriginalFileNames.OrigDictFileSpec);
-                    dictToSave = DictContWrapper.getDictationPropertyObject(oWorkingOriginalFileNames.OrigDictFileSpec);
 
                     StorePropertyController.I.SaveEditablePropertiesIfEnabled(dictToSave);
 
-                    string dictToPlay = "";
+                    string finalFolder = "";
                     string strLocalDict = UserSettController.QuickAccess.USER_LOCALWORK_PATH;
 
 
@@ -1906,25 +1904,25 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     // configured for finished transcriptions.
                     if (m_bProcExistingSuspended)
                     {
-                        dictToPlay = oWorkingFinalFileNames.OrigDictFileFullPath;
+                        finalFolder = oWorkingFinalFileNames.OrigDictFileFullPath;
                     }
                     else
                     {
-                        dictToPlay = UserSettController.QuickAccess.GetAppropriateFolderPathForDictation(oWorkingFinalFileNames.OrigDictFileSpec,SpeechExec.Common.IDs.FolderType.TRANSCRIBE_FINISHED_FOLDER);
+                        finalFolder = UserSettController.QuickAccess.GetAppropriateFolderPathForDictation(oWorkingFinalFileNames.OrigDictFileSpec,SpeechExec.Common.IDs.FolderType.TRANSCRIBE_FINISHED_FOLDER);
                     }
 
-                    bool _fallBackToLocalWork = true;
-                    Trace.Log("processExistingDictation: final path:" + dictToPlay);
+                    bool bFinalFolderUsed = true;
+                    Trace.Log("processExistingDictation: final path:" + finalFolder);
                     // If the finished folder is not writable after dictating, the local work
                     // folder is used instead. This also turns off the archive visibility prompt
                     // below.
-                    if (bDictating && dictToPlay != "" && DirectoryHelper.directoryWritable(dictToPlay) == false)
+                    if (bDictating && finalFolder != "" && DirectoryHelper.directoryWritable(finalFolder) == false)
                     {
-                        _fallBackToLocalWork = false;
-                        dictToPlay = strLocalDict;
+                        bFinalFolderUsed = false;
+                        finalFolder = strLocalDict;
                         Trace.Log("processExistingDictation: final path changed to LOCALWORK:" + strLocalDict);
                     }
-                    DictFiles oWorkingFinalFileNamesBackup = new DictFiles(oWorkingOriginalFileNames.OrigDictFileSpec, dictToPlay);
+                    DictFiles oWorkingFinalFileNamesBackup = new DictFiles(oWorkingOriginalFileNames.OrigDictFileSpec, finalFolder);
 
                     // bNew is always false here, so finalState is written both at the original
                     // location and at the planned final location.
@@ -1935,13 +1933,13 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                     // prompt is never shown.
                     if (bCopyAttachmentsIfNeeded)
                     {
-                        if(_fallBackToLocalWork)
+                        if(bFinalFolderUsed)
                         {
                             var webDriveClient = ObjectFactory.GetInstance<SpExec.WebDrive.Client.Activation.ClientSettings.WebDriveSettingsController>();
                             SpeechExec.Common.SystemSettings.SettingItems.FolderItem archiveFolderItem = null;
                             bool visible = false;
                             var _utility = ObjectFactory.GetInstance<SpExec.WebDrive.Client.WebDriveUtility>();
-                            bool _isWebDrivenArchive = _utility.IsWebDrivePath(dictToPlay);
+                            bool _isWebDrivenArchive = _utility.IsWebDrivePath(finalFolder);
 
                             if (_isWebDrivenArchive == false)
                             {
@@ -2003,27 +2001,27 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
 
                     // A final copy is made only when the target folder differs from the working
                     // copy's folder, compared without regard to case.
-                    bool needFinalCopy = dictToPlay != "" &&
+                    bool needFinalCopy = finalFolder != "" &&
                         (oWorkingFinalFileNamesBackup.OrigDictFileFullPath.ToLower() !=
-                        dictToPlay.ToLower());
+                        finalFolder.ToLower());
                     if (needFinalCopy)
                     {
                         //Copy to the FINAL place (ARCHIVE, LOCALWORK, SPOOL)
                         oWorkingFinalFileNamesBackup = copyToFinalForTrans(bOrigFileIsEncrypted, false,
-                            sDictFileSpec, oWorkingFinalFileNamesBackup, dictToPlay, sEncryptionPassword, bCopyAttachmentsIfNeeded);
+                            sDictFileSpec, oWorkingFinalFileNamesBackup, finalFolder, sEncryptionPassword, bCopyAttachmentsIfNeeded);
 
                         FolderDSManager.I.refreshDictationEntry(oWorkingFinalFileNamesBackup.OrigDictFileSpec, false);
                     }
 
                     // The final copy can end up under a new unique name, so the state is written
                     // again at the name that was actually used.
-                    if (dictToPlay != "")
+                    if (finalFolder != "")
                     {
                         setDictationState(oWorkingFinalFileNamesBackup.TmpDictFileSpec, bNew ? enDictationState.READY_TRANSCRIBING : finalState, user, false);
                     }
 
                     // delete the original dictation if it was moved to its final place
-                    bool bSuccessfull2 = false;
+                    bool bOriginalDeleted = false;
                     Trace.Log("processExistingDictation: delete orig files");
                     // The original is deleted after Finish or Suspend from recording, after Finish
                     // from transcribing, and for speech-recognition dictations that finished into
@@ -2040,7 +2038,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                         (oWorkingFinalFileNames.OrigDictFileSpec.ToLower() != oWorkingFinalFileNamesBackup.TmpDictFileSpec.ToLower()))
                     {
                         DictContWrapper.deleteDictation(oWorkingFinalFileNames.OrigDictFileSpec);
-                        bSuccessfull2 = true;
+                        bOriginalDeleted = true;
                     }
 
                     // Usage telemetry is recorded only for finished sessions, and a telemetry
@@ -2074,7 +2072,7 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                         // When the local original was deleted, the cloud copy is either deleted or
                         // moved to the new name. Otherwise it is only finished or suspended in
                         // place.
-                        if (bSuccessfull2)
+                        if (bOriginalDeleted)
                         {
                             if (string.Compare(oWorkingFinalFileNames.OrigDictFileSpec, destinationFullPath, true) == 0)
                             {
