@@ -324,7 +324,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
                                  new SpExec.WebDrive.Client.ClientSettings.UserAccount(subscriptionId, accountName, password,
                                  SystemSettings.AppType.I.IsAuthor ? UserRole.Author : UserRole.Typist)));
 
-                        // Recreate the SponsoredDictClient and re-init our watchers
+                        // Recreate the service clients and re-init our watchers
                         ObjectFactory.GetInstance<AzureController>(false).ReinitializeSELiveServiceClients(subscriptionId, clientLoginBehavior);
                     }
 
@@ -374,7 +374,7 @@ namespace SpExec.WebDrive.Client.Activation.ClientSettings
                                  new SpExec.WebDrive.Client.ClientSettings.UserAccount(accountID, email, encryptedPassword,
                                  SystemSettings.AppType.I.IsAuthor ? UserRole.Author : UserRole.Typist)));
 
-            // Recreate the SponsoredDictClient and re-init our watchers
+            // Recreate the service clients and re-init our watchers
             ObjectFactory.GetInstance<AzureController>(false).ReinitializeSELiveServiceClients(accountID, clientLoginBehavior);
 
             // Raised after the service clients were rebuilt, so subscribers see the new account

@@ -466,7 +466,7 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                 // Error texts read from resources on this thread then use the application
                 // language. Each nested task repeats this for the same reason.
                 Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
-                var bigTask = Task.Factory.StartNew(() =>
+                var subscriptionTask = Task.Factory.StartNew(() =>
                 {
                     Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
                     if (!IsActivationIdSetProgramatically)
@@ -483,9 +483,9 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                     // Returns false when the call does not finish within ConnectionTimeOut
                     // seconds. The call may still fail later on its own thread, so its exceptions
                     // are marked as ignored instead of being observed here.
-                    if (!taskHelper.WaitForTaskToFinish(bigTask, ConnectionTimeOut))
+                    if (!taskHelper.WaitForTaskToFinish(subscriptionTask, ConnectionTimeOut))
                     {
-                        bigTask.IgnoreExceptions();
+                        subscriptionTask.IgnoreExceptions();
                         SetError(this.GetPropertyName(x => x.ActivationId), Properties.Resources.ErrorServiceCallTimeOut);
                         // A timeout is temporary, so the user may send the same code again.
                         IsActivationIdValidationRetryable = true;
@@ -495,15 +495,15 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
                         // Reading Result on a faulted task throws an AggregateException, which is
                         // handled below. The account fields are therefore only filled in from a
                         // successful response.
-                        AccountId = bigTask.Result.Subscription.SubscriptionId;
-                        AccountName = bigTask.Result.Subscription.SubscriptionName;
-                        Email = bigTask.Result.UserEmail;
-                        RegionalServiceServerAddress = bigTask.Result.Subscription.RegionalServiceBaseUrl;
-                        IsAccountSuspended = bigTask.Result.Subscription.IsSuspended;
-                        SessionInfo = bigTask.Result.Subscription.SessionInfo;
+                        AccountId = subscriptionTask.Result.Subscription.SubscriptionId;
+                        AccountName = subscriptionTask.Result.Subscription.SubscriptionName;
+                        Email = subscriptionTask.Result.UserEmail;
+                        RegionalServiceServerAddress = subscriptionTask.Result.Subscription.RegionalServiceBaseUrl;
+                        IsAccountSuspended = subscriptionTask.Result.Subscription.IsSuspended;
+                        SessionInfo = subscriptionTask.Result.Subscription.SessionInfo;
                         // This must be set before ReevaluatePassword runs, because whether a
                         // confirmation is required depends on it.
-                        IsActivationPerformedInWeb = bigTask.Result.ActivationType == ActivationRecordTypes.TypeWebActivated;
+                        IsActivationPerformedInWeb = subscriptionTask.Result.ActivationType == ActivationRecordTypes.TypeWebActivated;
                         IsActivationValidatedInServer = true;
                         // The password may have been typed before validation finished. Checking it
                         // again here updates IsPasswordValid for the combined activation flag.

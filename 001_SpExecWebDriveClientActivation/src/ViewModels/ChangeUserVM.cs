@@ -543,26 +543,26 @@ namespace SpExec.WebDrive.Client.Activation.ViewModels
         {
             Trace.LogEnter("ChangeUserVM", "GetUserWebDriveFoldersInTask");
             var endpointBehavior = new ClientEndpointBehavior(new ClientMessageInspector(new UserAccount(SelectedAccount.SubscriptionId, Email, Encryption.I.EncryptString(Password), UserRole)));
-            SELiveService broker = ObjectFactory.GetInstance<AzureController>().GetSELiveServiceClient(SelectedAccount.RegionalServiceBaseUrl, endpointBehavior);
+            SELiveService serviceClient = ObjectFactory.GetInstance<AzureController>().GetSELiveServiceClient(SelectedAccount.RegionalServiceBaseUrl, endpointBehavior);
             TaskHelper taskHelper = ObjectFactory.GetInstance<TaskHelper>();
-            Task taskService1 = taskHelper.CreateNewTask(() =>
+            Task userSettingsTask = taskHelper.CreateNewTask(() =>
             {
                 Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
-                UserWebDriveFolders = broker.GetUserSettings(Email, UserRole);
+                UserWebDriveFolders = serviceClient.GetUserSettings(Email, UserRole);
             });
-            Task taskService2 = taskHelper.CreateNewTask(() =>
+            Task transcriptionServiceAccountTask = taskHelper.CreateNewTask(() =>
             {
                 Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
-                TranscriptionServiceAccountSettings = broker.GetTranscriptionServiceAccountSettings();
+                TranscriptionServiceAccountSettings = serviceClient.GetTranscriptionServiceAccountSettings();
             });
-            Task taskService3 = taskHelper.CreateNewTask(() =>
+            Task ndevSrTask = taskHelper.CreateNewTask(() =>
             {
                 Thread.CurrentThread.CurrentUICulture = CultureInfoManager.CurrentSpeechExecCultureInfo;
-                NdevSrAccountSettings = broker.GetNdevSrSettings();
+                NdevSrAccountSettings = serviceClient.GetNdevSrSettings();
             });
             try
             {
-                taskHelper.StartAllTasksAndWaitForThemToFinish(taskService1, taskService2, taskService3);
+                taskHelper.StartAllTasksAndWaitForThemToFinish(userSettingsTask, transcriptionServiceAccountTask, ndevSrTask);
                 return true;
             }
             catch (AggregateException ae)

@@ -307,12 +307,12 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
             SetUseWebDrive(_Model.APPSETTINGS.GetSettingValue("WebDrive_UseWebDrive", false));
             CurrentAccountName = _Model.APPSETTINGS.GetSettingValue("WebDrive_SubscriptionName", string.Empty);
             CurrentUserEmail = _Model.APPSETTINGS.GetSettingValue("WebDrive_AccountName", string.Empty);
-            AutoRefreshIntervalSeconds = _Model.APPSETTINGS.GetSettingValue("WebDrive_AutoRefreshIntervalSeconds", 60);
+            AutoRefreshIntervalSeconds = _Model.APPSETTINGS.GetSettingValue("WebDrive_AutoRefreshIntervalSeconds", WebDriveSettingsController.DefaultAutoRefreshPeriodInSeconds);
 
             // Intervals below 30 seconds are raised to 30. For example, a stored 10 loads as 30
             // and is saved back as 30.
-            if (AutoRefreshIntervalSeconds < 30)
-                AutoRefreshIntervalSeconds = 30;
+            if (AutoRefreshIntervalSeconds < WebDriveSettingsController.MinimumAutoRefreshPeriodInSeconds)
+                AutoRefreshIntervalSeconds = WebDriveSettingsController.MinimumAutoRefreshPeriodInSeconds;
 
             IsAutoRefreshArchiveFolderEnabled = _Model.APPSETTINGS.GetSettingValue("WebDrive_IsAutoRefreshArchiveFolderEnabled", false);
             IsRefreshWhileWorkingEnabled = _Model.APPSETTINGS.GetSettingValue("WebDrive_IsRefreshWhileWorkingEnabled", false);
@@ -328,7 +328,6 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.ViewModels
                     .Where(folder => folder.FolderTypeForCurrentUser != (int)FolderType.PendingFolder && folder.IsValidFolderTypeForProduct())
                     .Select(folder => FolderVM.CreateFromLIVEFOLDERSRow(folder))
                     .Union<IFolderVM>(new[] {_TranscribePendingFolderProxy})
-                    .Cast<IFolderVM>()
                     .OrderBy(folder => folder.FolderTypeName)
                     .ThenBy(folder => folder.FriendlyName); 
 

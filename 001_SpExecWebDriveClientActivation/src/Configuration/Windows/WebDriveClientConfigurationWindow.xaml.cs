@@ -3,6 +3,7 @@ using System.Windows;
 using Zentevik.GALNENIA.SpeechExec;
 using SpExec.Core.UI.Wpf.Windows;
 using SpExec.WebDrive.Client.Activation.Configuration.ViewModels;
+using SpExec.WebDrive.Client.Activation.Enums;
 
 namespace SpExec.WebDrive.Client.Activation.Configuration.Windows
 {
@@ -24,7 +25,7 @@ namespace SpExec.WebDrive.Client.Activation.Configuration.Windows
             ProxyPasswordBox.Password = viewModel.ConnectionConfigurationVM.ProxyServerPassword;
 
             // Help topic number opened from this window's help support.
-            HelpId = 138;
+            HelpId = WebDriveHelpIDs.WebDriveSettings;
         }
 
         public bool ShowConfigurationWindow(IntPtr parentWindowHandle)
