@@ -309,13 +309,13 @@ namespace Zentevik.GALNENIA.SpeechExec
             {
                 innerLogStartupInfo();
 
-                string str2 = "";
+                string arguments = "";
 
                 try
                 {
                     // A format string that does not match its arguments is written to the console,
                     // and the entry is logged with empty parentheses.
-                    str2 = string.Format(argumentFormat ?? "", args);
+                    arguments = string.Format(argumentFormat ?? "", args);
                 }
                 catch (Exception ex)
                 {
@@ -327,7 +327,7 @@ namespace Zentevik.GALNENIA.SpeechExec
                 // traced method.
                 try
                 {
-                    ModuleLogger.Debug(ClassName + "." + functionName + "(" + str2 + ")");
+                    ModuleLogger.Debug(ClassName + "." + functionName + "(" + arguments + ")");
                 }
                 catch
                 {
@@ -412,18 +412,18 @@ namespace Zentevik.GALNENIA.SpeechExec
                 // Full tracing
                 try
                 {
-                    string str2 = "";
+                    string arguments = "";
 
                     try
                     {
-                        str2 = string.Format(argumentFormat ?? "", args);
+                        arguments = string.Format(argumentFormat ?? "", args);
                     }
                     catch ( Exception ex )
                     {
                         Console.WriteLine( ex.ToString() );
                     }
 
-                    ModuleLogger.Debug(ClassName + "." + functionName + "(" + str2 + ")");
+                    ModuleLogger.Debug(ClassName + "." + functionName + "(" + arguments + ")");
                 }
                 catch // in case of a big exception, logging will not work. We should try continuing anyway.
                 {

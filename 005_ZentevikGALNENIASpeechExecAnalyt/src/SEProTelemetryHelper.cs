@@ -24,8 +24,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Analytics
         /// </returns>
         public static SEProTelemetryArguments GetTelemetryArguments(string dictationPath, int dictationLength, bool isEncrypted, bool withRecognition)
         {
-            string seProVersionParam = null;
-            string seProEditionParam = null;
+            string dragonEdition = null;
+            string dragonVersion = null;
 
             // Both values stay null unless recognition was used and the recognizer is installed,
             // so the product and version properties are left null for plain recordings.
@@ -33,8 +33,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Analytics
             {
                 // The product goes into the edition property and the major.minor string into the
                 // version property, e.g. major 15, minor 3 gives "15.3".
-                seProVersionParam = string.Format("{0}", SingletonManager.DragonEnvironment.DragonProductInfo.DragonProduct);
-                seProEditionParam = string.Format("{0}.{1}", SingletonManager.DragonEnvironment.DragonMajorVersion, SingletonManager.DragonEnvironment.DragonMinorVersion);
+                dragonEdition = string.Format("{0}", SingletonManager.DragonEnvironment.DragonProductInfo.DragonProduct);
+                dragonVersion = string.Format("{0}.{1}", SingletonManager.DragonEnvironment.DragonMajorVersion, SingletonManager.DragonEnvironment.DragonMinorVersion);
             }
 
             // The extension loses its dot and is lowercased, so ".WAV" gives "wav". The length in
@@ -44,8 +44,8 @@ namespace Zentevik.GALNENIA.SpeechExec.Analytics
                 FileExtension = Path.GetExtension(dictationPath).Replace(".", "").ToLower(),
                 DictationLength = ((int)Math.Ceiling(dictationLength/1000.0)).ToString(),
                 IsEncrypted = isEncrypted ? "yes" : "no",
-                DragonNaturallySpeakingEdition = seProVersionParam,
-                DragonNaturallySpeakingVersion = seProEditionParam
+                DragonNaturallySpeakingEdition = dragonEdition,
+                DragonNaturallySpeakingVersion = dragonVersion
             };
         }
 

@@ -619,11 +619,11 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
             try
             {
                 //this might throw an exception
-                var firmware1 = Convert.ToInt16(smDeviceInfo.FirmwareVersion);
+                var firmwareNumber = Convert.ToInt16(smDeviceInfo.FirmwareVersion);
                 //this is the old way, using hex presentations
-                var firmware2 = firmware1.ToString("x4");
+                var firmwareHex = firmwareNumber.ToString("x4");
                 //this is how it was made!
-                firmwareVersion = string.Format("{0}.{1}", firmware2.Substring(0, 2), firmware2.Substring(2, 2));
+                firmwareVersion = string.Format("{0}.{1}", firmwareHex.Substring(0, 2), firmwareHex.Substring(2, 2));
             }
             catch (Exception exception)
             {

@@ -127,10 +127,10 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 
             // The power-off list is built the same way from its own resource.
             stringReader = new StringReader(Properties.Resources.PowerOffModeValues);
-            DomainCombo.DSDomainCombo dsDomainCombo2 = new DomainCombo.DSDomainCombo();
-            dsDomainCombo2.ReadXml(stringReader);
+            DomainCombo.DSDomainCombo dsPowerOffCombo = new DomainCombo.DSDomainCombo();
+            dsPowerOffCombo.ReadXml(stringReader);
 
-            foreach (DomainCombo.DSDomainCombo.T_DomainComboRow dataRow in dsDomainCombo2.T_DomainCombo)
+            foreach (DomainCombo.DSDomainCombo.T_DomainComboRow dataRow in dsPowerOffCombo.T_DomainCombo)
             {
                 if (dataRow != null)
                 {
@@ -957,21 +957,21 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 			LEn("GetBottomButtonSettings");
 			// Special button Bottom Button (Button07)
 
-			SpeechMikeConfigurationEvent ButtonEvent07;
+			SpeechMikeConfigurationEvent bottomButtonEvent;
 
             // Air and SpeechMike 3 devices use Button06 as the bottom button, and all others use
             // Button07. UploadBottomButtonSettings makes the same choice, so the two must change
             // together.
-            var ButtonType = (IsSpeechMikeAirDevice || IsSpeechMike3Device) ? SpeechMikeButton.Button06 : SpeechMikeButton.Button07;
-            ButtonEvent07 = SpeechMikeManager.I.GetButtonEvent(m_iDeviceID, ButtonType);
+            var bottomButton = (IsSpeechMikeAirDevice || IsSpeechMike3Device) ? SpeechMikeButton.Button06 : SpeechMikeButton.Button07;
+            bottomButtonEvent = SpeechMikeManager.I.GetButtonEvent(m_iDeviceID, bottomButton);
 
 			// An event other than left or right mouse button leaves both radio buttons unchecked,
 			// and upload then leaves the button unchanged.
-			if (ButtonEvent07 == SpeechMikeConfigurationEvent.ActivateLeftMouseButton)
+			if (bottomButtonEvent == SpeechMikeConfigurationEvent.ActivateLeftMouseButton)
 			{
 				this.rbLeftMouseButton.Checked = true;
 			}
-			else if (ButtonEvent07 == SpeechMikeConfigurationEvent.ActivateRightMouseButton)
+			else if (bottomButtonEvent == SpeechMikeConfigurationEvent.ActivateRightMouseButton)
 			{
 				this.rbRightMouseButton.Checked = true;
 			}
@@ -1118,14 +1118,14 @@ namespace Zentevik.GALNENIA.SpeechExec.DeviceConfigurationWizard
 			LEn("UploadBottomButtonSettings");
 			// Special button Bottom Button (Button07)
 
-            var ButtonType = (IsSpeechMikeAirDevice || IsSpeechMike3Device) ? SpeechMikeButton.Button06 : SpeechMikeButton.Button07;
+            var bottomButton = (IsSpeechMikeAirDevice || IsSpeechMike3Device) ? SpeechMikeButton.Button06 : SpeechMikeButton.Button07;
 			if (this.rbLeftMouseButton.Checked == true)
 			{
-                SpeechMikeManager.I.SetButtonEvent(m_iDeviceID, ButtonType, SpeechMikeConfigurationEvent.ActivateLeftMouseButton);
+                SpeechMikeManager.I.SetButtonEvent(m_iDeviceID, bottomButton, SpeechMikeConfigurationEvent.ActivateLeftMouseButton);
 			}
 			else if (this.rbRightMouseButton.Checked == true)
 			{
-                SpeechMikeManager.I.SetButtonEvent(m_iDeviceID, ButtonType, SpeechMikeConfigurationEvent.ActivateRightMouseButton);
+                SpeechMikeManager.I.SetButtonEvent(m_iDeviceID, bottomButton, SpeechMikeConfigurationEvent.ActivateRightMouseButton);
 			}
 
 			return enDevConfWizResult.Success;
