@@ -37,7 +37,7 @@ namespace Tests.Cloud
             account.SpeechRecognitionSettings.SupportedNdevLanguageCodes = "en-US,de-DE";
             Guid archive = Guid.NewGuid(), pending = Guid.NewGuid();
             _cloud.Service.AddFolder(account.Id, archive, email, (int)WebDriveFolderTypes.Archive);
-            _cloud.Service.AddFolder(account.Id, pending, "author@x.test", 1, email, (int)WebDriveFolderTypes.Pending);
+            _cloud.Service.AddFolder(account.Id, pending, "author@x.test", (int)WebDriveFolderTypes.Suspended, email, (int)WebDriveFolderTypes.Pending);
 
             var controller = new WebDriveSettingsController();
             var mainController = ObjectFactory.GetInstance<MainController>();
@@ -143,7 +143,7 @@ namespace Tests.Cloud
             var settings = new DSAPPSETTINGS();
             settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.UseWebDrive, true);
             settings.APPSETTINGS.SetSettingValue(WebDriveSettingIds.ProxyServerAddress, "proxy.local");
-            settings.LIVEFOLDERS.AddLIVEFOLDERSRow("0", 7, Guid.NewGuid(), true, 4, 0, null, true, true, true);
+            settings.LIVEFOLDERS.AddLIVEFOLDERSRow("0", 7, Guid.NewGuid(), true, (int)WebDriveFolderTypes.General, 0, null, true, true, true);
             controller.LoadSettings(settings);
             SELiveClientSettingsChangedEventArgs raised = null;
             controller.SELiveClientSettingsChanged += args => raised = args;

@@ -71,7 +71,6 @@ namespace Tests.Workflow
             try { Directory.Delete(Dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }
 
-        /// <summary>A dictation: a PCM WAV file of the length, whose sound bytes count up, with its properties beside it.</summary>
         /// <summary>A PCM WAV file of the milliseconds of sound.</summary>
         internal static string makeWave(string path, int ms, int rate = 8000, short bits = 16, short channels = 1)
         {
@@ -87,6 +86,7 @@ namespace Tests.Workflow
             return path;
         }
 
+        /// <summary>A dictation: a PCM WAV file of the length, whose sound bytes count up, with its properties beside it.</summary>
         internal static string makeDictation(string folder, string name, int ms, string author,
             enDictationState state = enDictationState.READY, string lastUser = "", int priority = 0)
         {

@@ -75,7 +75,7 @@ namespace Tests.Worklist
                 list.SelectedIndex = 1;
                 form.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).FirstOrDefault(b => b.Text == "Up")?.PerformClick();
                 list.SetItemChecked(0, false);
-                ((IButtonControl)form.AcceptButton).PerformClick();
+                form.AcceptButton.PerformClick();
             });
 
             Assert.Equal(new[] { "Author", "Worktype", "Comment-" }, shown);

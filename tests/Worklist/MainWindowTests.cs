@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
+using Zentevik.GALNENIA.SpeechExec.Common.API;
 using Zentevik.GALNENIA.SpeechExec.Common.Enums;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
@@ -255,7 +256,7 @@ namespace Tests.Worklist
 
             inGridOfFolder(FolderDSManager.I.getDataSet(inbox), new[] { second }, grid => answerDialogs<FrmDictProperties>(() =>
             {
-                Message key = Message.Create(grid.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.F8, IntPtr.Zero);
+                Message key = Message.Create(grid.Handle, NativeMethods.WM_KEYDOWN, (IntPtr)Keys.F8, IntPtr.Zero);
                 Assert.True(grid.PreProcessMessage(ref key));
             }, dialog =>
             {
