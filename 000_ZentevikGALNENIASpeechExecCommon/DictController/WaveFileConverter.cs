@@ -29,7 +29,7 @@ namespace Zentevik.GALNENIA.SpeechExec.DictController
                 fs.Position = info.DataOffset;
                 fs.Read(src, 0, src.Length);
             }
-            int srcFrames = (int)(src.Length / info.BlockAlign);
+            int srcFrames = src.Length / info.BlockAlign;
             int dstFrames = (int)((long)srcFrames * target.nSamplesPerSec / info.SamplesPerSec);
             using (MemoryStream data = new MemoryStream())
             {

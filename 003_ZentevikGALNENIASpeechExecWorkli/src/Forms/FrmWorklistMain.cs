@@ -1819,11 +1819,11 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Forms
         {
             Trace.LogEnter("FrmWorkListMain", "OnClosing");
 
-            var saveAllUserSettingsTask = new TaskHelper();
+            var taskHelper = new TaskHelper();
 
-            var taskSaveAllLocalPreferences = saveAllUserSettingsTask.CreateNewTask(() => LocalPreferencesManager.safeUpdatePreferences());
+            var taskSaveAllLocalPreferences = taskHelper.CreateNewTask(() => LocalPreferencesManager.safeUpdatePreferences());
 
-            saveAllUserSettingsTask.StartTask(taskSaveAllLocalPreferences);
+            taskHelper.StartTask(taskSaveAllLocalPreferences);
 
             // Save column widths and order
             MainGridController.storeGridSettings();

@@ -15,7 +15,7 @@ namespace Zentevik.GALNENIA.SpeechExec
         #region static part
 
         private static ILog ModuleLogger = null;
-        private static string m_sStartupInfo = ""; // PDCMAOC-5157
+        private static string m_sStartupInfo = "";
 
         /// <summary>
         /// Static constructor
@@ -25,7 +25,7 @@ namespace Zentevik.GALNENIA.SpeechExec
             // Calling the logging module
             ModuleLogger = Logger.GetLogger(typeof(Trace).Assembly.GetName().Name);
 
-            // PDCMAOC-5157 version number needs to be written to log file as well
+            // version number needs to be written to log file as well
 
             try
             {
