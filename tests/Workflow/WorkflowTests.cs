@@ -69,6 +69,14 @@ namespace Tests.Workflow
             Assert.Equal("Smith", read(dest).Author);
             Assert.Equal(500, read(dest).DictationLength);
             Assert.True(File.Exists(source));
+
+            // a copy suspended for recognition is not kept: the dictation it was to overwrite and the moved one stay
+            source = makeDictation(Directory.CreateDirectory(Path.Combine(m_source, "suspended")).FullName, "memo.wav", 300, "Brown",
+                enDictationState.READY_PAUSING_SR);
+            result = WorkflowManager.copyFile(source, m_inbox, true, true, enFileOpDialogResult.YES_ALL, true);
+            Assert.False(result.OperationHappened);
+            Assert.Equal("Smith", read(dest).Author);
+            Assert.Equal("Brown", read(source).Author);
         }
 
         [Fact]

@@ -523,14 +523,14 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                                     }
                                 }
                                 // A copy that ends up in one of these two pausing states is
-                                // deleted again. It is then not reported as a successful
-                                // operation, although the backed-up destination has already been
-                                // moved away.
+                                // deleted again and the backed-up destination is moved back. It is
+                                // then not reported as a successful operation.
                                 if (dictNew.State == enDictationState.READY_PAUSING_SR || dictNew.State == enDictationState.DEF_TRANSCRIBING_PAUSING)
                                 {
                                     if (DirectoryHelper.CommonFastFileExists(fiDest.FullName))
                                     {
                                         DictContWrapper.deleteDictation(fiDest.FullName);
+                                        DictContWrapper.moveDictation(_origDictationSourceTmp, _sNewDestDictationFullPath);
                                         failAfterMoveSourceCopy = true;
                                     }
                                 }
@@ -573,10 +573,10 @@ namespace Zentevik.GALNENIA.SpeechExec.Worklist.Workflow
                             result.OperationHappened = true;
                         }
 
-                        // The source is deleted only for one-by-one refresh mode. In batch refresh
-                        // mode a move leaves the source in place, and the caller has to deal with
-                        // it.
-                        if (bDeleteSourceFile && enDictRefreshMode == Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.enDictationRefreshMode.REFRESH_ONE_BY_ONE)
+                        // The source is deleted only for one-by-one refresh mode and only when
+                        // the copy was kept. In batch refresh mode a move leaves the source in
+                        // place, and the caller has to deal with it.
+                        if (bDeleteSourceFile && !failAfterMoveSourceCopy && enDictRefreshMode == Zentevik.GALNENIA.SpeechExec.Worklist.Helpers.enDictationRefreshMode.REFRESH_ONE_BY_ONE)
                         {
                             DictContWrapper.deleteDictation(fiSource.FullName);
                         }
